@@ -2,7 +2,7 @@ using UnityEngine;
 using UnityEngine.Rendering;
 using System.Collections;
 using System.IO;
-using GameStart;
+using static GameStart;
 /// <summary>
 /// Raises this object above others while hovered during play and cancels a pending planting when
 /// clicked.

@@ -164,6 +164,11 @@ public static class ObjectPool
         return Instantiate(prefab, null);
     }
 
+    public static T Instantiate<T>(T prefab) where T : Object
+    {
+        return Instantiate(prefab, null) as T;
+    }
+
     public static Object Instantiate(Object prefab, Transform parent)
     {
         if (prefab == null) return null;
@@ -224,7 +229,7 @@ public static class ObjectPool
         Recycle(obj, 0, zidan);
     }
 
-    public static void Recycle(Object obj, float delay,zidan zidan)
+    public static void Recycle(Object obj, float delay,zidan zidan = null)
     {
         if (obj == null)
         {

@@ -1,7 +1,7 @@
 using UnityEngine;
 using TMPro;
 using System.IO;
-using GameStart;
+using static GameStart;
 
 public class fenbianlv : MonoBehaviour
 {

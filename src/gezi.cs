@@ -873,7 +873,7 @@ public class gezi : MonoBehaviour
         }
     }
 
-    public static GameObject plantPlant(int x, int y, int ID, bool havePot)
+    public static GameObject plantPlant(int x, int y, int ID, bool havePot = false)
     {
         GameObject[] gezis = GameObject.FindGameObjectsWithTag("gezi");
         GameObject spawnGezi = null;

@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class FirstXuanguan : MonoBehaviour
+{
+    public static int yemian;
+}

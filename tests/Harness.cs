@@ -1,0 +1,68 @@
+// The tests' harness: a fresh data folder and a fresh host session for each test, run one at a time.
+using System;
+using System.Collections.Generic;
+using System.IO;
+using Host;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace Game.Tests
+{
+    public abstract class HostTest : IDisposable
+    {
+        protected readonly string Data = Path.Combine(Path.GetTempPath(), "game-test-" + Guid.NewGuid().ToString("N"));
+        protected readonly List<string> Log = new List<string>();
+        Session session;
+
+        protected HostTest()
+        {
+            Directory.CreateDirectory(Data);
+            Environment.SetEnvironmentVariable("GAME_DATA", Data);
+        }
+
+        protected Session Start()
+        {
+            StandIn.Engine.Reset();
+            GameStatics.Reset();
+            return session = new Session(Log.Add);
+        }
+
+        /// <summary>A second start of the program on the same data folder.</summary>
+        protected void Restart() => Start();
+
+        protected string Run(params string[] commands)
+        {
+            session ??= Start();
+            foreach (var c in commands) session.Do(c);
+            return session.Look();
+        }
+
+        protected string SavePath(string file) => Path.Combine(Data, file);
+
+        public void Dispose()
+        {
+            try { Directory.Delete(Data, true); } catch (IOException) { }
+        }
+    }
+}
+
+namespace Game.Tests
+{
+    /// <summary>Puts every static field of the game's classes back as a new process has them.</summary>
+    internal static class GameStatics
+    {
+        internal static void Reset()
+        {
+            const System.Reflection.BindingFlags S = System.Reflection.BindingFlags.Static |
+                System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic;
+            foreach (var t in typeof(GameStart).Assembly.GetTypes())
+            {
+                if (t.ContainsGenericParameters) continue;
+                foreach (var f in t.GetFields(S))
+                    if (!f.IsLiteral && !f.IsInitOnly) f.SetValue(null, f.FieldType.IsValueType ? Activator.CreateInstance(f.FieldType) : null);
+                t.TypeInitializer?.Invoke(null, null);
+            }
+        }
+    }
+}
