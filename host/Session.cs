@@ -62,7 +62,7 @@ namespace Host
             Engine.MouseButton(button, true);
             Engine.Frame();
             Engine.MouseButton(button, false);
-            Engine.Frame();
+            if (!Engine.QuitRequested) Engine.Frame();
         }
 
         bool Point(string arg, out Vector3 p)

@@ -60,7 +60,7 @@ public class GameStart : MonoBehaviour
     {
         public int coin;
         public int coinYingtao;
-        public int Difficulty; // 0普通 1困难
+        public int Difficulty; // 0正常 1简单 2困难
         public int Maoxian; //冒险模式进度
         public int MaoxianIFA;
         public int MaoxianSnow;

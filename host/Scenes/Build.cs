@@ -52,6 +52,11 @@ namespace Host
             return go;
         }
 
+        /// <summary>A private [SerializeField] field, as the engine's inspector sets it.</summary>
+        internal static void Set(object target, string field, object value) =>
+            target.GetType().GetField(field, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
+                .SetValue(target, value);
+
         internal static T Blank<T>(string name) where T : UnityEngine.Object, new() => new T { name = name };
 
         /// <summary>An anniuClick button: its label child, and the six pressed-look pieces some ids swap.</summary>

@@ -11,6 +11,13 @@ namespace Host
         {
             Add("Start", StartScene);
             Add("Zhucaidan", Menus.Zhucaidan);
+            Add("SampleScene", Battle.SampleScene);
+            Add("Xuanguan", Menus.Xuanguan);
+            Add("Xuanguan 1", Menus.Xuanguan1);
+            Add("Xuanguan 2", Menus.Xuanguan2);
+            Add("图鉴界面", Menus.Tujian);
+            Add("shangdian", Shop.Shangdian);
+            Add("Xuanguan 5", Shop.Xuanguan5);
         }
 
         static void Add(string name, System.Action build) => Engine.Scenes.Add((name, build));

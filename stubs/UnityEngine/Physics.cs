@@ -104,8 +104,9 @@ namespace UnityEngine
             float best = float.MaxValue;
             foreach (var c in Engine.world.LiveColliders())
             {
-                if (c.gameObject.layer == 2) continue;
-                float? d = Hit(ray, c.Box());
+                var box = c.Box();
+                if (c.gameObject.layer == 2 || box.min.x == box.max.x || box.min.y == box.max.y) continue;
+                float? d = Hit(ray, box);
                 if (d.HasValue && d.Value < best) { best = d.Value; hitInfo = new RaycastHit { collider = c }; }
             }
             return hitInfo.collider != null;
