@@ -36,7 +36,9 @@ namespace Host
         // (child 2), the collider that takes the clicks.
         static GameObject Card(int id)
         {
-            var card = Obj("Card" + id, null, 0, 0, 0, "Card").Box(1, 1.4f);
+            // Deep in z: in the tray and the chooser the card is scaled to 0.0084 in z, and must stay in front of the lawn.
+            var card = Obj("Card" + id, null, 0, 0, 0, "Card");
+            card.With<BoxCollider>(b => b.size = new Vector3(1, 1.4f, 300));
             card.With<AudioSource>();
             card.With<Cardproperties>(p => { p.plantId = id; p.cost = 100; p.coolDown = 7.5f; });
             card.With<CardClick>(c => { c.namea = "植物" + id; c.jieshao = ""; });

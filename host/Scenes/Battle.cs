@@ -23,7 +23,8 @@ namespace Host
             var first = camObj.With<First>();
 
             // The seed tray above the lawn, with its ten slots; it slides in when cards are chosen.
-            var kacao = Obj("CardTray", camObj, -3.07f, 8, UiZ).Box(11, 1.5f);
+            var kacao = Obj("CardTray", camObj, -3.07f, 8, UiZ);
+            kacao.With<BoxCollider>(b => b.size = new Vector3(11, 1.5f, 0.2f)); // behind the cards it holds
             kacao.With<SortingGroup>();
             var slots = Enumerable.Range(0, 10).Select(i => Obj($"选卡格 ({i})", kacao, -4.6f + 1.05f * i, 0)).ToArray();
             var cancelHint = Obj("CancelHint", kacao, 0, -1).Inactive();
@@ -73,7 +74,7 @@ namespace Host
                 for (int x = 0; x < 9; x++)
                 {
                     var cell = Obj($"gezi_{x}_{y}", null, CellX(x), RowY[y], 0, "gezi");
-                    cell.With<BoxCollider>(b => { b.size = new Vector3(1.5f, 1.75f, 0.2f); b.center = new Vector3(0, 0, -0.3f); });
+                    cell.With<BoxCollider>(b => { b.size = new Vector3(1.5f, 1.75f, 0.2f); b.center = new Vector3(0, 0, -1); });
                     cell.With<AudioSource>();
                     int cx = x, cy = y;
                     cell.With<gezi>(g => { g.geziX = cx; g.geziY = cy; g.Line = cy; g.mubeis = mubeis; });

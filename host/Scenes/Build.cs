@@ -26,10 +26,10 @@ namespace Host
             return c;
         }
 
-        /// <summary>A clickable box (a BoxCollider of the given size).</summary>
+        /// <summary>A clickable box (a BoxCollider of the given size), deep enough to stand in front of the lawn.</summary>
         internal static GameObject Box(this GameObject go, float w = 1, float h = 1)
         {
-            go.With<BoxCollider>(b => b.size = new Vector3(w, h, 0.2f));
+            go.With<BoxCollider>(b => b.size = new Vector3(w, h, 3));
             return go;
         }
 
