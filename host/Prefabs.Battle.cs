@@ -129,6 +129,8 @@ namespace Host
             "140 P10|142 P90|144 B2 B2s|145 银币 金币 钻石|146 B0|147 P40|148 B21b|149 阳光 大阳光";
 
         static readonly HashSet<int> touGroup = new HashSet<int> { 0, 1, 6, 7, 19, 26, 27, 28, 37, 38, 42, 43, 44, 73, 74, 75, 76, 79, 90, 94, 113, 117, 118, 119, 120, 144 };
+        // Plants with extra pieces (ziwuti..ziwuti7) that their code shows, hides or spawns.
+        static readonly HashSet<int> withParts = new HashSet<int> { 32, 103, 115, 116, 119, 120, 133, 142, 143, 144, 149, 150, 153 };
         static readonly HashSet<int> noCollider = new HashSet<int> { 4, 11, 39, 61, 75, 116, 136 };
 
         static Dictionary<int, string[]> Table(string table) => table.Split('|').Select(r => r.Split(' '))
@@ -178,15 +180,19 @@ namespace Host
             p.spr1 = Obj("spr1", go).Sprite().GetComponent<SpriteRenderer>();
             p.spr2 = Obj("spr2", go).Sprite().GetComponent<SpriteRenderer>();
             p.spr3 = Obj("spr3", go).Sprite().GetComponent<SpriteRenderer>();
-            p.prss1 = Enumerable.Range(0, 7).Select(i => Obj("prss1_" + i, go).Sprite().GetComponent<SpriteRenderer>()).ToArray();
-            p.prss2 = Enumerable.Range(0, 7).Select(i => Obj("prss2_" + i, go).Sprite().GetComponent<SpriteRenderer>()).ToArray();
+            int pieces = id == 149 || id == 150 ? 7 : 0; // the umbrellas' shield pieces
+            p.prss1 = Enumerable.Range(0, pieces).Select(i => Obj("prss1_" + i, go).Sprite().GetComponent<SpriteRenderer>()).ToArray();
+            p.prss2 = Enumerable.Range(0, pieces).Select(i => Obj("prss2_" + i, go).Sprite().GetComponent<SpriteRenderer>()).ToArray();
             p.benImage1 = Blank<Sprite>("ben");
             p.breakImage1 = p.breakImage2 = p.breakImage3 = p.breakImage4 = p.breakImage5 = p.breakImage6 = Blank<Sprite>("break");
             p.breakImages = Enumerable.Range(0, 7).Select(i => Blank<Sprite>("break" + i)).ToArray();
-            var parts = Enumerable.Range(1, 7).Select(i => id == 116 ? Effect("PlantPart" + i).gameObject
-                : Obj(i == 1 ? "ziwuti" : "ziwuti" + i, go).Sprite().Inactive()).ToArray();
-            p.ziwuti = parts[0]; p.ziwuti2 = parts[1]; p.ziwuti3 = parts[2]; p.ziwuti4 = parts[3];
-            p.ziwuti5 = parts[4]; p.ziwuti6 = parts[5]; p.ziwuti7 = parts[6];
+            if (withParts.Contains(id))
+            {
+                var parts = Enumerable.Range(1, 7).Select(i => id == 116 ? Effect("PlantPart" + i).gameObject
+                    : Obj(i == 1 ? "ziwuti" : "ziwuti" + i, go).Sprite().Inactive()).ToArray();
+                p.ziwuti = parts[0]; p.ziwuti2 = parts[1]; p.ziwuti3 = parts[2]; p.ziwuti4 = parts[3];
+                p.ziwuti5 = parts[4]; p.ziwuti6 = parts[5]; p.ziwuti7 = parts[6];
+            }
             p.animId = id == 144 ? 2 : new[] { 78, 125, 126, 127, 128, 140, 142, 143, 147, 148 }.Contains(id) ? 1 : 0;
             p.huapenState = id == 17 ? 2 : id == 16 || id == 41 ? 1 : 0;
             p.plantState = new[] { 15, 18, 86, 115, 121 }.Contains(id) ? 1 : 0;

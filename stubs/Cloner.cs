@@ -46,7 +46,7 @@ namespace StandIn
 
         static GameObject CopyTree(GameObject src, Dictionary<UnityEngine.Object, UnityEngine.Object> map)
         {
-            var go = new GameObject(src.name, false) { tagName = src.tagName, layerValue = src.layerValue, active = src.active };
+            var go = new GameObject(src.name, false) { tag = src.tagName, layerValue = src.layerValue, active = src.active };
             map[src] = go;
             foreach (var c in src.components.Where(c => !c.destroyed))
             {

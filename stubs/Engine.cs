@@ -99,14 +99,45 @@ namespace StandIn
         float fixedAccumulator;
         GameObject hover, pressed;
 
-        internal void Register(GameObject go) => objects.Add(go);
-        internal void Register(Component c) => components.Add(c);
+        readonly Dictionary<string, List<GameObject>> byName = new Dictionary<string, List<GameObject>>();
+        readonly Dictionary<string, List<GameObject>> byTag = new Dictionary<string, List<GameObject>>();
+        readonly List<MonoBehaviour> monos = new List<MonoBehaviour>();
+
+        internal void Register(GameObject go)
+        {
+            objects.Add(go);
+            Index(byName, go.name, go);
+            Index(byTag, go.tagName, go);
+        }
+        internal void Register(Component c)
+        {
+            components.Add(c);
+            if (c is MonoBehaviour m) monos.Add(m);
+        }
+
+        static void Index(Dictionary<string, List<GameObject>> index, string key, GameObject go)
+        {
+            if (!index.TryGetValue(key ?? "", out var list)) index[key ?? ""] = list = new List<GameObject>();
+            list.Add(go);
+        }
+
+        internal void Reindex(GameObject go, string from, string to, bool tag)
+        {
+            var index = tag ? byTag : byName;
+            if (from == to || !index.TryGetValue(from ?? "", out var list) || !list.Remove(go)) return;
+            Index(index, to, go);
+        }
+
+        static readonly List<GameObject> none = new List<GameObject>();
+        internal IEnumerable<GameObject> Named(string name) =>
+            (byName.TryGetValue(name ?? "", out var l) ? l : none).Where(g => !g.destroyed && !g.asset).ToList();
+        internal IEnumerable<GameObject> Tagged(string tag) =>
+            (byTag.TryGetValue(tag ?? "", out var l) ? l : none).Where(g => !g.destroyed && !g.asset).ToList();
 
         internal IEnumerable<GameObject> Objects() => objects.Where(g => !g.destroyed && !g.asset).ToList();
         internal IEnumerable<GameObject> Roots() => Objects().Where(g => g.transform.parentT == null);
 
-        internal List<MonoBehaviour> Behaviours() =>
-            components.OfType<MonoBehaviour>().Where(b => !b.destroyed && !b.go.asset).ToList();
+        internal List<MonoBehaviour> Behaviours() => monos.Where(b => !b.go.asset).ToList();
 
         internal bool IsLive(Behaviour b) => b.isEnabled && !b.destroyed && b.go.activeInHierarchy;
 
@@ -210,6 +241,8 @@ namespace StandIn
                     go.transform.parentT?.children.Remove(go.transform);
                     go.destroyed = true;
                     objects.Remove(go);
+                    byName[go.name ?? ""].Remove(go);
+                    byTag[go.tagName ?? ""].Remove(go);
                     return;
                 case Component c:
                     Kill(c);
@@ -229,6 +262,7 @@ namespace StandIn
             }
             c.destroyed = true;
             components.Remove(c);
+            if (c is MonoBehaviour m) monos.Remove(m);
         }
 
         // --- the frame ---

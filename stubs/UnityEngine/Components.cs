@@ -78,7 +78,7 @@ namespace UnityEngine
         public float orthographicSize { get; set; } = 5;
 
         public static Camera main =>
-            Engine.world.Objects().Where(g => g.tagName == "MainCamera" && g.activeInHierarchy)
+            Engine.world.Tagged("MainCamera").Where(g => g.activeInHierarchy)
                 .Select(g => g.GetComponent<Camera>()).FirstOrDefault(c => c != null && c.enabled);
 
         float UnitsPerPixel => 2f * orthographicSize / Screen.height;

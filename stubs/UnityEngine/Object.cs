@@ -59,7 +59,7 @@ namespace UnityEngine
         public GameObject(string name) : this(name, true) { }
         internal GameObject(string name, bool withTransform)
         {
-            this.name = name;
+            base.name = name;
             asset = Engine.world.buildingAssets;
             if (withTransform) AddInternal(new Transform());
             Engine.world.Register(this);
@@ -67,7 +67,16 @@ namespace UnityEngine
 
         public Transform transform => (Transform)components[0];
         public GameObject gameObject => this;
-        public string tag { get => tagName; set => tagName = value; }
+        public override string name
+        {
+            get => base.name;
+            set { Engine.world?.Reindex(this, base.name, value, false); base.name = value; }
+        }
+        public string tag
+        {
+            get => tagName;
+            set { Engine.world.Reindex(this, tagName, value, true); tagName = value; }
+        }
         public int layer { get => layerValue; set => layerValue = value; }
         public bool activeSelf => active;
         internal bool activeInHierarchy
@@ -128,11 +137,11 @@ namespace UnityEngine
                     }
                 return null;
             }
-            return Engine.world.Objects().FirstOrDefault(g => g.name == name && g.activeInHierarchy);
+            return Engine.world.Named(name).FirstOrDefault(g => g.activeInHierarchy);
         }
 
         public static GameObject[] FindGameObjectsWithTag(string tag) =>
-            Engine.world.Objects().Where(g => g.tagName == tag && g.activeInHierarchy).ToArray();
+            Engine.world.Tagged(tag).Where(g => g.activeInHierarchy).ToArray();
         public static GameObject FindGameObjectWithTag(string tag) => FindGameObjectsWithTag(tag).FirstOrDefault();
         public static GameObject FindWithTag(string tag) => FindGameObjectWithTag(tag);
     }
