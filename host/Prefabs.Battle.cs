@@ -152,6 +152,7 @@ namespace Host
             var body = Obj("body", go);
             var bodyAm = body.With<Animator>();
             var head = Obj("head", Obj("tou", go)).With<Animator>();
+            if (id == 39) head.transform.parent.gameObject.With<Animator>(); // plant 39 plays its explode clip on "tou" itself
             Obj("tou", go); // the first "tou" is the one Find returns
             Obj("Circle", go).Sprite();
             if (id == 101) { Obj("手掌", body).Sprite(); Obj("手臂", body).Sprite(); }

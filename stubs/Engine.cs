@@ -102,6 +102,8 @@ namespace StandIn
         readonly Dictionary<string, List<GameObject>> byName = new Dictionary<string, List<GameObject>>();
         readonly Dictionary<string, List<GameObject>> byTag = new Dictionary<string, List<GameObject>>();
         readonly List<MonoBehaviour> monos = new List<MonoBehaviour>();
+        readonly List<Collider> colliders = new List<Collider>();
+        readonly List<Animator> animators = new List<Animator>();
 
         internal void Register(GameObject go)
         {
@@ -113,6 +115,8 @@ namespace StandIn
         {
             components.Add(c);
             if (c is MonoBehaviour m) monos.Add(m);
+            if (c is Collider col) colliders.Add(col);
+            if (c is Animator a) animators.Add(a);
         }
 
         static void Index(Dictionary<string, List<GameObject>> index, string key, GameObject go)
@@ -263,6 +267,8 @@ namespace StandIn
             c.destroyed = true;
             components.Remove(c);
             if (c is MonoBehaviour m) monos.Remove(m);
+            if (c is Collider col) colliders.Remove(col);
+            if (c is Animator a) animators.Remove(a);
         }
 
         // --- the frame ---
@@ -285,7 +291,7 @@ namespace StandIn
             foreach (var b in Behaviours()) if (b.started && IsLive(b)) Send(b, "Update");
             StepCoroutines();
             Tweens.Update();
-            foreach (var a in components.OfType<Animator>().ToList()) a.Advance();
+            foreach (var a in animators.ToList()) a.Advance();
             RunStarts();
             foreach (var b in Behaviours()) if (b.started && IsLive(b)) Send(b, "LateUpdate");
             EndOfFrame();
@@ -320,11 +326,12 @@ namespace StandIn
 
         void EndOfFrame()
         {
-            foreach (var d in timedDestroys.Where(d => d.at <= Time.time).ToList())
-            {
-                timedDestroys.Remove(d);
-                pendingDestroys.Add(d.obj);
-            }
+            if (timedDestroys.Count > 0)
+                foreach (var d in timedDestroys.Where(d => d.at <= Time.time).ToList())
+                {
+                    timedDestroys.Remove(d);
+                    pendingDestroys.Add(d.obj);
+                }
             while (pendingDestroys.Count > 0)
             {
                 var list = pendingDestroys.ToList();
@@ -350,7 +357,7 @@ namespace StandIn
 
         // --- physics contacts, called once a fixed step ---
         internal IEnumerable<Collider> LiveColliders() =>
-            components.OfType<Collider>().Where(c => c.enabled && !c.destroyed && c.go.activeInHierarchy).ToList();
+            colliders.Where(c => c.enabled && !c.destroyed && c.go.activeInHierarchy).ToList();
 
         internal void Contacts(List<(Collider a, Collider b)> touching)
         {

@@ -61,8 +61,18 @@ namespace Game.Tests
                 if (t.ContainsGenericParameters) continue;
                 foreach (var f in t.GetFields(S))
                     if (!f.IsLiteral && !f.IsInitOnly) f.SetValue(null, f.FieldType.IsValueType ? Activator.CreateInstance(f.FieldType) : null);
-                t.TypeInitializer?.Invoke(null, null);
+                if (t.TypeInitializer != null) RunAgain(t.TypeInitializer);
             }
+        }
+
+        // Reflection's Invoke of a type initializer that has run does nothing; a call in IL runs it again.
+        static void RunAgain(System.Reflection.ConstructorInfo cctor)
+        {
+            var call = new System.Reflection.Emit.DynamicMethod("cctor", null, Type.EmptyTypes, cctor.Module, true);
+            var il = call.GetILGenerator();
+            il.Emit(System.Reflection.Emit.OpCodes.Call, cctor);
+            il.Emit(System.Reflection.Emit.OpCodes.Ret);
+            call.Invoke(null, null);
         }
     }
 }

@@ -67,6 +67,8 @@ namespace Host
             Obj("FinalWave", null, 0, 0).Sprite().GetComponent<SpriteRenderer>().color = new Color(1, 1, 1, 0);
             Obj("yinxiao").With<AudioSource>();
             Obj("ausioPlayer").With<AudioSource>();
+            var jack = Obj("xiaochou");
+            jack.With<xiaochou>(j => j._au = jack.With<AudioSource>());
 
             // The lawn: 45 cells, tagged for the scripts that look them up, in front of plants for the mouse.
             var mubeis = Prefabs.Mubeis();

@@ -16,6 +16,8 @@ namespace Host
             Add("Xuanguan 1", Menus.Xuanguan1);
             Add("Xuanguan 2", Menus.Xuanguan2);
             Add("图鉴界面", Menus.Tujian);
+            Add("植物图鉴", Almanac.Plants);
+            Add("僵尸图鉴", Almanac.Zombies);
             Add("shangdian", Shop.Shangdian);
             Add("Xuanguan 5", Shop.Xuanguan5);
         }

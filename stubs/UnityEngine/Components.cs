@@ -185,9 +185,10 @@ namespace UnityEngine
 
         public MainModule main => new MainModule(this);
         public void Play() => playing = true;
-        // No particles are simulated, so none are alive.
-        public int GetParticles(Particle[] particles) => 0;
-        public void SetParticles(Particle[] particles, int size) { }
+        // No particles are emitted or simulated: the alive ones are those last given to SetParticles.
+        [NonSerialized] Particle[] alive = new Particle[0];
+        public int GetParticles(Particle[] particles) { int n = Math.Min(alive.Length, particles.Length); Array.Copy(alive, particles, n); return n; }
+        public void SetParticles(Particle[] particles, int size) => alive = particles.Take(size).ToArray();
     }
 }
 

@@ -1,0 +1,104 @@
+using System.IO;
+using System.Linq;
+using StandIn;
+using UnityEngine;
+using Xunit;
+
+namespace Game.Tests
+{
+    // J3-J13: the first level from the level select to a win or a loss, through the host's battle scene.
+    public class BattleTests : HostTest
+    {
+        static First Main => GameObject.Find("Main Camera").GetComponent<First>();
+        static Planting[] Plants => GameObject.FindGameObjectsWithTag("LivePlant").Select(g => g.GetComponent<Planting>()).ToArray();
+        static Planting PlantAt(int x, int y) => Plants.FirstOrDefault(p => p.x == x && p.y == y);
+
+        // Main menu -> level select -> level 0; picks the given cards and starts the battle.
+        string StartLevel0(params int[] cards)
+        {
+            Run("click Adventure", "click ToAdventure", "click Level0", "wait 6");
+            foreach (int c in cards) Run($"click Card{c}(Clone)");
+            return Run("click SeedChooser_Button", "wait 6");
+        }
+
+        string Plant(int card, int x, int y) => Run($"click Card{card}(Clone)", $"click gezi_{x}_{y}");
+
+        [Fact]
+        public void LevelSelectOpensTheFirstLevelWithItsRules()
+        {
+            string look = Run("click Adventure", "click ToAdventure", "click Level0", "wait 6");
+            Assert.StartsWith("scene SampleScene", look);
+            Assert.Equal(0, First.guanqiaxuhao);
+            Assert.Equal(new[] { 0 }, First.chuguaiZombies);
+            Assert.Equal(10, First.zombieChuguai.Length);
+            Assert.Contains("text WaveText: 0/10", look);
+            Assert.Contains("tag Card: 3", look);
+        }
+
+        [Fact]
+        public void ChosenCardsGoToTheTrayAndCanBeReturnedBeforeTheStart()
+        {
+            Run("click Adventure", "click ToAdventure", "click Level0", "wait 6", "click Card0(Clone)", "click Card1(Clone)", "wait 0.5");
+            Assert.Equal(2, First.nowGezi);
+            Assert.Equal("选卡格 (0)", GameObject.Find("Card0(Clone)").transform.parent.name);
+            Run("click Card0(Clone)", "wait 0.5");
+            Assert.Equal(1, First.nowGezi);
+            Assert.Equal("选卡格 (0)", GameObject.Find("Card1(Clone)").transform.parent.name);
+            string look = Run("click SeedChooser_Button", "wait 6");
+            Assert.Equal(2, First.gameState);
+            Assert.Contains("tag Card: 1", look);
+            Assert.Equal(5, Engine.Objects().Count(g => g.name == "LaneCart(Clone)"));
+        }
+
+        [Fact]
+        public void PlantingPaysSunStartsTheCooldownAndRespectsTheCell()
+        {
+            StartLevel0(0, 1);
+            int sun = Main.Sun;
+            Plant(1, 0, 2);
+            Assert.Equal(sun - 50, Main.Sun);
+            Assert.NotNull(PlantAt(0, 2));
+            // The card cools down: a second sunflower at once is refused.
+            Plant(1, 0, 3);
+            Assert.Null(PlantAt(0, 3));
+            // An occupied cell refuses another plant, and the sun stays.
+            sun = Main.Sun;
+            Plant(0, 0, 2);
+            Assert.Equal(sun, Main.Sun);
+            Assert.Equal(1, Plants.Count(p => p.x == 0 && p.y == 2));
+            // Without the sun a card cannot be picked up.
+            Main.Sun = 99;
+            Plant(0, 1, 2);
+            Assert.Null(PlantAt(1, 2));
+            Assert.Equal(99, Main.Sun);
+        }
+
+        [Fact]
+        public void SkySunAndSunflowersAddToTheSun()
+        {
+            StartLevel0(1);
+            Plant(1, 0, 0);
+            int sun = Main.Sun;
+            Run("wait 30");
+            // The sky drops one every ~9 s and the sunflower makes one after 24 s.
+            Assert.True(Main.Sun >= sun + 75, $"{sun} -> {Main.Sun}");
+        }
+
+        [Fact]
+        public void AShooterKillsTheZombiesOfItsRowAndAWallIsEaten()
+        {
+            StartLevel0(0, 5);
+            Plant(0, 1, 2);
+            Plant(5, 8, 4);
+            var wall = PlantAt(8, 4);
+            var shot = Main.spawnZombie(0, 2);
+            var passer = Main.spawnZombie(0, 0);
+            var biter = Main.spawnZombie(0, 4);
+            Run("wait 30");
+            Assert.True(shot == null || shot.ZombieHp <= 0);
+            Assert.Equal(passer.maxZombieHp, passer.ZombieHp);
+            Assert.True(wall.HP < wall.maxHP, $"wall {wall.HP}");
+            Assert.Equal(biter.maxZombieHp, biter.ZombieHp);
+        }
+    }
+}
