@@ -24,7 +24,12 @@ namespace Host
         internal static GameObject LaneCart() { Ensure(); return named["LaneCart"]; }
         internal static GameObject GiftBox() { Ensure(); return named["GiftBox"]; }
         internal static GameObject ZombieBullet() { Ensure(); return named["Z33"]; }
-        internal static GameObject Blank(string name) { Ensure(); return named.TryGetValue(name, out var g) ? g : named[name] = Obj(name); }
+        internal static GameObject Blank(string name)
+        {
+            Ensure();
+            if (!named.TryGetValue(name, out var g)) Engine.BuildAssets(() => g = named[name] = Obj(name));
+            return g;
+        }
         internal static ParticleSystem Particle(string name) => Effect(name).GetComponent<ParticleSystem>();
 
         static void BuildBattle()
@@ -323,7 +328,8 @@ namespace Host
             return go;
         }
 
-        // Tombstones by kind: 0 stands, 1 shoots the plants near it, 2 bursts into suns.
+        // Tombstones by kind: 0 stands, 1 shoots the plants near it, 2 bursts into suns. Zombie Id 34..36 as the almanac
+        // numbers them (not 0: zombie 31 arms every Id 0 it finds through fangju1).
         static GameObject Mubei(int kind)
         {
             var go = Obj("Mubei" + kind, null, 0, 0, 0, "Zombie");
@@ -338,7 +344,7 @@ namespace Host
                 m.gm1 = Blank("MubeiHit"); m.gm2 = named["小阳光"]; m.gm3 = named["阳光"];
                 m.vanishEffect1 = Particle("MubeiEffect"); m.vanishEffect2 = Particle("MubeiShot");
             });
-            go.With<Zombie>(z => { z.isMubei = true; z.noHui = true; z.notmeihuo = true; z.ff1 = pm; z.sortingGroup = group; });
+            go.With<Zombie>(z => { z.Id = 34 + kind; z.isMubei = true; z.noHui = true; z.notmeihuo = true; z.ff1 = pm; z.sortingGroup = group; });
             return go;
         }
 
@@ -372,9 +378,13 @@ namespace Host
         static GameObject Effect(string name)
         {
             if (named.TryGetValue(name, out var found)) return found;
-            var go = Obj(name.Split('/').Last());
-            go.With<ParticleSystem>();
-            Obj("Square", go).Sprite();
+            GameObject go = null;
+            Engine.BuildAssets(() =>
+            {
+                go = Obj(name.Split('/').Last());
+                go.With<ParticleSystem>();
+                Obj("Square", go).Sprite();
+            });
             return named[name] = go;
         }
 

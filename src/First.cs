@@ -721,13 +721,13 @@ public class First:MonoBehaviour
             //阳关
             if (BG == 0 || BG == 3 || BG == 4)
             {
-                if (guanqiaxuhao != 9 && guanqiaxuhao != 509 && gaonananniu.gaonan.sunNumber != 2 && guanqiaxuhao != 300 && guanqiaxuhao != 29 && !jianbukecui && guanqiaxuhao != 34 && guanqiaxuhao != 39 && guanqiaxuhao != 524)
+                if (guanqiaxuhao != 9 && guanqiaxuhao != 509 && (gaonananniu.gaonan.sunNumber != 2 || guanqiaxuhao != 300) && guanqiaxuhao != 29 && !jianbukecui && guanqiaxuhao != 34 && guanqiaxuhao != 39 && guanqiaxuhao != 524)
                 {
                     sunTime = 0f;
                     GameObject sun = Resources.Load<GameObject>("植物预设体/阳光");
                     if (gaonananniu.gaonan.sunNumber == 1 && guanqiaxuhao == 300)
                     {
-                        sun = Resources.Load<GameObject>("植物预设体小阳光");
+                        sun = Resources.Load<GameObject>("植物预设体/小阳光");
                     }
                     Instantiate(sun,new Vector3(UnityEngine.Random.Range(-4.75f, 7.15f), 4.48f,0f), Quaternion.identity);
                 }

@@ -81,7 +81,8 @@ namespace StandIn
             {
                 if (t.killed) continue;
                 if (t.TargetGone) { t.Kill(); continue; }
-                t.Advance(dt);
+                try { t.Advance(dt); }
+                catch (Exception ex) { Exceptions.Report(ex); t.Kill(); }
             }
             running.RemoveAll(t => t.killed);
         }

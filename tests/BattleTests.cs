@@ -100,5 +100,108 @@ namespace Game.Tests
             Assert.True(wall.HP < wall.maxHP, $"wall {wall.HP}");
             Assert.Equal(biter.maxZombieHp, biter.ZombieHp);
         }
+
+        [Fact]
+        public void WavesComeWithTheProgressBarAndWaveText()
+        {
+            StartLevel0();
+            Run("wait 15");
+            Assert.True(Main.wellen >= 1);
+            Assert.Contains($"text WaveText: {Main.wellen}/10", Run());
+            Assert.True(GameObject.FindGameObjectsWithTag("Zombie").Length >= 1);
+            Assert.True(Main.jindutiao.transform.localScale.x > 0);
+        }
+
+        [Fact]
+        public void ALaneCartClearsItsRowOnce()
+        {
+            StartLevel0();
+            var z = Main.spawnZombie(0, 3);
+            z.transform.position = new Vector3(-4, -2.9f, 0);
+            Run("wait 3");
+            Assert.Equal(4, Engine.Objects().Count(g => g.name == "LaneCart(Clone)"));
+            Assert.True(z == null || z.ZombieHp <= 0);
+            Assert.Empty(Plants.Where(p => p.y == 3));
+        }
+
+        [Fact]
+        public void TheShovelDigsUpAPlantAndQTogglesIt()
+        {
+            StartLevel0(1);
+            Plant(1, 2, 2);
+            Run("click ShovelBank", "click gezi_2_2", "wait 0.1");
+            Assert.Null(PlantAt(2, 2));
+            Run("key Q");
+            Assert.True(ShovelBank.chanziNaqi);
+            Run("key Q");
+            Assert.False(ShovelBank.chanziNaqi);
+        }
+
+        [Fact]
+        public void TheGloveMovesAPlantOnTheLevelsThatHaveIt()
+        {
+            Run("click Adventure", "click ToIFA", "click Level500", "wait 6", "click Card1(Clone)", "click SeedChooser_Button", "wait 6");
+            Plant(1, 0, 2);
+            Run("key W", "click gezi_0_2", "click gezi_4_4", "wait 0.1");
+            Assert.Null(PlantAt(0, 2));
+            Assert.NotNull(PlantAt(4, 4));
+        }
+
+        [Fact]
+        public void PauseResumeSpeedAndRestart()
+        {
+            StartLevel0();
+            Run("click Pause", "wait 0.2");
+            Assert.Equal(1, First.gameState);
+            Assert.Equal(0, Time.timeScale);
+            Run("click Resume");
+            Assert.Equal(2, First.gameState);
+            Run("key Escape", "wait 0.2");
+            Assert.Equal(0, Time.timeScale);
+            Run("key Space");
+            Assert.Equal(1, Time.timeScale);
+            Assert.Contains("text SpeedText: 当前速度2X", Run("click Speed"));
+            Assert.Equal(2, Time.timeScale);
+            Run("click Speed", "click Pause", "wait 0.2");
+            Assert.StartsWith("scene SampleScene", Run("click Restart", "wait 0.2"));
+            Assert.Equal(0, First.gameState);
+            Assert.Equal(1, Time.timeScale);
+            Assert.StartsWith("scene Xuanguan", Run("wait 6", "click SeedChooser_Button", "wait 6", "click Pause", "wait 0.2", "click BackToLevels", "wait 0.2"));
+        }
+
+        [Fact]
+        public void AZombieAtTheHouseLosesTheLevel()
+        {
+            StartLevel0();
+            var z = Main.spawnZombie(0, 1);
+            z.transform.position = new Vector3(-6.7f, 0.5f, 0);
+            string look = Run("wait 3");
+            Assert.Contains("obj DefeatRestart (", look);
+            Assert.Equal(1, First.gameState);
+            Assert.Equal(0, Time.timeScale);
+        }
+
+        [Fact]
+        public void WinningTheFirstLevelGivesACardAndSavesTheProgress()
+        {
+            StartLevel0(0, 1);
+            // All ten waves are sent at once and killed where they stand.
+            Run("wait 1");
+            for (int w = 0; w < 10; w++)
+            {
+                Main.nextWellen = 0;
+                Run("wait 0.1");
+                foreach (var z in GameObject.FindGameObjectsWithTag("Zombie")) z.GetComponent<Zombie>().TakeDamage(9000, 1, true);
+                Run("wait 3");
+            }
+            Run("wait 5");
+            Assert.True(Main.isWin);
+            string look = Run("click trophy_hi_res", "wait 15");
+            Assert.StartsWith("scene Xuanguan 5", look);
+            var save = JsonUtility.FromJson<GameStart.GameData>(File.ReadAllText(SavePath("save.json")));
+            Assert.Equal(1, save.Maoxian);
+            Assert.True(save.scores.Length > 3);
+            Assert.Contains($"obj Card{First.cardID}(Clone)", look);
+        }
     }
 }

@@ -126,6 +126,7 @@ namespace Host
                 Anniu("DebugSun", null, 6, -8, -2, "放置阳光").gameObject,
                 Anniu("DebugKill", null, 7, -8, -3, "必杀").gameObject,
             };
+            foreach (var d in debug) d.With<gaonanziguan>(); // no debug buttons in the scored runs: 300, 200, 201
 
             // Win and loss.
             var baimu = Obj("WhiteCurtain", null, 0, 13, -2).Sprite();

@@ -12,6 +12,7 @@ namespace Host
         internal static void Zhucaidan()
         {
             Camera();
+            Obj("GameStart").With<GameStart>(); // re-creates wujin.json / wujin2.json after the endless reset deletes one
             var caidan = Obj("Settings").Inactive();
             Kaishi("Adventure", null, 0, -4, 2, caidan);
             Kaishi("Almanac", null, 14, -4, 1, caidan);

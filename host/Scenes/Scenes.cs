@@ -20,6 +20,7 @@ namespace Host
             Add("僵尸图鉴", Almanac.Zombies);
             Add("shangdian", Shop.Shangdian);
             Add("Xuanguan 5", Shop.Xuanguan5);
+            Add("gaonan", Hard.Gaonan);
         }
 
         static void Add(string name, System.Action build) => Engine.Scenes.Add((name, build));

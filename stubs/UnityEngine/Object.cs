@@ -321,7 +321,14 @@ namespace UnityEngine
         internal bool Ready =>
             !done && (waitFor == null || waitFor.done) && (waitOp == null || waitOp.isDone) && Time.time >= waitUntil;
 
+        // One run of the routine to its next yield; a throw is logged and ends it, as the engine does.
         internal void Step()
+        {
+            try { Run(); }
+            catch (Exception ex) { Exceptions.Report(ex); done = true; }
+        }
+
+        void Run()
         {
             waitFor = null; waitOp = null; waitUntil = -1;
             while (stack.Count > 0 && !done)
