@@ -102,6 +102,46 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void ACherryBombHitsTheZombiesAroundIt()
+        {
+            // A save that owns the cherry bomb (card 10), written with its hash as the game does.
+            Run();
+            var save = JsonUtility.FromJson<GameStart.GameData>(File.ReadAllText(SavePath("save.json")));
+            save.scores = new[] { 0, 1, 5, 10 };
+            File.WriteAllText(SavePath("save.json"), JsonUtility.ToJson(save));
+            GameStart.xieHash();
+            Restart();
+            StartLevel0(10);
+            var near = new[] { Main.spawnZombie(0, 1), Main.spawnZombie(0, 2), Main.spawnZombie(0, 3) };
+            var far = Main.spawnZombie(0, 4);
+            foreach (var z in near.Append(far)) z.transform.position = new Vector3(4, z.transform.position.y, 0);
+            Plant(10, 5, 2);
+            Run("wait 2");
+            Assert.All(near, z => Assert.True(z == null || z.ZombieHp <= 0));
+            Assert.Equal(far.maxZombieHp, far.ZombieHp);
+        }
+
+        [Fact]
+        public void AHurtZombieLosesItsArmThenItsHeadAndMayDropACoin()
+        {
+            StartLevel0();
+            var z = Main.spawnZombie(0, 2);
+            z.coinPt = 100;
+            Run("wait 0.1");
+            z.TakeDamage(100, 0, true);
+            Run("wait 0.1");
+            Assert.Null(z.transform.Find("ZOMBIE_OUTERARM_HAND"));
+            Assert.NotNull(z.transform.Find("ZOMBIE_HEAD"));
+            z.TakeDamage(100, 0, true);
+            Run("wait 0.1");
+            Assert.Null(z.transform.Find("ZOMBIE_HEAD"));
+            z.TakeDamage(100, 0, true);
+            Run("wait 2");
+            var save = JsonUtility.FromJson<GameStart.GameData>(File.ReadAllText(SavePath("save.json")));
+            Assert.True(save.coin >= 10, $"coin {save.coin}");
+        }
+
+        [Fact]
         public void WavesComeWithTheProgressBarAndWaveText()
         {
             StartLevel0();

@@ -169,7 +169,7 @@ namespace Game.Tests
             Assert.Equal(4, dots.Count);
             Near(2, dots[1].position.y);
             Near(-2, dots[2].position.x);
-            foreach (var d in dots) Near(1, Vector3.Dot(d.rotation * Vector3.up, d.position * 0.5f));
+            foreach (var d in dots) Near(1, Vector3.Dot(Quaternion.Rotate(d.rotation, Vector3.up), d.position * 0.5f));
         }
 
         [Fact]

@@ -18,7 +18,7 @@ namespace DG.Tweening
         OutQuart = 13, OutBack = 27
     }
 
-    public enum ShakeRandomnessMode { Full, Harmonic }
+    public enum ShakeRandomnessMode { Full }
 
     public abstract class Tween : TweenCore { }
 

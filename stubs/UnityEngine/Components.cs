@@ -63,7 +63,7 @@ namespace UnityEngine
         }
     }
 
-    public enum SpriteMaskInteraction { None = 0, VisibleInsideMask = 1, VisibleOutsideMask = 2 }
+    public enum SpriteMaskInteraction { None = 0, VisibleInsideMask = 1 }
 
     public class SpriteRenderer : Renderer
     {
@@ -98,7 +98,7 @@ namespace UnityEngine
         }
 
         public Ray ScreenPointToRay(Vector3 pos) =>
-            new Ray(ScreenToWorldPoint(new Vector3(pos.x, pos.y, nearClipPlane)), transform.rotation * Vector3.forward);
+            new Ray(ScreenToWorldPoint(new Vector3(pos.x, pos.y, nearClipPlane)), Quaternion.Rotate(transform.rotation, Vector3.forward));
     }
 
     public struct AnimatorStateInfo

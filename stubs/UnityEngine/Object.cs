@@ -8,7 +8,7 @@ using StandIn;
 
 namespace UnityEngine
 {
-    public enum HideFlags { None = 0, HideInHierarchy = 1, DontSave = 52, HideAndDontSave = 61 }
+    public enum HideFlags { None = 0, HideInHierarchy = 1, HideAndDontSave = 61 }
 
     public class Object
     {
@@ -230,15 +230,15 @@ namespace UnityEngine
         }
         public Quaternion rotation
         {
-            get => parentT == null ? localRot : parentT.rotation * localRot;
-            set => localRot = parentT == null ? value : parentT.rotation.Inverse * value;
+            get => parentT == null ? localRot : Quaternion.Mul(parentT.rotation, localRot);
+            set => localRot = parentT == null ? value : Quaternion.Mul(parentT.rotation.Inverse, value);
         }
         public Vector3 eulerAngles { get => rotation.eulerAngles; set => rotation = Quaternion.Euler(value); }
 
-        internal Vector3 TransformPoint(Vector3 p) => rotation * Vector3.Scale(lossyScale, p) + position;
+        internal Vector3 TransformPoint(Vector3 p) => Quaternion.Rotate(rotation, Vector3.Scale(lossyScale, p)) + position;
         internal Vector3 InverseTransformPoint(Vector3 p)
         {
-            Vector3 s = lossyScale, q = rotation.Inverse * (p - position);
+            Vector3 s = lossyScale, q = Quaternion.Rotate(rotation.Inverse, p - position);
             return new Vector3(s.x == 0 ? 0 : q.x / s.x, s.y == 0 ? 0 : q.y / s.y, s.z == 0 ? 0 : q.z / s.z);
         }
 
@@ -278,13 +278,13 @@ namespace UnityEngine
 
         public void Translate(Vector3 translation) => Translate(translation, Space.Self);
         public void Translate(Vector3 translation, Space relativeTo) =>
-            position += relativeTo == Space.World ? translation : rotation * translation;
+            position += relativeTo == Space.World ? translation : Quaternion.Rotate(rotation, translation);
 
         public void Rotate(Vector3 eulers, Space relativeTo)
         {
             Quaternion q = Quaternion.Euler(eulers);
-            if (relativeTo == Space.Self) localRot = localRot * q;
-            else rotation = q * rotation;
+            if (relativeTo == Space.Self) localRot = Quaternion.Mul(localRot, q);
+            else rotation = Quaternion.Mul(q, rotation);
         }
         public void Rotate(float xAngle, float yAngle, float zAngle, Space relativeTo) =>
             Rotate(new Vector3(xAngle, yAngle, zAngle), relativeTo);
