@@ -13,6 +13,7 @@ namespace Host
         internal const int PlantCount = 154;
         static object builtFor;
         static GameObject[] cards;
+        static GameObject cheatMark;
 
         /// <summary>Builds every prefab and registers the Resources paths, once for the current world.</summary>
         internal static void Ensure()
@@ -24,6 +25,9 @@ namespace Host
 
         static void BuildAll()
         {
+            // The mark a card wears on a save changed outside the game.
+            cheatMark = Obj("作弊者").Sprite();
+            cheatMark.Text("作弊者");
             cards = new GameObject[PlantCount];
             for (int i = 0; i < PlantCount; i++) cards[i] = Card(i);
             BuildBattle();
@@ -41,7 +45,7 @@ namespace Host
             card.With<BoxCollider>(b => b.size = new Vector3(1, 1.4f, 300));
             card.With<AudioSource>();
             card.With<Cardproperties>(p => { p.plantId = id; p.cost = 100; p.coolDown = 7.5f; });
-            card.With<CardClick>(c => { c.namea = "植物" + id; c.jieshao = ""; });
+            card.With<CardClick>(c => { c.namea = "植物" + id; c.jieshao = ""; c.zuobi = cheatMark; });
             Obj("Art", card).Sprite();
             var cd = Obj("CoolDown", card);
             Obj("Mask", cd).Sprite();

@@ -26,6 +26,8 @@ namespace Game.Tests
             File.WriteAllText(SavePath("save.json"), File.ReadAllText(SavePath("save.json")).Replace("\"coin\":0", "\"coin\":99999"));
             Restart();
             Assert.True(First.ZUOBIZHE);
+            // The game goes on, and its cards show the cheater's mark.
+            Assert.Contains("text Cost: 作弊者", Run("click Adventure", "click ToAdventure", "click Level0", "wait 1"));
         }
 
         [Fact]
