@@ -55,7 +55,6 @@ namespace StandIn
 
         /// <summary>Root motion of an Animator state (world units a second, times speed and the sign of localScale.x).</summary>
         public static void SetRootMotion(Animator animator, string state, Vector3 velocity) => animator.rootMotion[state] = velocity;
-        public static void SetClipLength(Animator animator, string state, float seconds) => animator.clipLengths[state] = seconds;
 
         public static void LoadFirstScene() => SceneManager.LoadScene(0);
 

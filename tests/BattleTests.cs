@@ -105,12 +105,7 @@ namespace Game.Tests
         public void ACherryBombHitsTheZombiesAroundIt()
         {
             // A save that owns the cherry bomb (card 10), written with its hash as the game does.
-            Run();
-            var save = JsonUtility.FromJson<GameStart.GameData>(File.ReadAllText(SavePath("save.json")));
-            save.scores = new[] { 0, 1, 5, 10 };
-            File.WriteAllText(SavePath("save.json"), JsonUtility.ToJson(save));
-            GameStart.xieHash();
-            Restart();
+            EditSave(d => d.scores = new[] { 0, 1, 5, 10 });
             StartLevel0(10);
             var near = new[] { Main.spawnZombie(0, 1), Main.spawnZombie(0, 2), Main.spawnZombie(0, 3) };
             var far = Main.spawnZombie(0, 4);
@@ -137,7 +132,7 @@ namespace Game.Tests
             Assert.Null(z.transform.Find("ZOMBIE_HEAD"));
             z.TakeDamage(100, 0, true);
             Run("wait 2");
-            var save = JsonUtility.FromJson<GameStart.GameData>(File.ReadAllText(SavePath("save.json")));
+            var save = Save();
             Assert.True(save.coin >= 10, $"coin {save.coin}");
         }
 
@@ -238,7 +233,7 @@ namespace Game.Tests
             Assert.True(Main.isWin);
             string look = Run("click trophy_hi_res", "wait 15");
             Assert.StartsWith("scene Xuanguan 5", look);
-            var save = JsonUtility.FromJson<GameStart.GameData>(File.ReadAllText(SavePath("save.json")));
+            var save = Save();
             Assert.Equal(1, save.Maoxian);
             Assert.True(save.scores.Length > 3);
             Assert.Contains($"obj Card{First.cardID}(Clone)", look);

@@ -13,7 +13,6 @@ namespace Game.Tests
     {
         static First Main => GameObject.Find("Main Camera").GetComponent<First>();
         static int LivePlants => GameObject.FindGameObjectsWithTag("LivePlant").Length;
-        GameStart.GameData Save() => JsonUtility.FromJson<GameStart.GameData>(File.ReadAllText(SavePath("save.json")));
         GameStart.WujinData Wujin(string file) => JsonUtility.FromJson<GameStart.WujinData>(File.ReadAllText(SavePath(file)));
 
         static string LevelLabel(int level) =>
@@ -33,16 +32,6 @@ namespace Game.Tests
             File.WriteAllText(SavePath(file), JsonUtility.ToJson(w));
         }
 
-        // Changes the save as the game would (rewritten with its hash), then starts the program again.
-        void EditSave(Action<GameStart.GameData> change)
-        {
-            Run();
-            var data = Save();
-            change(data);
-            File.WriteAllText(SavePath("save.json"), JsonUtility.ToJson(data));
-            GameStart.xieHash();
-            Restart();
-        }
 
         // Plays the level whose button is shown with one empty wave in place of its own (the floor counting and the
         // points are the win's, not the waves'), then takes the trophy.

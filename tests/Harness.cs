@@ -40,6 +40,19 @@ namespace Game.Tests
 
         protected string SavePath(string file) => Path.Combine(Data, file);
 
+        protected GameStart.GameData Save() => UnityEngine.JsonUtility.FromJson<GameStart.GameData>(File.ReadAllText(SavePath("save.json")));
+
+        /// <summary>Starts the game, changes the save as an earlier session would have left it (with its hash), starts again.</summary>
+        protected void EditSave(Action<GameStart.GameData> change)
+        {
+            Run();
+            var data = Save();
+            change(data);
+            File.WriteAllText(SavePath("save.json"), UnityEngine.JsonUtility.ToJson(data));
+            GameStart.xieHash();
+            Restart();
+        }
+
         public void Dispose()
         {
             try { Directory.Delete(Data, true); } catch (IOException) { }

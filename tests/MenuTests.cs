@@ -12,21 +12,8 @@ namespace Game.Tests
     // J2 navigation, J3 level select, J14 settings: through the menu scenes the host builds.
     public class MenuTests : HostTest
     {
-        GameStart.GameData Save() => JsonUtility.FromJson<GameStart.GameData>(File.ReadAllText(SavePath("save.json")));
-
         void AssertHashed() => Assert.Equal(Convert.ToHexString(MD5.HashData(File.ReadAllBytes(SavePath("save.json")))).ToLowerInvariant(),
             File.ReadAllText(SavePath("save.json.md5")));
-
-        // Changes the save as the game would (rewritten with its hash), then starts the program again.
-        void Edit(Action<GameStart.GameData> change)
-        {
-            Run();
-            var data = Save();
-            change(data);
-            File.WriteAllText(SavePath("save.json"), JsonUtility.ToJson(data));
-            GameStart.xieHash();
-            Restart();
-        }
 
         static GameObject Find(string name) => Engine.Objects().First(g => g.name == name);
 
@@ -131,7 +118,7 @@ namespace Game.Tests
         [Fact]
         public void LevelsShowUpToTheSavedProgressWithTheirLabels()
         {
-            Edit(d => { d.Maoxian = 20; d.MaoxianIFA = 1; d.MaoxianSnow = 2; d.wujinceng2 = 4; d.wujinceng2Last = 9; });
+            EditSave(d => { d.Maoxian = 20; d.MaoxianIFA = 1; d.MaoxianSnow = 2; d.wujinceng2 = 4; d.wujinceng2Last = 9; });
             Assert.Contains("text QQqun: 加入QQ群", Run());
             string adventure = Run("click Adventure", "click ToAdventure", "wait 0.1");
             Assert.Contains("obj Level20 (", adventure);

@@ -10,22 +10,10 @@ namespace Game.Tests
     // J15: the shop through the host's "shangdian" scene, then the rules it rests on.
     public class ShopTests : HostTest
     {
-        GameStart.GameData Saved => JsonUtility.FromJson<GameStart.GameData>(File.ReadAllText(SavePath("save.json")));
-
-        // Starts the game, then changes the save as an earlier session would have left it (with its hash).
-        void Save(Action<GameStart.GameData> change)
-        {
-            Run();
-            var d = Saved;
-            change(d);
-            File.WriteAllText(SavePath("save.json"), JsonUtility.ToJson(d));
-            GameStart.xieHash();
-        }
-
         // Coins and a known stock; the shop opened.
         string Shop(int coin, params int[] stock)
         {
-            Save(d => { d.coin = coin; d.shangdian = stock; d.shangdianYishou = new bool[0]; });
+            EditSave(d => { d.coin = coin; d.shangdian = stock; d.shangdianYishou = new bool[0]; });
             return Run("click Shop", "wait 0.3");
         }
 
@@ -39,13 +27,13 @@ namespace Game.Tests
             string look = Run("click Shop", "wait 0.3");
             Assert.StartsWith("scene shangdian", look);
             Assert.Contains("text Coins: 0", look);
-            int[] stock = Saved.shangdian;
+            int[] stock = Save().shangdian;
             Assert.Equal(6, stock.Distinct().Count(id => id >= 0 && id <= 12));
             for (int i = 0; i < 6; i++) Assert.Contains($"text Shelf{i}Name: ", look);
             HashIsCurrent();
             Restart();
             Assert.Equal(look, Run("click Shop", "wait 0.3"));
-            Assert.Equal(stock, Saved.shangdian);
+            Assert.Equal(stock, Save().shangdian);
             Assert.False(First.ZUOBIZHE);
         }
 
@@ -61,12 +49,12 @@ namespace Game.Tests
             Assert.Contains("text Coins: 500", look);
             Assert.Contains("获胜额外金币数量：10", look);
             Assert.Contains("text Shelf0Sold: 已售", look);
-            var d = Saved;
+            var d = Save();
             Assert.Equal((500, 1, true), (d.coin, d.touzi, d.shangdianYishou[0]));
             HashIsCurrent();
             // A sold shelf takes no clicks, and the locked button sells nothing more.
             Run("click Shelf0", "click Buy", "wait 0.4");
-            Assert.Equal((500, 1), (Saved.coin, Saved.touzi));
+            Assert.Equal((500, 1), (Save().coin, Save().touzi));
         }
 
         [Fact]
@@ -84,9 +72,9 @@ namespace Game.Tests
         {
             Shop(350, 1, 2, 3, 4, 5, 6);
             Run("click Shelf0", "click Buy", "wait 0.4");
-            Assert.True(Saved.shangdianYishou[0]);
+            Assert.True(Save().shangdianYishou[0]);
             string look = Run("click Refresh", "wait 0.4");
-            var d = Saved;
+            var d = Save();
             Assert.Equal(0, d.coin);
             Assert.All(d.shangdianYishou, Assert.False);
             Assert.Contains("text Coins: 0", look);
@@ -103,11 +91,11 @@ namespace Game.Tests
             Shop(300, 8, 1, 2, 3, 4, 5);
             string look = Run("click Shelf0", "click Buy", "wait 2.5");
             Assert.StartsWith("scene Xuanguan 5", look);
-            int card = Saved.scores.Except(new[] { 0, 1, 5 }).Single();
+            int card = Save().scores.Except(new[] { 0, 1, 5 }).Single();
             Assert.Contains(card, Wins.getXiyouGroup(0));
             Assert.Contains($"text CardName: 植物{card}", look);
             Assert.Contains("tag Card: 1", look);
-            Assert.True(Saved.liekabao);
+            Assert.True(Save().liekabao);
             look = Run("click Continue", "wait 0.3");
             Assert.StartsWith("scene shangdian", look);
             Assert.Contains("text Coins: 0", look);
@@ -122,7 +110,7 @@ namespace Game.Tests
         [InlineData(3, 8000, "30000", "60000")]
         public void PricesFollowTheCountBought(int chushisun, int maoliang, string sunPrice, string foodPrice)
         {
-            Save(d => { d.chushisun = chushisun; d.maoliang = maoliang; d.shangdian = new[] { 0, 1, 2, 7, 9, 12 }; });
+            EditSave(d => { d.chushisun = chushisun; d.maoliang = maoliang; d.shangdian = new[] { 0, 1, 2, 7, 9, 12 }; });
             string look = Run("click Shop", "wait 0.3");
             foreach (var (shelf, price) in new[] { (0, sunPrice), (1, foodPrice), (2, "1500"), (3, "20000"), (4, "500"), (5, "20000") })
                 Assert.Contains($"text Shelf{shelf}Price: {price}", look);
@@ -134,7 +122,7 @@ namespace Game.Tests
         {
             Run("click Shop", "wait 0.3");
             var shop = StandIn.Engine.Objects().Select(g => g.GetComponent<shangdian>()).First(s => s != null);
-            var d = Saved;
+            var d = Save();
             var seen = Enumerable.Range(0, 300).SelectMany(_ => shop.shopChouka(d)).ToHashSet();
             Assert.Equal(Enumerable.Range(0, 13), seen.OrderBy(i => i));
             d.chushisun = 7; d.liekabao = d.canbaohusan = d.ptkabao = d.xykabao = d.sskabao = true;
@@ -153,18 +141,18 @@ namespace Game.Tests
         {
             int[] group = Wins.getXiyouGroup(rarity);
             int[] owned = new[] { 0, 1, 5 }.Concat(allOwned ? group : group.Skip(1)).ToArray();
-            Save(d => { d.coin = price; d.scores = owned; d.shangdian = new[] { item, 1, 2, 3, 4, 5 }; });
+            EditSave(d => { d.coin = price; d.scores = owned; d.shangdian = new[] { item, 1, 2, 3, 4, 5 }; });
             string look = Run("click Shop", "wait 0.3", "click Shelf0", "click Buy", "wait 2.5");
-            Assert.Equal(0, Saved.coin);
+            Assert.Equal(0, Save().coin);
             if (allOwned)
             {
                 Assert.StartsWith("scene shangdian", look);
-                Assert.Equal(owned, Saved.scores);
+                Assert.Equal(owned, Save().scores);
                 Assert.Contains("看起来没有劣质卡了", look);
                 return;
             }
             Assert.StartsWith("scene Xuanguan 5", look);
-            Assert.Equal(owned.Append(group[0]), Saved.scores);
+            Assert.Equal(owned.Append(group[0]), Save().scores);
             Assert.Equal((group[0], rarity), (First.cardID, First.xiyoudu));
         }
     }

@@ -33,15 +33,7 @@ namespace Game.Tests
         }
 
         // Opens every level as a player's progress would (save edited and rehashed), then restarts the program.
-        void Unlock()
-        {
-            Run();
-            var data = JsonUtility.FromJson<GameStart.GameData>(File.ReadAllText(SavePath("save.json")));
-            data.Maoxian = 49;
-            File.WriteAllText(SavePath("save.json"), JsonUtility.ToJson(data));
-            GameStart.xieHash();
-            Restart();
-        }
+        void Unlock() => EditSave(d => d.Maoxian = 49);
 
         // Main menu -> the level's page -> the level; picks the cards when the level lets the player choose, and plays on.
         void Open(int level, params int[] cards)

@@ -106,12 +106,11 @@ namespace UnityEngine
         public float normalizedTime { get; internal set; }
     }
 
-    // Keeps the state each layer plays; the time runs by speed over the clip's length; a state may carry
+    // Keeps the state each layer plays; the time runs by speed over one-second clips; a state may carry
     // a root-motion velocity that moves the object, as walk clips do.
     public class Animator : Behaviour
     {
         internal Dictionary<string, Vector3> rootMotion = new Dictionary<string, Vector3>();
-        internal Dictionary<string, float> clipLengths = new Dictionary<string, float>();
         internal Dictionary<int, string> states = new Dictionary<int, string>();
         internal Dictionary<int, float> times = new Dictionary<int, float>();
         internal bool playback;
@@ -147,8 +146,7 @@ namespace UnityEngine
             if (destroyed || !enabled || playback || !gameObject.activeInHierarchy) return;
             float dt = Time.deltaTime * speed;
             foreach (var layer in states.Keys.ToList())
-                times[layer] = (times.TryGetValue(layer, out var t) ? t : 0) +
-                               dt / (clipLengths.TryGetValue(states[layer], out var len) ? len : 1f);
+                times[layer] = (times.TryGetValue(layer, out var t) ? t : 0) + dt;
             string s = State(0);
             if (s != null && rootMotion.TryGetValue(s, out var v))
                 transform.position += v * (dt * Math.Sign(transform.localScale.x));
