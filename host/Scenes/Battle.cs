@@ -43,6 +43,16 @@ namespace Host
             var sort = Obj("ReverseSort", xuanka, 1, 3.3f).Box(1, 0.6f).Sprite();
             sort.With<PaiXuAnniu>(p => { p.kacao = library; p.sprite = sort.GetComponent<SpriteRenderer>(); });
             Obj("Repick", xuanka, 3, 3.3f).Box(1.5f, 0.6f).With<chongxuan>();
+            // The wheel scrolls the chooser once it has slid in (at y -0.93) until its last row is in view.
+            var scrollbar = Obj("SeedScrollbar", xuanka, 7.5f, 0).With<UnityEngine.UI.Scrollbar>();
+            Obj("SeedScroll", xuanka).With<GUNDONGTIAO>(g =>
+            {
+                g.targetScrollbar = g.scrollbar = scrollbar;
+                g.invertScroll = true;
+                g.targetObject = content;
+                g.minY = -0.93f;
+                g.maxY = -3.5f + 1.45f * ((slotCount - 1) / 8) - 1.5f;
+            });
 
             // The start button, the lawn mower prefab and what the start shows.
             var xuankaanniu = Obj("SeedChooserHolder", camObj, 0.5732008f, -10, UiZ);
