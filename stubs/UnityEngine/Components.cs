@@ -35,7 +35,6 @@ namespace UnityEngine
             colors = new Dictionary<string, Color>(source.colors);
         }
         public void SetColor(string name, Color value) => colors[name] = value;
-        internal float GetFloat(int id) => floats.TryGetValue(id, out var f) ? f : 0;
         internal void SetFloat(int id, float value) => floats[id] = value;
     }
 
