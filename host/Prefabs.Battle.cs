@@ -138,6 +138,8 @@ namespace Host
         static readonly HashSet<int> withParts = new HashSet<int> { 32, 103, 115, 116, 119, 120, 133, 142, 143, 144, 149, 150, 153 };
         static readonly HashSet<int> noCollider = new HashSet<int> { 4, 11, 39, 61, 75, 116, 136 };
 
+        static readonly Dictionary<int, string[]> plantNumbers = Table(PlantNumbers), plantShots = Table(PlantShots);
+
         static Dictionary<int, string[]> Table(string table) => table.Split('|').Select(r => r.Split(' '))
             .ToDictionary(r => int.Parse(r[0]), r => r.Skip(1).ToArray());
         static float? Num(string s) => s == "-" ? (float?)null : float.Parse(s, CultureInfo.InvariantCulture);
@@ -147,7 +149,7 @@ namespace Host
         static GameObject Plant(int id)
         {
             var go = Obj("Plant" + id, null, 0, 0, 0, "LivePlant");
-            var numbers = Table(PlantNumbers)[id];
+            var numbers = plantNumbers[id];
             if (!noCollider.Contains(id)) go.With<BoxCollider>(b => b.size = new Vector3(0.8f, 0.9f, 1));
             go.With<Rigidbody>(r => r.excludeLayers = 1 << LayerMask.NameToLayer("meihuo"));
             var audio = go.With<AudioSource>();
@@ -158,7 +160,6 @@ namespace Host
             var bodyAm = body.With<Animator>();
             var head = Obj("head", Obj("tou", go)).With<Animator>();
             if (id == 39) head.transform.parent.gameObject.With<Animator>(); // plant 39 plays its explode clip on "tou" itself
-            Obj("tou", go); // the first "tou" is the one Find returns
             Obj("Circle", go).Sprite();
             if (id == 101) { Obj("手掌", body).Sprite(); Obj("手臂", body).Sprite(); }
             if (id == 64) Obj("crater_0", body).Sprite();
@@ -171,7 +172,7 @@ namespace Host
             p.thisAm = id == 40 ? go.GetComponent<Animator>() : touGroup.Contains(id) ? head : bodyAm;
             p.audioS = audio;
             p.audioClip1 = Blank<AudioClip>("clip1"); p.audioClip2 = Blank<AudioClip>("clip2"); p.audioClip3 = Blank<AudioClip>("clip3");
-            if (Table(PlantShots).TryGetValue(id, out var shots))
+            if (plantShots.TryGetValue(id, out var shots))
             {
                 p.zidan = Shot(shots[0]);
                 if (shots.Length > 1) p.zidan2 = Shot(shots[1]);

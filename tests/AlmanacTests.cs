@@ -8,7 +8,6 @@ namespace Game.Tests
     // J19: the plant and zombie almanacs through the host's scenes, then the rules they rest on.
     public class AlmanacTests : HostTest
     {
-        static GameObject Find(string name) => Engine.Objects().First(g => g.name == name && g.activeInHierarchy);
         static GameObject Preview() => GameObject.FindGameObjectWithTag("guanshang");
         static float Grey(string card) => Find(card).transform.Find("CoolDown").GetChild(0).GetComponent<SpriteRenderer>().color.a;
 

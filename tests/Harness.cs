@@ -2,6 +2,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using Host;
 using Xunit;
 
@@ -39,6 +40,9 @@ namespace Game.Tests
         }
 
         protected string SavePath(string file) => Path.Combine(Data, file);
+
+        /// <summary>The first object of that name, active or not.</summary>
+        protected static UnityEngine.GameObject Find(string name) => StandIn.Engine.Objects().First(g => g.name == name);
 
         protected GameStart.GameData Save() => UnityEngine.JsonUtility.FromJson<GameStart.GameData>(File.ReadAllText(SavePath("save.json")));
 

@@ -10,7 +10,6 @@ namespace Game.Tests
     // J8 health bars and jack music in the battle; J20 look helpers, each in a fresh world as its example.
     public class LookHelperTests : HostTest
     {
-        static GameObject Find(string name) => Engine.Objects().First(g => g.name == name && g.activeInHierarchy);
 
         static void Near(float expected, float actual) => Assert.InRange(actual, expected - 0.01f, expected + 0.01f);
 

@@ -15,7 +15,6 @@ namespace Game.Tests
         void AssertHashed() => Assert.Equal(Convert.ToHexString(MD5.HashData(File.ReadAllBytes(SavePath("save.json")))).ToLowerInvariant(),
             File.ReadAllText(SavePath("save.json.md5")));
 
-        static GameObject Find(string name) => Engine.Objects().First(g => g.name == name);
 
         static string LevelLabel(int level) =>
             Find("Level" + level).transform.Find("Challenge_Window").Find("Text (TMP)").GetComponent<TMP_Text>().text;
