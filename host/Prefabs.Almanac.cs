@@ -10,7 +10,7 @@ namespace Host
         static object zombieCardsFor;
         static GameObject[] zombieCards;
 
-        /// <summary>Almanac cards by zombie ID, one for each zombie prefab.</summary>
+        /// <summary>Almanac cards by zombie ID, one for each zombie prefab and tombstone (IDs 34-36).</summary>
         internal static GameObject[] ZombieCards()
         {
             Ensure();
@@ -18,8 +18,8 @@ namespace Host
             zombieCardsFor = Engine.world;
             Engine.BuildAssets(() =>
             {
-                zombieCards = new GameObject[zombies.Length];
-                for (int i = 0; i < zombies.Length; i++)
+                zombieCards = new GameObject[zombies.Length + mubeis.Length];
+                for (int i = 0; i < zombieCards.Length; i++)
                 {
                     zombieCards[i] = Card(i);
                     zombieCards[i].GetComponent<Cardproperties>().cost = 0;

@@ -202,7 +202,7 @@ namespace Host
             }
             p.animId = id == 144 ? 2 : new[] { 78, 125, 126, 127, 128, 140, 142, 143, 147, 148 }.Contains(id) ? 1 : 0;
             p.huapenState = id == 17 ? 2 : id == 16 || id == 41 ? 1 : 0;
-            p.plantState = new[] { 15, 18, 86, 115, 121 }.Contains(id) ? 1 : 0;
+            p.plantState = new[] { 15, 18, 86, 115, 121 }.Contains(id) ? 1 : new[] { 16, 17, 41 }.Contains(id) ? 2 : 0; // pots go on the cells First marks 2
             p.isFly = new[] { 129, 130, 136, 145 }.Contains(id);
             p.nanguake = new[] { 125, 126, 137, 140 }.Contains(id);
             p.isTallNut = new[] { 95, 96, 97, 98, 103, 138 }.Contains(id);

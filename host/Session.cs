@@ -75,11 +75,15 @@ namespace Host
                 p = new Vector3(x, y, 0);
                 return true;
             }
-            var col = Engine.Colliders().FirstOrDefault(c => c.gameObject.name == arg);
-            if (col == null) { print("nothing to point at: " + arg); return false; }
-            var (min, max) = col.Box();
-            p = (min + max) * 0.5f;
-            return true;
+            // The centre of the first collider of that name that the camera shows: the pointer stays on the screen.
+            foreach (var col in Engine.Colliders().Where(c => c.gameObject.name == arg))
+            {
+                var (min, max) = col.Box();
+                p = (min + max) * 0.5f;
+                if (Engine.OnScreen(Engine.WorldToScreen(p))) return true;
+            }
+            print("nothing to point at: " + arg);
+            return false;
         }
 
         public string Look()

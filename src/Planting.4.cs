@@ -959,7 +959,7 @@ public partial class Planting : MonoBehaviour
             StartCoroutine(StartSun());
             gameObject.GetComponent<PlantMaterial>().StartFlash();
         }
-        else if (liveTime >= 24)
+        else if (ID != 145 && liveTime >= 24)
         {
             liveTime = 0;
             StartCoroutine(StartSun());

@@ -76,6 +76,8 @@ namespace StandIn
             Camera cam = Camera.main;
             return cam == null ? p : cam.WorldToScreen(p);
         }
+        /// <summary>Whether a screen point is on the screen, where the pointer can be.</summary>
+        public static bool OnScreen(Vector3 s) => s.x >= 0 && s.y >= 0 && s.x <= Screen.width && s.y <= Screen.height;
 
         public static IEnumerable<GameObject> Objects() => world.Objects();
         public static IEnumerable<Collider> Colliders() => world.LiveColliders();
@@ -382,7 +384,7 @@ namespace StandIn
         {
             Camera cam = Camera.main;
             GameObject hit = null;
-            if (cam != null)
+            if (cam != null && Engine.OnScreen(Input.mouse))
             {
                 Vector3 p = cam.ScreenToWorldPoint(Input.mouse);
                 hit = Physics.Pick(p.x, p.y)?.go;

@@ -36,13 +36,21 @@ namespace Game.Tests
         public void ZombieAlmanacHoverShowsTheZombiesTextsAndPreview()
         {
             string look = Run("click Almanac", "click ZombieAlmanac", "wait 0.2", "hover Card5(Clone)", "wait 1");
-            Assert.Contains("tag Card: 34", look);
+            Assert.Contains("tag Card: 37", look);
             Assert.Contains("text aaaaa: 僵尸5", look);
             Assert.Contains("text ccccc: 伤害：20 / 射速：0.9秒 / 血量：本体870 / 权重：5", look);
             Assert.Contains("text ddddd: 有的僵尸不仅渴望走得更远", look);
             var preview = Preview();
             Assert.Equal(5, preview.GetComponent<Zombie>().Id);
             Assert.Equal(new Vector3(0, 1.04f, 0), preview.transform.localPosition); // idle: it does not walk off
+        }
+
+        [Fact]
+        public void ZombieAlmanacShowsTheTombstones()
+        {
+            string look = Run("click Almanac", "click ZombieAlmanac", "wait 0.2", "hover Card34(Clone)", "wait 1");
+            Assert.Contains("text ddddd: 不管从任何角度来看都只是一个普通的墓碑", look);
+            Assert.True(Preview().GetComponent<Zombie>().isMubei);
         }
 
         [Fact]

@@ -33,6 +33,54 @@ namespace Game.Tests
             Assert.Equal(10, First.zombieChuguai.Length);
             Assert.Contains("text WaveText: 0/10", look);
             Assert.Contains("tag Card: 3", look);
+            Assert.StartsWith("scene Xuanguan", Run("click LeaveLevel", "wait 0.1"));
+        }
+
+        [Fact]
+        public void WhatTheCameraDoesNotShowTakesNoClick()
+        {
+            StartLevel0();
+            Run("click trophy_hi_res", "click 0 40", "wait 15");
+            Assert.Contains("nothing to point at: trophy_hi_res", Log);
+            Assert.False(Main.isWin);
+            Assert.StartsWith("scene SampleScene", Run());
+            Assert.Equal(0, Save().Maoxian);
+        }
+
+        [Fact]
+        public void TheTabletLayoutStartsAndPlaysTheBattle()
+        {
+            EditSave(d => d.pingban = true);
+            StartLevel0(1);
+            Assert.Equal(2, First.gameState);
+            Assert.Equal(5.8f, Camera.main.orthographicSize);
+            Assert.Equal(new Vector3(7, 4.55f, 0), GameObject.Find("ShovelBank").transform.position);
+            Plant(1, 0, 2);
+            Assert.NotNull(PlantAt(0, 2));
+        }
+
+        [Fact]
+        public void TheDebugToggleBringsTheDebugButtonsIntoTheBattle()
+        {
+            Run("click SettingsButton", "click DebugToggle", "click CloseSettings");
+            Assert.True(First.zuobi);
+            StartLevel0();
+            var z = Main.spawnZombie(0, 2);
+            Run("click DebugKill", "wait 1");
+            Assert.True(z == null || z.ZombieHp <= 0);
+        }
+
+        [Fact]
+        public void Plant145MakesCoinsEvery45Seconds()
+        {
+            EditSave(d => d.scores = new[] { 0, 1, 5, 145 });
+            StartLevel0(145);
+            Plant(145, 2, 2);
+            var p = PlantAt(2, 2);
+            Run("wait 30");
+            Assert.True(p.liveTime > 29, $"{p.liveTime}");
+            Run("wait 16");
+            Assert.True(p.liveTime < 2, $"{p.liveTime}");
         }
 
         [Fact]

@@ -194,6 +194,18 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void APotGoesOnARoofCellAndAPlantIntoIt()
+        {
+            EditSave(d => { d.Maoxian = 49; d.scores = new[] { 0, 1, 5, 41 }; });
+            Open(30, 41, 0);
+            Main.Sun = 500;
+            Assert.Equal(2, GameObject.Find("gezi_6_2").GetComponent<gezi>().PlantState);
+            Run("click Card41(Clone)", "click gezi_6_2", "wait 0.5", "click Card0(Clone)", "click gezi_6_2", "wait 0.1");
+            Assert.Equal(new[] { 0, 41 }, GameObject.FindGameObjectsWithTag("LivePlant").Select(g => g.GetComponent<Planting>())
+                .Where(p => p.x == 6 && p.y == 2).Select(p => p.ID).OrderBy(i => i));
+        }
+
+        [Fact]
         public void ATombstoneRefusesEverySeedButPlant151UntilItIsGone()
         {
             Unlock();

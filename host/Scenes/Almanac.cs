@@ -1,5 +1,6 @@
 // The two almanac pages, "植物图鉴" and "僵尸图鉴", built in code as the engine's scene files would hold them (blank
 // art): a scrolling grid of cards on the left, the hovered card's preview and texts on the right.
+using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
 using static Host.Build;
@@ -14,8 +15,8 @@ namespace Host
         // "植物图鉴": plant cards 0..153 without 25 and 47, in slots "0".."151".
         internal static void Plants() => Page(Prefabs.Plants(), Prefabs.Cards(), Prefabs.PlantCount - 2);
 
-        // "僵尸图鉴": a card for each zombie, in the slot of its ID.
-        internal static void Zombies() => Page(Prefabs.Zombies(), Prefabs.ZombieCards(), Prefabs.Zombies().Length);
+        // "僵尸图鉴": a card for each zombie and tombstone, in the slot of its ID.
+        internal static void Zombies() => Page(Prefabs.Zombies().Concat(Prefabs.Mubeis()).ToArray(), Prefabs.ZombieCards(), Prefabs.ZombieCards().Length);
 
         static void Page(GameObject[] previews, GameObject[] cards, int slots)
         {

@@ -43,6 +43,7 @@ namespace Host
             var sort = Obj("ReverseSort", xuanka, 1, 3.3f).Box(1, 0.6f).Sprite();
             sort.With<PaiXuAnniu>(p => { p.kacao = library; p.sprite = sort.GetComponent<SpriteRenderer>(); });
             Obj("Repick", xuanka, 3, 3.3f).Box(1.5f, 0.6f).With<chongxuan>();
+            Anniu("LeaveLevel", xuanka, 17, 5, 3.3f, "返回选关");
             // The wheel scrolls the chooser once it has slid in (at y -0.93) until its last row is in view.
             var scrollbar = Obj("SeedScrollbar", xuanka, 7.5f, 0).With<UnityEngine.UI.Scrollbar>();
             Obj("SeedScroll", xuanka).With<GUNDONGTIAO>(g =>
@@ -62,8 +63,9 @@ namespace Host
 
             // Counters, the wave bar, banners.
             var sunText = Label("SunText", null, -4.92f, 4.17f);
-            var coinBank = Obj("CoinBank", null, -3.9f, -5.01f).Inactive();
-            var coinText = Label("CoinText", coinBank, 0, 0);
+            var coinBank = Obj("CoinBank").Inactive();
+            var coinFrame = Obj("CoinBankFrame", coinBank, -3.9f, -4.4f);
+            var coinText = Label("CoinText", coinBank, -3.774f, -4.28f);
             var bar = Obj("WaveBar", camObj, 3.5f, -10, UiZ);
             var fill = Obj("WaveFill", bar).Sprite();
             fill.transform.localScale = new Vector3(0, 1, 1);
@@ -72,7 +74,7 @@ namespace Host
             Obj("WaveCounter", bar).With<bociText>(b => { b.fs = first; b.text = waveText; });
             var textG = Obj("LevelLabel", camObj, 8, -4.6f, UiZ).Inactive();
             var levelText = Label("LevelText", textG, 0, 0);
-            var zimu = Obj("Subtitle", null, 0, 1).Inactive();
+            var zimu = Obj("Subtitle", canvasCard, 0, 1).Inactive();
             var zimuText = Label("SubtitleText", zimu, 0, 0);
             Obj("FinalWave", null, 0, 0).Sprite().GetComponent<SpriteRenderer>().color = new Color(1, 1, 1, 0);
             Obj("yinxiao").With<AudioSource>();
@@ -177,6 +179,10 @@ namespace Host
             first.gm3 = gm3;
             first.anniuGroup = debug;
             first.ziwuti3 = canvasCard;
+            // What the tablet layout (save pingban) moves and scales for its taller view, by where First puts it.
+            first.ziwuti1 = sunText.gameObject; first.ziwuti4 = zimu; first.ziwuti5 = bar; first.ziwuti6 = textG;
+            first.ziwuti7 = chanzi1; first.ziwuti8 = chanzi2; first.ziwuti9 = hammer; first.ziwuti10 = shoutao1;
+            first.ziwuti11 = coinFrame; first.ziwuti12 = coinText.gameObject;
             first.liheBG = Prefabs.GiftBox();
             first.vanishEffect = Prefabs.Blank("TombEffect");
             first.zimu = zimu;

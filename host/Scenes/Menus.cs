@@ -53,6 +53,7 @@ namespace Host
             Anniu("HealthBars", caidan, 27, 4, -1, "");
             Anniu("TreeEffect", caidan, 28, 4, -2, "");
             Anniu("DifficultyCycle", caidan, 31, 4, -3, "切换难度");
+            Anniu("DebugToggle", caidan, 8, 7, -1, "Debug ： 关"); // First.zuobi: the battle's debug buttons
             nanduLabel("DifficultyLabel", caidan, 7, -3);
             var audio = Obj("Audio", caidan);
             audio.With<AudioManager>(a =>
