@@ -43,13 +43,8 @@ namespace Game.Tests
             var preview = Preview();
             Assert.Equal(5, preview.GetComponent<Zombie>().Id);
             Assert.Equal(new Vector3(0, 1.04f, 0), preview.transform.localPosition); // idle: it does not walk off
-        }
-
-        [Fact]
-        public void ZombieAlmanacShowsTheTombstones()
-        {
-            string look = Run("click Almanac", "click ZombieAlmanac", "wait 0.2", "hover Card34(Clone)", "wait 1");
-            Assert.Contains("text ddddd: 不管从任何角度来看都只是一个普通的墓碑", look);
+            // The tombstones (IDs 34-36) have their cards too.
+            Assert.Contains("text ddddd: 不管从任何角度来看都只是一个普通的墓碑", Run("hover Card34(Clone)", "wait 1"));
             Assert.True(Preview().GetComponent<Zombie>().isMubei);
         }
 
