@@ -884,7 +884,7 @@ public class First:MonoBehaviour
             string SaveFile = System.IO.File.ReadAllText(savePath);
             GameStart.GameData data3 = JsonUtility.FromJson<GameStart.GameData>(SaveFile);
             //生成僵尸
-            GameStart.WujinData Wava = JsonUtility.FromJson<GameStart.WujinData>(System.IO.File.ReadAllText(System.IO.Path.Combine(Application.persistentDataPath, "wujin.json")));
+            GameStart.WujinData Wava = JsonUtility.FromJson<GameStart.WujinData>(System.IO.File.ReadAllText(System.IO.Path.Combine(Application.persistentDataPath, guanqiaxuhao == 201 ? "wujin2.json" : "wujin.json")));
             // The weight is tripled in the save's difficulty mode 2. This excludes level 300 and
             // both endless levels, which have their own scaling.
             if (data3.Difficulty == 2 && guanqiaxuhao != 300 && guanqiaxuhao != 200 && guanqiaxuhao != 201)
@@ -1092,8 +1092,7 @@ public class First:MonoBehaviour
             nextWellen = UnityEngine.Random.Range(32f, 45f);
             if (guanqiaxuhao == 200 || guanqiaxuhao == 201)
             {
-                // The tier is read from wujin.json even when the level is 201, whose own progress
-                // lives in wujin2.json.
+                // The tier is read from the level's own file: wujin.json for 200, wujin2.json for 201.
                 if (Wava.wujincengshu >= 5)
                 {
                     nextWellen = UnityEngine.Random.Range(10f, 20f);

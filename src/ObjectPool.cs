@@ -72,7 +72,8 @@ public static class ObjectPool
     private static int unloadWay = 0; //0:None 1:Resources.UnloadUnusedAssets
 
     /// <summary>
-    /// Destroys every idle object and forgets every pool. Live instances stay in objToPoolMap.
+    /// Destroys every idle object and forgets every pool. Live instances stay in objToPoolMap
+    /// and are destroyed when recycled, since their pool is gone.
     /// </summary>
     public static void Reset()
     {
@@ -326,7 +327,7 @@ public static class ObjectPool
             if (pool != null)
             {
                 objToPoolMap.Remove(obj.GetInstanceID());
-                if (canRecycle(obj))
+                if (canRecycle(obj) && recycledObjPoolMap.ContainsValue(pool))
                 {
                     if (obj is GameObject)
                     {

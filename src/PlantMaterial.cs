@@ -40,6 +40,11 @@ public class PlantMaterial : MonoBehaviour
             renderer.sharedMaterial = sharedMT;
         }
     }
+    private void OnDestroy()
+    {
+        // 复制出的材质随植物一起销毁
+        Destroy(sharedMT);
+    }
     [ContextMenu("StartTest")]
     public void StartFlash()
     {

@@ -120,7 +120,8 @@ public partial class Planting : MonoBehaviour
         int acp = 0;
         for (int i = 0; i < hitColliders.Length; i++)
         {
-            if (hitColliders[i].CompareTag("Zombie") )
+            // A zombie destroyed during an earlier 0.1 s wait is skipped.
+            if (hitColliders[i] != null && hitColliders[i].CompareTag("Zombie") )
             {
                 Zombie zombie = hitColliders[i].gameObject.GetComponent<Zombie>();
                 if(!zombie.haveElc && !zombie.falseDie)

@@ -403,6 +403,8 @@ public partial class Planting : MonoBehaviour
             
             for (int j = 0; j < zombies.Length; j++)
             {
+                // A zombie destroyed since the list was taken (a miner an earlier strike removed) is skipped.
+                if (zombies[j] == null) continue;
                 Zombie zombieComponent = zombies[j].GetComponent<Zombie>();
                 
                 // Only zombies above 60 HP count; killTheZombie drops HP to 10 or 0, so a zombie
@@ -493,7 +495,8 @@ public partial class Planting : MonoBehaviour
     IEnumerator Startangel()
     {
         Vector3 vc = transform.position;
-        Instantiate(vanishEffect, vc, Quaternion.identity);
+        ParticleSystem fx = Instantiate(vanishEffect, vc, Quaternion.identity);
+        Destroy(fx.gameObject, fx.main.duration);
         GameObject pea = zidan;
         for (int i =0 ; i <5 ; i++)
         {

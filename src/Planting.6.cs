@@ -154,12 +154,12 @@ public partial class Planting : MonoBehaviour
             normalBool = false;
             am.CrossFade("anim_chew", 0f);
             // ID 102 does not chew. After 5 s it puts a random plant from main.plantId on its own
-            // cell and destroys itself. The particle effect made here is never played or destroyed
-            // in this routine.
+            // cell and destroys itself, and the particle effect made here is destroyed when it ends.
             if(ID == 102)
             {
                 yield return new WaitForSeconds(5f);
                 var a = Instantiate(vanishEffect, transform.position, Quaternion.identity);
+                Destroy(a.gameObject, a.main.duration);
                 int id = Random.Range(0, main.plantId.Length);
                 gezi.plantPlant(x, y, id, false);
                 Destroy(gameObject);
@@ -664,9 +664,9 @@ public partial class Planting : MonoBehaviour
                 yield return new WaitForSeconds(0.195f);
             }
 
-            // This effect instance is never destroyed here.
             var eff = Instantiate(vanishEffect, transform.position, Quaternion.identity);
             eff.Play();
+            Destroy(eff.gameObject, eff.main.duration);
 
             ziwuti.GetComponent<SpriteRenderer>().sprite = null;
             ziwuti2.GetComponent<SpriteRenderer>().sprite = null;

@@ -398,7 +398,7 @@ public partial class Planting : MonoBehaviour
                             zh.TakeDamage((int)(zh.ZombieHp * 0.9f + zh.oneDefHp), 1, true);
                         }
                         zh.TakeDamage((int)(zh.ZombieHp * 0.9f), 1, true);
-                        if (ID == 23 || ID == 24 || ID == 25 || ID == 20 || ID == 22) { zh.TakeDamage(zh.ZombieHp, 1, true); }
+                        if (zh.Id == 23 || zh.Id == 24 || zh.Id == 25 || zh.Id == 20 || zh.Id == 22) { zh.TakeDamage(zh.ZombieHp, 1, true); }
                     }
                     // This is checked after the damage above, so a zombie with 1800 or less can
                     // cross it only if TakeDamage raises HP.

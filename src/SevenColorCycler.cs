@@ -50,6 +50,10 @@ public class SevenColorCycler : MonoBehaviour
 
         // 4. 平滑过渡颜色并应用到文本
         targetText.color = Color.Lerp(fromColor, toColor, t);
+        if (targetText2 != null)
+        {
+            targetText2.color = targetText.color;
+        }
 
     }
 }

@@ -242,7 +242,7 @@ public class SuijiLihe : MonoBehaviour
                 case 8:
                     for (int i = 0; i < 8; i++)
                     {
-                        float angle = i * (Mathf.PI * 2) / 6;
+                        float angle = i * (Mathf.PI * 2) / 8;
                         Vector3 pos = new Vector3(transform.position.x + 0.05f + Mathf.Cos(angle) * 0.7f, transform.position.y - 0.22f + Mathf.Sin(angle) * 0.7f, 0); 
                         GameObject zb = (GameObject)ObjectPool.Instantiate(zidan2);
                         zb.transform.position = pos;

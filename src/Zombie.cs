@@ -1794,7 +1794,7 @@ public class Zombie:MonoBehaviour
 					_teshuZhuangtai = true;
 					StartCoroutine(chutu());
 				}
-				if (this.transform.position.x < 3 && Id == 15 || qiangzhichutu)
+				else if (this.transform.position.x < 3 && Id == 15 || qiangzhichutu)
 				{
 					_teshuZhuangtai = true;
 					StartCoroutine(chutu());

@@ -627,9 +627,9 @@ public class anniuClick : MonoBehaviour
 
             if (anniuId == 7)  //必杀
             {
-                // At least one object tagged Zombie must exist. With none, obj is null and
-                // GetComponent throws.
+                // With no object tagged Zombie the button does nothing.
                 GameObject obj = GameObject.FindGameObjectWithTag("Zombie");
+                if (obj == null) return;
                 obj.GetComponent<Zombie>().TakeDamage(9000, 1, true);
                 obj.GetComponent<Zombie>().TakeDamage(9000, 1, true);
                 obj.GetComponent<Zombie>().TakeDamage(9000, 1, true);

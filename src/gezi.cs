@@ -582,7 +582,7 @@ public class gezi : MonoBehaviour
                                 // The projectile takes the plant's row so it hits only that row.
                                 gm1.GetComponent<zidan>().Line = pl.y;
                             }
-                            if (main.Sun < 15)
+                            else
                             {
                                 playNotSunAudio();
                             }
@@ -903,9 +903,6 @@ public class gezi : MonoBehaviour
         if (havePot)
         {
             plantPosition.y += 0.2f;
-            // This sets plantHavePot on the prefab returned by IDTakePlant, not on the new
-            // instance.
-            plant.GetComponent<Planting>().plantHavePot = true;
         }
         plantPosition.x -= 0.133f;
         GameObject newPlant = Instantiate(plant, plantPosition, Quaternion.identity);
@@ -916,6 +913,8 @@ public class gezi : MonoBehaviour
         GameObject gm1 = Instantiate(plantBomb, plantPosition, Quaternion.identity);
         Destroy(gm1, 3f);
         Planting pl = newPlant.GetComponent<Planting>();
+        // The pot marks this instance only, not the prefab that later plants are made from.
+        pl.plantHavePot = havePot;
         pl.x = gezi1.geziX;
         pl.y = gezi1.geziY;
         foreach (Transform child in newPlant.transform)

@@ -52,8 +52,13 @@ public class seedChooseBottom : MonoBehaviour
     public TMP_Text zimutext;
 
 
+    // 开始按钮只生效一次：滑走之前的第二次点击不再开局
+    private bool yikaiju;
+
     private void OnMouseDown()
     {
+        if (yikaiju) return;
+        yikaiju = true;
         First.gameState = 1;
 
         this.transform.DOLocalMoveY(-8f, 0.5f)

@@ -239,6 +239,10 @@ public class zidan : MonoBehaviour
                         plant.wudiTime=2.3f;
                     }
                 }
+                // An absorbed hit does no damage and makes no sound; the shot itself keeps its damage
+                // for later hits.
+                int hitDamage = damage;
+                bool hitNoAudio = noAudio;
                 //保护伞范围内的子弹被挡下
                 if (yundongState == 10)
                 {
@@ -251,8 +255,8 @@ public class zidan : MonoBehaviour
                         if (yezichong.yeziBaohusan == true)
                         {
                             yezichong.normalBool = true;
-                            damage = 0;
-                            noAudio = true;
+                            hitDamage = 0;
+                            hitNoAudio = true;
                             break;
                         }
                     }
@@ -267,8 +271,8 @@ public class zidan : MonoBehaviour
                     if (pingguo.ID == 153)
                     {
                         pingguo.normalBool = true;
-                        damage = 0 ;
-                        noAudio = true;
+                        hitDamage = 0 ;
+                        hitNoAudio = true;
                         break;
                     }
                 }
@@ -276,7 +280,7 @@ public class zidan : MonoBehaviour
                 // Damage only applies when wudiTime is 0 or below.
                 if(plant.wudiTime<=0)
                 {
-                    plant.HP -= damage;
+                    plant.HP -= hitDamage;
                 }
                 if(ID==33)
                 {
@@ -430,7 +434,7 @@ public class zidan : MonoBehaviour
                         myClip = Resources.Load<AudioClip>("音频/splat3");
                         break;
                 }
-                if (noAudio == false)
+                if (hitNoAudio == false)
                 {
                     GameObject newObject = ObjectPool.Instantiate(Resources.Load<GameObject>("效果/音效"));
                     AudioSource source = newObject.GetComponent<AudioSource>();
@@ -454,7 +458,7 @@ public class zidan : MonoBehaviour
                     return;
                 }
                 //榴莲竖向伤害
-                if (ID == 45&& damage!=0)
+                if (ID == 45&& hitDamage!=0)
                 {
                     Vector3 p = gameObject.transform.position;
                     Instantiate(zhaohuan, p, Quaternion.identity);

@@ -92,7 +92,8 @@ namespace Game.Tests
             Run("click Card0(Clone)", "wait 0.5");
             Assert.Equal(1, First.nowGezi);
             Assert.Equal("选卡格 (0)", GameObject.Find("Card1(Clone)").transform.parent.name);
-            string look = Run("click SeedChooser_Button", "wait 6");
+            // A quick second click on the start button starts nothing more: one cart a row.
+            string look = Run("click SeedChooser_Button", "click SeedChooser_Button", "wait 6");
             Assert.Equal(2, First.gameState);
             Assert.Contains("tag Card: 1", look);
             Assert.Equal(5, Engine.Objects().Count(g => g.name == "LaneCart(Clone)"));
@@ -193,6 +194,25 @@ namespace Game.Tests
             Assert.Contains($"text WaveText: {Main.wellen}/10", Run());
             Assert.True(GameObject.FindGameObjectsWithTag("Zombie").Length >= 1);
             Assert.True(Main.jindutiao.transform.localScale.x > 0);
+        }
+
+        [Fact]
+        public void ADiggerThatMeetsPlant78ComesUpOnce()
+        {
+            StartLevel0();
+            var nut = gezi.plantPlant(3, 2, 78).GetComponent<Planting>();
+            var z = Main.spawnZombie(14, 2);
+            z.shortNutNumber = 1 - nut.shortNutNumber;
+            z.transform.position = new Vector3(nut.transform.position.x + 1.5f, z.transform.position.y, 0);
+            for (int i = 0; !z.qiangzhichutu; i++)
+            {
+                Assert.True(i < 100, "never met the plant");
+                Run("wait 0.05");
+            }
+            float x = z.transform.position.x;
+            Run("wait 0.5");
+            Assert.Equal("Zombie", z.tag);
+            Assert.InRange(x - z.transform.position.x, 0.8f, 1.2f);
         }
 
         [Fact]

@@ -125,7 +125,11 @@ namespace Game.Tests
         {
             // Floors 8 to 10 keep the wave sizes the file held; each lawn writes its own file.
             WriteFloor("wujin2.json", 8, 100);
-            Run("click Adventure", "click Challenges", "click Level201", "wait 6", "click SeedChooser_Button", "wait 45");
+            Run("click Adventure", "click Challenges", "click Level201", "wait 6", "click SeedChooser_Button", "wait 22");
+            // From floor 5 the waves come 10 to 20 s apart, by this lawn's own floor (the day lawn's is 0).
+            Assert.Equal(1, Main.wellen);
+            Assert.InRange(Main.nextWellen, 10f, 20f);
+            Run("wait 23");
             var night = Wujin("wujin2.json");
             Assert.Equal((9, 1, 1f), (night.wujincengshu, night.healthChengShu, night.YisuChengshu));
             Assert.Equal(new[] { 1 }, night.chuShu);

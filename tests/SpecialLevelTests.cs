@@ -203,6 +203,9 @@ namespace Game.Tests
             Run("click Card41(Clone)", "click gezi_6_2", "wait 0.5", "click Card0(Clone)", "click gezi_6_2", "wait 0.1");
             Assert.Equal(new[] { 0, 41 }, GameObject.FindGameObjectsWithTag("LivePlant").Select(g => g.GetComponent<Planting>())
                 .Where(p => p.x == 6 && p.y == 2).Select(p => p.ID).OrderBy(i => i));
+            // The pot marks the peashooter planted in it, not the peashooters to come.
+            Assert.True(GameObject.FindGameObjectsWithTag("LivePlant").Select(g => g.GetComponent<Planting>()).Single(p => p.ID == 0).plantHavePot);
+            Assert.False(Main.IDTakePlant(0).GetComponent<Planting>().plantHavePot);
         }
 
         [Fact]
