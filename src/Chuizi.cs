@@ -8,15 +8,15 @@ public class Chuizi : MonoBehaviour
 {
     Vector3 velocity = Vector3.zero; 
     public float smoothTime = 0.02f;
-    Quaternion vc1;
+    Quaternion startRotation;
     Vector3 vc2;
     public First fs;
     void Start(){
-        vc1 = transform.rotation;
+        startRotation = transform.rotation;
     }
     void OnMouseDown(){
     }
-    void dianji(){
+    void gensui(){
         Vector3 mousePoint = Input.mousePosition;
         // The depth must be ahead of the near clip plane for ScreenToWorldPoint to give a usable
         // point.
@@ -29,11 +29,11 @@ public class Chuizi : MonoBehaviour
         // SmoothDamp with a 0.02s time lags the cursor slightly instead of snapping.
         transform.position = Vector3.SmoothDamp(transform.position, mousePos, ref velocity, smoothTime);
     }
-    void gensui(){
+    void dianji(){
         if(Input.GetMouseButtonDown(0)){
             Animator a = GetComponent<Animator>();
             // Resets to the start rotation so each swing plays from the same pose.
-            transform.rotation =vc1;
+            transform.rotation =startRotation;
             a.Play("chui",0,0);
 
             GetComponent<AudioSource>().Play();
@@ -56,8 +56,8 @@ public class Chuizi : MonoBehaviour
     {
         if(fs.isWin){Destroy(gameObject);}
         if(First.teshuState == 3 && First.gameState == 2){
-            dianji();
             gensui();
+            dianji();
         }
     }
 }
