@@ -30,8 +30,8 @@ public class Wins : MonoBehaviour
         // Starts from the count of plant IDs minus one, then subtracts every special card in the
         // list below that the save lacks. Example: 100 IDs with two of them missing gives 99 - 2 =
         // 97.
-        int guanqiaNumbwe = GameObject.Find("Main Camera").GetComponent<First>().plantId.Length;
-        guanqiaNumbwe--;
+        int kapaiNumber = GameObject.Find("Main Camera").GetComponent<First>().plantId.Length;
+        kapaiNumber--;
         int[] kaikaiNumber = new int[] { 20, 25, 33, 41, 17, 141, 146, 150 };
         int yichulecount = 0;
         foreach (int item in kaikaiNumber)
@@ -41,7 +41,7 @@ public class Wins : MonoBehaviour
                 yichulecount++;
             }
         }
-        guanqiaNumbwe = guanqiaNumbwe - yichulecount;
+        kapaiNumber = kapaiNumber - yichulecount;
         bool xiawanfalseCanChouka = false;
         // Each side mode counts from its own base, 500 or 600. A level below base plus saved
         // progress has already been cleared.
@@ -58,16 +58,16 @@ public class Wins : MonoBehaviour
         {
             xiawanfalseCanChouka = true;
         }
-        bool canChouka = false;
+        bool buchouka = false;
         // Coins instead of a card when every card is owned, the main level was already beaten, the
         // level is in 100..499, or a side-mode rule above holds.
-        if (data.scores.Length >= guanqiaNumbwe || First.guanqiaxuhao < data.Maoxian ||
+        if (data.scores.Length >= kapaiNumber || First.guanqiaxuhao < data.Maoxian ||
          (First.guanqiaxuhao > 99 && First.guanqiaxuhao < 500 || xiawanfalseCanChouka))
         {
             thisSr.sprite=qiandaizi;
-            canChouka = true;
+            buchouka = true;
         }
-        return canChouka;
+        return buchouka;
     }
 
     private void OnMouseDown()
@@ -85,9 +85,9 @@ public class Wins : MonoBehaviour
         Time.timeScale=1;
         string jsonFilePath = Path.Combine(Application.persistentDataPath, "save.json");
         string json = File.ReadAllText(jsonFilePath);
-        GameStart.GameData tempData=JsonUtility.FromJson<GameStart.GameData>(json);
+        GameStart.GameData data=JsonUtility.FromJson<GameStart.GameData>(json);
 
-        StartCoroutine(shengli(tempData,getChouka(tempData)));
+        StartCoroutine(shengli(data,getChouka(data)));
         // Level 300 also copies its points into the separate wjdata.json file.
         if (First.guanqiaxuhao==300)
         {
