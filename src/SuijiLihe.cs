@@ -49,25 +49,25 @@ public class SuijiLihe : MonoBehaviour
     {
         // Every spawn is anchored 0.5 right of and 0.6 below the box. The three-sun and two-sun
         // cases then move this point 2 right or 1.5 left for the extra suns.
-        Vector3 vector3=new Vector3(transform.position.x+0.5f,transform.position.y-0.6f,transform.position.z);
+        Vector3 spawnPos=new Vector3(transform.position.x+0.5f,transform.position.y-0.6f,transform.position.z);
         // The int Random.Range excludes its max, so it returns 0..12 and this branch wins 4 times
         // in 13. That gives each of its 15 outcomes 4/195 odds, and each of the other branch's 8
         // outcomes 9/104.
         if (Random.Range(0, 13) <= 3)
         {
-            Instantiate(vanish1, vector3, Quaternion.identity);
+            Instantiate(vanish1, spawnPos, Quaternion.identity);
             var a = Random.Range(0,15);
             switch (a)
             {
                 case 0:
-                    Instantiate(sun2,vector3,Quaternion.identity);
-                    vector3=new Vector3(transform.position.x+2f,transform.position.y-0.6f,transform.position.z);
-                    Instantiate(sun2,vector3,Quaternion.identity);
-                    vector3=new Vector3(transform.position.x-1.5f,transform.position.y-0.6f,transform.position.z);
-                    Instantiate(sun2,vector3,Quaternion.identity);
+                    Instantiate(sun2,spawnPos,Quaternion.identity);
+                    spawnPos=new Vector3(transform.position.x+2f,transform.position.y-0.6f,transform.position.z);
+                    Instantiate(sun2,spawnPos,Quaternion.identity);
+                    spawnPos=new Vector3(transform.position.x-1.5f,transform.position.y-0.6f,transform.position.z);
+                    Instantiate(sun2,spawnPos,Quaternion.identity);
                     break;
                 case 1:
-                    Instantiate(sun2,vector3,Quaternion.identity);
+                    Instantiate(sun2,spawnPos,Quaternion.identity);
                     break;
                 case 2:
                     // Ten bullets sit on a circle of radius 0.7 around (x+0.05, y-0.22), spaced
@@ -254,20 +254,20 @@ public class SuijiLihe : MonoBehaviour
                     }
                     break;
                 case 9:
-                    Instantiate(sun2,vector3,Quaternion.identity);
-                    vector3=new Vector3(transform.position.x+2f,transform.position.y-0.6f,transform.position.z);
-                    Instantiate(sun2,vector3,Quaternion.identity);
-                    vector3=new Vector3(transform.position.x-1.5f,transform.position.y-0.6f,transform.position.z);
-                    Instantiate(sun2,vector3,Quaternion.identity);
+                    Instantiate(sun2,spawnPos,Quaternion.identity);
+                    spawnPos=new Vector3(transform.position.x+2f,transform.position.y-0.6f,transform.position.z);
+                    Instantiate(sun2,spawnPos,Quaternion.identity);
+                    spawnPos=new Vector3(transform.position.x-1.5f,transform.position.y-0.6f,transform.position.z);
+                    Instantiate(sun2,spawnPos,Quaternion.identity);
                     break;
                 case 10:
                     // Only objects tagged Zombie at click time are affected. The 7.9 adds to any
                     // WudiTime they have left, and every tagged object must carry a Zombie
                     // component or this line throws.
                     GameObject[] gameObjects = GameObject.FindGameObjectsWithTag("Zombie");
-                    foreach (var temp in gameObjects)
+                    foreach (var zombie in gameObjects)
                     {
-                        temp.GetComponent<Zombie>().WudiTime += 7.9f;
+                        zombie.GetComponent<Zombie>().WudiTime += 7.9f;
                     }
                     break;
                 case 11:
@@ -352,7 +352,7 @@ public class SuijiLihe : MonoBehaviour
         }
         else
         {
-            Instantiate(vanish2, vector3, Quaternion.identity);
+            Instantiate(vanish2, spawnPos, Quaternion.identity);
             var a=Random.Range(0,8);
             switch (a)
             {
@@ -367,15 +367,15 @@ public class SuijiLihe : MonoBehaviour
                     {
                         ran = 25;
                     }
-                    var newCard=Instantiate(cards[ran], vector3, Quaternion.identity).GetComponent<CardClick>();
+                    var newCard=Instantiate(cards[ran], spawnPos, Quaternion.identity).GetComponent<CardClick>();
                     newCard.isLinshi = true;
                     newCard.cardState = 1;
                     newCard.linshiID = 1;
                     break;
                 case 1:
-                    Instantiate(sun,vector3,Quaternion.identity);
-                    vector3=new Vector3(transform.position.x+2f,transform.position.y-0.6f,transform.position.z);
-                    Instantiate(sun,vector3,Quaternion.identity);
+                    Instantiate(sun,spawnPos,Quaternion.identity);
+                    spawnPos=new Vector3(transform.position.x+2f,transform.position.y-0.6f,transform.position.z);
+                    Instantiate(sun,spawnPos,Quaternion.identity);
                     break;
                 case 2:
                     // Thirty bullets sit 12° apart, each prefab picked independently from zidans,
@@ -397,13 +397,13 @@ public class SuijiLihe : MonoBehaviour
                     // Plants tagged LivePlant at click time gain 9 on top of any wudiTime they
                     // have left. Each one must carry Planting.
                     var liveP=GameObject.FindGameObjectsWithTag("LivePlant");
-                    foreach (var temp in  liveP)
+                    foreach (var plant in  liveP)
                     {
-                        temp.GetComponent<Planting>().wudiTime += 9f;
+                        plant.GetComponent<Planting>().wudiTime += 9f;
                     }
                     break;
                 case 4:
-                    Instantiate(sun,vector3,Quaternion.identity);
+                    Instantiate(sun,spawnPos,Quaternion.identity);
                     break;
                 case 5:
                     for (int i = 0; i < 20; i++)
@@ -426,25 +426,25 @@ public class SuijiLihe : MonoBehaviour
                     {
                         ran2 = 25;
                     }
-                    var newCard2=Instantiate(cards2[ran2], vector3, Quaternion.identity).GetComponent<CardClick>();
+                    var newCard2=Instantiate(cards2[ran2], spawnPos, Quaternion.identity).GetComponent<CardClick>();
                     newCard2.isLinshi = true;
                     newCard2.cardState = 1;
                     newCard2.linshiID = 1;
                     // The second card goes 1.2 left of the first. The two draws are independent,
                     // so both cards can be the same.
-                    vector3.x = vector3.x - 1.2f;
+                    spawnPos.x = spawnPos.x - 1.2f;
                     ran2=Random.Range(0, cards2.Length);
                     if (ran2 == 141)
                     {
                         ran2 = 25;
                     }
-                    var newCard3=Instantiate(cards2[ran2], vector3, Quaternion.identity).GetComponent<CardClick>();
+                    var newCard3=Instantiate(cards2[ran2], spawnPos, Quaternion.identity).GetComponent<CardClick>();
                     newCard3.isLinshi = true;
                     newCard3.cardState = 1;
                     newCard3.linshiID = 1;
                     break;
                 case 7:
-                    Instantiate(sun,vector3,Quaternion.identity);
+                    Instantiate(sun,spawnPos,Quaternion.identity);
                     break;
             }
         }
