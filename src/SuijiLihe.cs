@@ -56,8 +56,7 @@ public class SuijiLihe : MonoBehaviour
         if (Random.Range(0, 13) <= 3)
         {
             Instantiate(vanish1, spawnPos, Quaternion.identity);
-            var a = Random.Range(0,15);
-            switch (a)
+            switch (Random.Range(0,15))
             {
                 case 0:
                     Instantiate(sun2,spawnPos,Quaternion.identity);
@@ -76,7 +75,7 @@ public class SuijiLihe : MonoBehaviour
                     {
                         float angle = i * (Mathf.PI * 2) / 10;
                         Vector3 pos = new Vector3(transform.position.x + 0.05f + Mathf.Cos(angle) * 0.7f, transform.position.y - 0.22f + Mathf.Sin(angle) * 0.7f, 0); 
-                        GameObject zb = (GameObject)ObjectPool.Instantiate(zidan1);
+                        GameObject zb = ObjectPool.Instantiate(zidan1);
                         zb.transform.position = pos;
                         var zdScript=zb.GetComponent<zidan>();
                         zdScript.yundongState = 4;
@@ -93,7 +92,7 @@ public class SuijiLihe : MonoBehaviour
                     {
                         float angle = i * (Mathf.PI * 2) / 10;
                         Vector3 pos = new Vector3(transform.position.x + 0.05f + Mathf.Cos(angle) * 0.7f, transform.position.y - 0.22f + Mathf.Sin(angle) * 0.7f, 0); 
-                        GameObject zb = (GameObject)ObjectPool.Instantiate(zidan2);
+                        GameObject zb = ObjectPool.Instantiate(zidan2);
                         zb.transform.position = pos;
                         var zdScript=zb.GetComponent<zidan>();
                         zdScript.yundongState = 4;
@@ -230,7 +229,7 @@ public class SuijiLihe : MonoBehaviour
                     {
                         float angle = i * (Mathf.PI * 2) / 20;
                         Vector3 pos = new Vector3(transform.position.x + 0.05f + Mathf.Cos(angle) * 0.7f, transform.position.y - 0.22f + Mathf.Sin(angle) * 0.7f, 0); 
-                        GameObject zb = (GameObject)ObjectPool.Instantiate(zidan1);
+                        GameObject zb = ObjectPool.Instantiate(zidan1);
                         zb.transform.position = pos;
                         var zdScript=zb.GetComponent<zidan>();
                         zdScript.yundongState = 4;
@@ -244,7 +243,7 @@ public class SuijiLihe : MonoBehaviour
                     {
                         float angle = i * (Mathf.PI * 2) / 8;
                         Vector3 pos = new Vector3(transform.position.x + 0.05f + Mathf.Cos(angle) * 0.7f, transform.position.y - 0.22f + Mathf.Sin(angle) * 0.7f, 0); 
-                        GameObject zb = (GameObject)ObjectPool.Instantiate(zidan2);
+                        GameObject zb = ObjectPool.Instantiate(zidan2);
                         zb.transform.position = pos;
                         var zdScript=zb.GetComponent<zidan>();
                         zdScript.yundongState = 4;
@@ -275,7 +274,7 @@ public class SuijiLihe : MonoBehaviour
                     {
                         float angle = i * (Mathf.PI * 2) / 10;
                         Vector3 pos = new Vector3(transform.position.x + 0.05f + Mathf.Cos(angle) * 0.7f, transform.position.y - 0.22f + Mathf.Sin(angle) * 0.7f, 0); 
-                        GameObject zb = (GameObject)ObjectPool.Instantiate(zidan3);
+                        GameObject zb = ObjectPool.Instantiate(zidan3);
                         zb.transform.position = pos;
                         var zdScript=zb.GetComponent<zidan>();
                         zdScript.yundongState = 4;
@@ -289,7 +288,7 @@ public class SuijiLihe : MonoBehaviour
                     {
                         float angle = i * (Mathf.PI * 2) / 10;
                         Vector3 pos = new Vector3(transform.position.x + 0.05f + Mathf.Cos(angle) * 0.7f, transform.position.y - 0.22f + Mathf.Sin(angle) * 0.7f, 0); 
-                        GameObject zb = (GameObject)ObjectPool.Instantiate(zidan3);
+                        GameObject zb = ObjectPool.Instantiate(zidan3);
                         zb.transform.position = pos;
                         var zdScript=zb.GetComponent<zidan>();
                         zdScript.yundongState = 4;
@@ -303,7 +302,7 @@ public class SuijiLihe : MonoBehaviour
                     {
                         float angle = i * (Mathf.PI * 2) / 10;
                         Vector3 pos = new Vector3(transform.position.x + 0.05f + Mathf.Cos(angle) * 0.7f, transform.position.y - 0.22f + Mathf.Sin(angle) * 0.7f, 0); 
-                        GameObject zb = (GameObject)ObjectPool.Instantiate(zidan1);
+                        GameObject zb = ObjectPool.Instantiate(zidan1);
                         zb.transform.position = pos;
                         var zdScript=zb.GetComponent<zidan>();
                         zdScript.yundongState = 4;
@@ -353,8 +352,7 @@ public class SuijiLihe : MonoBehaviour
         else
         {
             Instantiate(vanish2, spawnPos, Quaternion.identity);
-            var a=Random.Range(0,8);
-            switch (a)
+            switch (Random.Range(0,8))
             {
                 case 0:
                     // With an empty cards array, Random.Range(0, 0) returns 0 and the index below
@@ -384,7 +382,7 @@ public class SuijiLihe : MonoBehaviour
                     {
                         float angle = i * (Mathf.PI * 2) / 30;
                         Vector3 pos = new Vector3(transform.position.x + 0.05f + Mathf.Cos(angle) * 0.7f, transform.position.y - 0.22f + Mathf.Sin(angle) * 0.7f, 0); 
-                        GameObject zb = (GameObject)ObjectPool.Instantiate(zidans[Random.Range(0,zidans.Length)]);
+                        GameObject zb = ObjectPool.Instantiate(zidans[Random.Range(0,zidans.Length)]);
                         zb.transform.position = pos;
                         var zdScript=zb.GetComponent<zidan>();
                         zdScript.yundongState = 4;
@@ -410,7 +408,7 @@ public class SuijiLihe : MonoBehaviour
                     {
                         float angle = i * (Mathf.PI * 2) / 20;
                         Vector3 pos = new Vector3(transform.position.x + 0.05f + Mathf.Cos(angle) * 0.7f, transform.position.y - 0.22f + Mathf.Sin(angle) * 0.7f, 0); 
-                        GameObject zb = (GameObject)ObjectPool.Instantiate(zidans[Random.Range(0,zidans.Length)]);
+                        GameObject zb = ObjectPool.Instantiate(zidans[Random.Range(0,zidans.Length)]);
                         zb.transform.position = pos;
                         var zdScript=zb.GetComponent<zidan>();
                         zdScript.yundongState = 4;
@@ -475,8 +473,7 @@ public class SuijiLihe : MonoBehaviour
         // The counter is incremented before use, so a box created later gets a higher sortingOrder
         // than earlier ones, above 9000.
         CardClick.linShiTC++;
-        var add = gameObject.AddComponent<SortingGroup>();
-        add.sortingOrder = 9000+CardClick.linShiTC;
+        gameObject.AddComponent<SortingGroup>().sortingOrder = 9000+CardClick.linShiTC;
     }
 
     private void Update()
