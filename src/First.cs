@@ -809,7 +809,7 @@ public class First:MonoBehaviour
             // The bar fraction is the share of waves that will have started once this one
             // launches. With 10 entries in zombieChuguai and wellen = 3 it is 4/10 = 0.4, and the
             // pointer moves to x = 0.72007 * 0.6.
-            float ff = (float)(wellen + 1) / zombieChuguai.Length;
+            float jindu = (float)(wellen + 1) / zombieChuguai.Length;
             // isLast2 is set when the final entry is launched, so the bar freezes at full and
             // later checks do not animate it again.
             if (wellen <= zombieChuguai.Length && isLast2 == false)
@@ -823,9 +823,9 @@ public class First:MonoBehaviour
                 DOTween.Kill(jindutiao.transform);
                 Vector3 wozhi = jindutiao.transform.localPosition;
                 Vector3 jindudangqian = jindutiao.transform.localScale;
-                wozhi.x = 0.72007f * (1f - ff);
+                wozhi.x = 0.72007f * (1f - jindu);
                 jindutiao.transform.DOLocalMoveX(wozhi.x, 5f).SetEase(Ease.OutCubic).OnComplete(() => { DOTween.Kill(jindutiao.transform); });
-                jindutiao.transform.DOScaleX(ff, 5f).SetEase(Ease.OutCubic).OnComplete(() => { DOTween.Kill(jindutiao.transform); });
+                jindutiao.transform.DOScaleX(jindu, 5f).SetEase(Ease.OutCubic).OnComplete(() => { DOTween.Kill(jindutiao.transform); });
             }
             if (wellen == 0)
             {
@@ -882,12 +882,12 @@ public class First:MonoBehaviour
             }
             string savePath = System.IO.Path.Combine(Application.persistentDataPath, "save.json");
             string SaveFile = System.IO.File.ReadAllText(savePath);
-            GameStart.GameData data3 = JsonUtility.FromJson<GameStart.GameData>(SaveFile);
+            GameStart.GameData data = JsonUtility.FromJson<GameStart.GameData>(SaveFile);
             //生成僵尸
-            GameStart.WujinData Wava = JsonUtility.FromJson<GameStart.WujinData>(System.IO.File.ReadAllText(System.IO.Path.Combine(Application.persistentDataPath, guanqiaxuhao == 201 ? "wujin2.json" : "wujin.json")));
+            GameStart.WujinData wujin = JsonUtility.FromJson<GameStart.WujinData>(System.IO.File.ReadAllText(System.IO.Path.Combine(Application.persistentDataPath, guanqiaxuhao == 201 ? "wujin2.json" : "wujin.json")));
             // The weight is tripled in the save's difficulty mode 2. This excludes level 300 and
             // both endless levels, which have their own scaling.
-            if (data3.Difficulty == 2 && guanqiaxuhao != 300 && guanqiaxuhao != 200 && guanqiaxuhao != 201)
+            if (data.Difficulty == 2 && guanqiaxuhao != 300 && guanqiaxuhao != 200 && guanqiaxuhao != 201)
             {
                 //更困难
                 needZombieWeight *= 3;
@@ -898,7 +898,7 @@ public class First:MonoBehaviour
             if (BG == 7 && mubeilist.Count < 45)
             {
                 // BG7木贝生成逻辑
-                gezi zzz = null;
+                gezi mubeiGezi = null;
                 // These first random draws are always overwritten inside the loop below.
                 int bengjix = Random.Range(0, 9);
                 int bengjiy = Random.Range(0, 5);
@@ -918,7 +918,7 @@ public class First:MonoBehaviour
                         if (g.geziX == bengjix && g.geziY == bengjiy && !g.thisHaveMubei)
                         {
                             isbushi = false;
-                            zzz = g;
+                            mubeiGezi = g;
                         }
                     }
                 }
@@ -930,7 +930,7 @@ public class First:MonoBehaviour
                     if (allLivePlants[i] == null)
                         continue;
                     Planting plantScript = allLivePlants[i].GetComponent<Planting>();
-                    if (plantScript.x == zzz.geziX && plantScript.y == zzz.geziY)
+                    if (plantScript.x == mubeiGezi.geziX && plantScript.y == mubeiGezi.geziY)
                     {
                         // 火爆辣椒（ID=124）被摧毁时先触发秒杀
                         if (plantScript.ID == 124)
@@ -943,8 +943,8 @@ public class First:MonoBehaviour
                 }
                 
                 // 在该位置生成木贝
-                zzz.spawnMubei(Random.Range(0, 3));
-                Instantiate(vanishEffect, zzz.transform.position, Quaternion.identity);
+                mubeiGezi.spawnMubei(Random.Range(0, 3));
+                Instantiate(vanishEffect, mubeiGezi.transform.position, Quaternion.identity);
             }
             if (guanqiaxuhao == 40 && wellen == 0)
             {
@@ -964,11 +964,11 @@ public class First:MonoBehaviour
             }
             // On the third wave, one stored sky-gift charge is spent. The decremented save file is
             // rewritten and rehashed straight away, so the charge cannot be reused.
-            if(wellen == 2 && data3.tianjianglihe > 0)
+            if(wellen == 2 && data.tianjianglihe > 0)
             {
-                data3.tianjianglihe--;
+                data.tianjianglihe--;
                 Instantiate(liheBG, Vector3.zero, Quaternion.identity);
-                string jsn1 = JsonUtility.ToJson(data3);
+                string jsn1 = JsonUtility.ToJson(data);
                 System.IO.File.WriteAllText(savePath, jsn1);
                 GameStart.xieHash();
             }
@@ -998,17 +998,17 @@ public class First:MonoBehaviour
                         continue;
                      }
                     // 不与上一只僵尸同一行
-                    int zhongyao = GetRandomRow() ; // 0-based
+                    int line = GetRandomRow() ; // 0-based
                     // The new row always differs from the previous zombie's row, which spreads
                     // each wave across the lanes.
-                    while (shangLine == zhongyao)
+                    while (shangLine == line)
                     {
-                        zhongyao = Random.Range(0, 5);
+                        line = Random.Range(0, 5);
                     }
-                    shangLine = zhongyao;
-                    Zombie zzzzzzz = spawnZombie(zombieId, zhongyao);
-                    GameObject zhongZombie = zzzzzzz.gameObject;
-                    needZombieWeight -= zzzzzzz.chuguaiquanzhong;
+                    shangLine = line;
+                    Zombie zombieScript = spawnZombie(zombieId, line);
+                    GameObject zhongZombie = zombieScript.gameObject;
+                    needZombieWeight -= zombieScript.chuguaiquanzhong;
                     if (zombieId == 20 || zombieId == 22)
                     {
                         int bengjix = Random.Range(0, 9);
@@ -1076,10 +1076,10 @@ public class First:MonoBehaviour
                                 Vector3 fixVector = gezi.transform.position;
                                 fixVector.y -= 0.5f;
                                 zhongZombie.transform.position = fixVector;
-                                zzzzzzz.bengjiX = gezi.geziX;
-                                zzzzzzz.line = gezi.geziY;
-                                zzzzzzz.bengjiY = gezi.geziY;
-                                zzzzzzz.SetSortingOrder((2 * zzzzzzz.bengjiY + 1) * 100 + lineZombieCount[zzzzzzz.bengjiY]);
+                                zombieScript.bengjiX = gezi.geziX;
+                                zombieScript.line = gezi.geziY;
+                                zombieScript.bengjiY = gezi.geziY;
+                                zombieScript.SetSortingOrder((2 * zombieScript.bengjiY + 1) * 100 + lineZombieCount[zombieScript.bengjiY]);
                             }
                         }
                     }
@@ -1093,7 +1093,7 @@ public class First:MonoBehaviour
             if (guanqiaxuhao == 200 || guanqiaxuhao == 201)
             {
                 // The tier is read from the level's own file: wujin.json for 200, wujin2.json for 201.
-                if (Wava.wujincengshu >= 5)
+                if (wujin.wujincengshu >= 5)
                 {
                     nextWellen = UnityEngine.Random.Range(10f, 20f);
                 }
@@ -1357,14 +1357,14 @@ public class First:MonoBehaviour
         // Rows get odd bands of hundreds, so zombies in lower rows always draw over those in
         // higher rows, and later spawns draw over earlier ones.
         zma.SetSortingOrder((2 * line + 1) * 100 + lineZombieCount[line]);
-        float dadddd = Zombie.lineGetY(line);
+        float posY = Zombie.lineGetY(line);
         // Zombie 16 sits 0.266 lower than its row's baseline.
         if (zma.Id == 16)
         {
-            dadddd -= 0.266f;
+            posY -= 0.266f;
         }
         zhong.transform.position =
-            new UnityEngine.Vector3(UnityEngine.Random.Range(9.8f, 11f), dadddd, 0f);
+            new UnityEngine.Vector3(UnityEngine.Random.Range(9.8f, 11f), posY, 0f);
         return zma;
     }
 
@@ -1373,7 +1373,7 @@ public class First:MonoBehaviour
     {
         string readPath = System.IO.Path.Combine(Application.persistentDataPath, "save.json");
         string jsonContent = System.IO.File.ReadAllText(readPath);
-        GameStart.GameData data3 = JsonUtility.FromJson<GameStart.GameData>(jsonContent);
+        GameStart.GameData data = JsonUtility.FromJson<GameStart.GameData>(jsonContent);
         yield return new WaitForSeconds(1.2f);
         transform.DOLocalMoveX(6.6f, 2.7f).SetEase(Ease.InOutCubic);
         yield return new WaitForSeconds(2.7f);
@@ -1636,13 +1636,13 @@ public class First:MonoBehaviour
         }
         // Non-special levels slide the tray, chooser and button into place, with positions that
         // depend on the tablet layout.
-        if (data3.pingban)
+        if (data.pingban)
         {
             kacao.transform.DOLocalMove(new Vector3(-1.7f,4.59f, 9.828633f), 0.39f).OnComplete(() => { DOTween.Kill(kacao.transform); });
             xuanka.transform.DOLocalMove(new Vector3(-3.25f,0.65f,  9.828633f), 0.39f).OnComplete(() => { DOTween.Kill(xuanka.transform); });
             xuankaanniu.transform.DOLocalMove(new Vector3(-3.3f, -2.68f, 9.828633f), 0.39f).OnComplete(() => { DOTween.Kill(xuankaanniu.transform); });
         }
-        if (!data3.pingban)
+        if (!data.pingban)
         {
             kacao.transform.DOLocalMove(new Vector3(-3.07f, 4.039755f, 9.828633f), 0.39f).OnComplete(() => { DOTween.Kill(kacao.transform); });
             xuanka.transform.DOLocalMove(new Vector3(-4.90849f, -0.93f, 9.828633f), 0.39f).OnComplete(() => { DOTween.Kill(xuanka.transform); });
