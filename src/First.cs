@@ -1168,10 +1168,10 @@ public class First:MonoBehaviour
         jsonWujin.wujincengshu++;
         GameObject[] allPlant = GameObject.FindGameObjectsWithTag("LivePlant");
         int liveShu = allPlant.Length;
-        int[] pe = new int[liveShu];
-        float[] pe1 = new float[liveShu];
-        int[] pe2 = new int[liveShu];
-        int[] pe3 = new int[liveShu];
+        int[] plantIDs = new int[liveShu];
+        float[] liveTimes = new float[liveShu];
+        int[] plantX = new int[liveShu];
+        int[] plantY = new int[liveShu];
         float[] trX = new float[liveShu];
         float[] trY = new float[liveShu];
         float[] shootTime = new float[liveShu];
@@ -1182,10 +1182,10 @@ public class First:MonoBehaviour
         for (int i = 0; i < liveShu; i++)
         {
             Planting pl = allPlant[i].GetComponent<Planting>();
-            pe[i] = pl.ID;
-            pe1[i] = pl.liveTime;
-            pe2[i] = pl.x;
-            pe3[i] = pl.y;
+            plantIDs[i] = pl.ID;
+            liveTimes[i] = pl.liveTime;
+            plantX[i] = pl.x;
+            plantY[i] = pl.y;
             trX[i] = allPlant[i].transform.position.x;
             trY[i] = allPlant[i].transform.position.y;
             shootTime[i] = pl.shootTime;
@@ -1195,10 +1195,10 @@ public class First:MonoBehaviour
             isShadow[i] = pl.isShadow;
         }
         jsonWujin.wujinStart = true;
-        jsonWujin.PlantID = pe;
-        jsonWujin.LiveTime = pe1;
-        jsonWujin.PlantX = pe2;
-        jsonWujin.PlantY = pe3;
+        jsonWujin.PlantID = plantIDs;
+        jsonWujin.LiveTime = liveTimes;
+        jsonWujin.PlantX = plantX;
+        jsonWujin.PlantY = plantY;
         jsonWujin.trX = trX;
         jsonWujin.trY = trY;
         jsonWujin.sun = Sun;
