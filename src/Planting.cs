@@ -803,9 +803,9 @@ public partial class Planting : MonoBehaviour
 
         if (ID == 117)
         {
-            Color blueColor1 = new Color(1f, 1f, 1f, 1f);
+            Color color = new Color(1f, 1f, 1f, 1f);
 
-            GetComponent<PlantMaterial>().SetColor(blueColor1);
+            GetComponent<PlantMaterial>().SetColor(color);
         }
 
 
@@ -814,14 +814,14 @@ public partial class Planting : MonoBehaviour
         {
             boomTime -= Time.deltaTime;
 
-            Color blueColor = new Color(1f, 0.9f, 0.2f, 1f);
+            Color color = new Color(1f, 0.9f, 0.2f, 1f);
 
-            GetComponent<PlantMaterial>().SetColor(blueColor);
+            GetComponent<PlantMaterial>().SetColor(color);
 
             if (boomTime <= 0f)
             {
-                blueColor = new Color(1f, 1f, 1f, 1f);
-                GetComponent<PlantMaterial>().SetColor(blueColor);
+                color = new Color(1f, 1f, 1f, 1f);
+                GetComponent<PlantMaterial>().SetColor(color);
             }
 
         }
@@ -851,14 +851,14 @@ public partial class Planting : MonoBehaviour
         if (wudiTime > 0 || (ID == 117 && normalBool == true))
         {
             wudiTime -= Time.deltaTime;
-            Color blueColor = new Color(1f, 0.75f, 0f, 1f);
+            Color color = new Color(1f, 0.75f, 0f, 1f);
 
-            GetComponent<PlantMaterial>().SetColor(blueColor);
+            GetComponent<PlantMaterial>().SetColor(color);
 
             if (wudiTime <= 0f)
             {
-                blueColor = new Color(1f, 1f, 1f, 1f);
-                GetComponent<PlantMaterial>().SetColor(blueColor);
+                color = new Color(1f, 1f, 1f, 1f);
+                GetComponent<PlantMaterial>().SetColor(color);
             }
         }
 
@@ -867,9 +867,9 @@ public partial class Planting : MonoBehaviour
         // the frame.
         if (ID == 117 && normalBool == true)
         {
-            Color blueColor = new Color(1f, 0.25f, 0f, 1f);
+            Color color = new Color(1f, 0.25f, 0f, 1f);
 
-            GetComponent<PlantMaterial>().SetColor(blueColor);
+            GetComponent<PlantMaterial>().SetColor(color);
         }
 
 
@@ -881,15 +881,15 @@ public partial class Planting : MonoBehaviour
         //飞行条状态
         if (isFly && ID != 136)
         {
-            GameObject[] geziGos = gezi.GetGeziPlant(x, y);
-            foreach (GameObject gezig in geziGos)
+            GameObject[] geziPlants = gezi.GetGeziPlant(x, y);
+            foreach (GameObject plantGo in geziPlants)
             {
-                if (gezig == null)
+                if (plantGo == null)
                 {
                     continue;
                 }
-                Planting plantGezi = gezig.GetComponent<Planting>();
-                if (gezig != gameObject && plantGezi.nanguake == false)
+                Planting plantGezi = plantGo.GetComponent<Planting>();
+                if (plantGo != gameObject && plantGezi.nanguake == false)
                 {
                     plantGezi.haveFlyTime = 5;
                     if (plantGezi.isTallNut)
