@@ -97,7 +97,7 @@ public partial class Planting : MonoBehaviour
         {
             float angle = i * Mathf.PI * 2 / 20;
             Vector3 createPos = new Vector3(transform.position.x + 0.05f + Mathf.Cos(angle) * 0.7f, transform.position.y - 0.22f + Mathf.Sin(angle) * 0.7f, 0);
-            GameObject cr = (GameObject)ObjectPool.Instantiate(zidanji[Random.Range(0, zidanji.Length)]);
+            GameObject cr = ObjectPool.Instantiate(zidanji[Random.Range(0, zidanji.Length)]);
             cr.transform.position = createPos;
             zidan z = cr.GetComponent<zidan>();
             z.yundongState = 4;
@@ -162,7 +162,7 @@ public partial class Planting : MonoBehaviour
         {
             float angle = i * Mathf.PI * 2 / 25;
             Vector3 createPos = new Vector3(transform.position.x + 0.05f + Mathf.Cos(angle) * 0.7f, transform.position.y - 0.22f + Mathf.Sin(angle) * 0.7f, 0);
-            GameObject cr = (GameObject)ObjectPool.Instantiate(zidanji[Random.Range(0, zidanji.Length)]);
+            GameObject cr = ObjectPool.Instantiate(zidanji[Random.Range(0, zidanji.Length)]);
             cr.transform.position = createPos;
             zidan z = cr.GetComponent<zidan>();
             z.yundongState = 4;
@@ -203,22 +203,22 @@ public partial class Planting : MonoBehaviour
             bool haveZombie = false;
             for (int i = 0; i < zombie.Length; ++i)
             {
-                Zombie main = zombie[i].GetComponent<Zombie>();
-                if (main.line == y)
+                Zombie zom = zombie[i].GetComponent<Zombie>();
+                if (zom.line == y)
                 {
                     if (zombie[i].transform.position.x < 9.4f && zombie[i].transform.position.x > gameObject.transform.position.x - 0.5f)
                     {
                         haveZombie = true;
                     }
                 }
-                if (y + 1 == main.line)
+                if (y + 1 == zom.line)
                 {
                     if (zombie[i].transform.position.x < 9.4f && zombie[i].transform.position.x > gameObject.transform.position.x - 0.5f)
                     {
                         haveZombie = true;
                     }
                 }
-                if (y - 1 == main.line)
+                if (y - 1 == zom.line)
                 {
                     if (zombie[i].transform.position.x < 9.4f && zombie[i].transform.position.x > gameObject.transform.position.x - 0.5f)
                     {
@@ -272,7 +272,7 @@ public partial class Planting : MonoBehaviour
                 bulletPrefab2 = zidan2;
             }
         }
-        GameObject bullet = (GameObject)ObjectPool.Instantiate(bulletPrefab2);
+        GameObject bullet = ObjectPool.Instantiate(bulletPrefab2);
         bullet.transform.position = vc;
         zidan zd = bullet.GetComponent<zidan>();
         zd.yundongState = 1;
@@ -297,7 +297,7 @@ public partial class Planting : MonoBehaviour
                 bulletPrefab2 = zidan2;
             }
         }
-        bullet = (GameObject)ObjectPool.Instantiate(bulletPrefab2);
+        bullet = ObjectPool.Instantiate(bulletPrefab2);
         if (ID == 109)
         {
             vc.x += 0.2f;
@@ -326,7 +326,7 @@ public partial class Planting : MonoBehaviour
                 bulletPrefab2 = zidan2;
             }
         }
-        bullet = (GameObject)ObjectPool.Instantiate(bulletPrefab2);
+        bullet = ObjectPool.Instantiate(bulletPrefab2);
         if (ID == 109)
         {
             vc.x -= 0.4f;
@@ -341,7 +341,7 @@ public partial class Planting : MonoBehaviour
         if(ID==109)
             yield break;
 
-        bullet = (GameObject)ObjectPool.Instantiate(pea);
+        bullet = ObjectPool.Instantiate(pea);
         bullet.transform.position = vc;
         zd = bullet.GetComponent<zidan>();
         if (y != 0)
@@ -357,7 +357,7 @@ public partial class Planting : MonoBehaviour
         zd.changeLine = true;
         zd.randomX = true;
 
-        bullet = (GameObject)ObjectPool.Instantiate(pea);
+        bullet = ObjectPool.Instantiate(pea);
         bullet.transform.position = vc;
         zd = bullet.GetComponent<zidan>();
         if (y != 4)
@@ -373,7 +373,7 @@ public partial class Planting : MonoBehaviour
         zd.changeLine = true;
         zd.randomX = true;
 
-        bullet = (GameObject)ObjectPool.Instantiate(pea);
+        bullet = ObjectPool.Instantiate(pea);
         bullet.transform.position = vc;
         zd = bullet.GetComponent<zidan>();
         zd.Line = y;
@@ -406,8 +406,8 @@ public partial class Planting : MonoBehaviour
             bool haveZombie = false;
             for (int i = 0; i < zombie.Length; ++i)
             {
-                Zombie main = zombie[i].GetComponent<Zombie>();
-                if (y == main.line)
+                Zombie zom = zombie[i].GetComponent<Zombie>();
+                if (y == zom.line)
                 {
                     if (zombie[i].transform.position.x < 9.4f && zombie[i].transform.position.x > gameObject.transform.position.x - 0.5f)
                     {
@@ -451,7 +451,7 @@ public partial class Planting : MonoBehaviour
         {
             vc.y -= 0.25f;
         }
-        GameObject bullet = (GameObject)ObjectPool.Instantiate(pea);
+        GameObject bullet = ObjectPool.Instantiate(pea);
         bullet.transform.position = vc;
         zidan zd = bullet.GetComponent<zidan>();
         zd.Line = y;
@@ -476,8 +476,8 @@ public partial class Planting : MonoBehaviour
             bool haveZombie = false;
             for (int i = 0; i < zombie.Length; ++i)
             {
-                Zombie main = zombie[i].GetComponent<Zombie>();
-                if (y == main.line)
+                Zombie zom = zombie[i].GetComponent<Zombie>();
+                if (y == zom.line)
                 {
                     if (zombie[i].transform.position.x < 9.4f && zombie[i].transform.position.x > gameObject.transform.position.x - 0.5f && zombie[i].transform.position.x < gameObject.transform.position.x + shootDis)
                     {
@@ -539,25 +539,25 @@ public partial class Planting : MonoBehaviour
     /// </summary>
     IEnumerator StartShou()
     {
-        Animator efa = gameObject.transform.Find("body").GetComponent<Animator>();
-        efa.CrossFade("anim_gongji", 0.1f);
+        Animator am = gameObject.transform.Find("body").GetComponent<Animator>();
+        am.CrossFade("anim_gongji", 0.1f);
         yield return new WaitForSeconds(0.4f);
         bool shotSuccess = false;
-        float TheScale = 5;
+        float shootDis = 5;
         if (shootTime > 3)
         {
-            TheScale = 2.7f;
+            shootDis = 2.7f;
         }
         PlayPlantAudio("音频/butter");
         GameObject[] zombie = GameObject.FindGameObjectsWithTag("Zombie");
         for (int i = 0; i < zombie.Length; ++i)
         {
-            Zombie main = zombie[i].GetComponent<Zombie>();
-            if (y == main.line && !shotSuccess && !main.falseDie)
+            Zombie zom = zombie[i].GetComponent<Zombie>();
+            if (y == zom.line && !shotSuccess && !zom.falseDie)
             {
-                if (zombie[i].transform.position.x < 9.4f && zombie[i].transform.position.x > gameObject.transform.position.x - 0.5f && zombie[i].transform.position.x < gameObject.transform.position.x + TheScale)
+                if (zombie[i].transform.position.x < 9.4f && zombie[i].transform.position.x > gameObject.transform.position.x - 0.5f && zombie[i].transform.position.x < gameObject.transform.position.x + shootDis)
                 {
-                    killTheZombie(main);
+                    killTheZombie(zom);
                     if (shootTime <= 3)
                     {
                         shotSuccess = true;
@@ -579,14 +579,14 @@ public partial class Planting : MonoBehaviour
         {
             Vector3 p = zombie[i].transform.position;
             p.y += 1;
-            Zombie main = zombie[i].GetComponent<Zombie>();
+            Zombie zom = zombie[i].GetComponent<Zombie>();
             // Lane y-1 or y+1 may not exist at the edges. Those comparisons then simply match no
             // zombie.
-            if (main.line == y || main.line == y - 1 || main.line == y + 1)
+            if (zom.line == y || zom.line == y - 1 || zom.line == y + 1)
             {
-                if (zombie[i].transform.position.x < gameObject.transform.position.x + 2.69f && zombie[i].transform.position.x > gameObject.transform.position.x - 1.9f && main.DuTime <= 20)
+                if (zombie[i].transform.position.x < gameObject.transform.position.x + 2.69f && zombie[i].transform.position.x > gameObject.transform.position.x - 1.9f && zom.DuTime <= 20)
                 {
-                    main.DuTime = 20;
+                    zom.DuTime = 20;
                 }
             }
         }
@@ -676,9 +676,9 @@ public partial class Planting : MonoBehaviour
         GameObject[] zombie = GameObject.FindGameObjectsWithTag("Zombie");
         for (int i = 0; i < zombie.Length; ++i)
         {
-            Zombie main = zombie[i].GetComponent<Zombie>();
+            Zombie zom = zombie[i].GetComponent<Zombie>();
             bool attack = false;
-            if (y == main.line || ID == 143 && (y == main.line + 1 || y == main.line - 1))
+            if (y == zom.line || ID == 143 && (y == zom.line + 1 || y == zom.line - 1))
             {
                 if (zombie[i].transform.position.x < 9.4f && zombie[i].transform.position.x > transform.position.x - 0.5f)
                 {
@@ -694,9 +694,9 @@ public partial class Planting : MonoBehaviour
             {
                 if (ID == 88)
                 {
-                    if (main.iceTime < 8)
+                    if (zom.iceTime < 8)
                     {
-                        main.iceTime = 8;
+                        zom.iceTime = 8;
                     }
 
                 }
@@ -706,15 +706,15 @@ public partial class Planting : MonoBehaviour
                 if (ID == 89)
                 {
                     int fs = 20;
-                    if (main.haveElc)
+                    if (zom.haveElc)
                     {
                         fs = 150;
                     }
-                    if (!main.haveElc)
+                    if (!zom.haveElc)
                     {
-                        main.haveElc = Random.Range(0, 15) == 1;
+                        zom.haveElc = Random.Range(0, 15) == 1;
                     }
-                    main.TakeDamage(fs, 1, true);
+                    zom.TakeDamage(fs, 1, true);
                 }
                 else
                 {
@@ -731,7 +731,7 @@ public partial class Planting : MonoBehaviour
                     {
                         fs = 100;
                     }
-                    main.TakeDamage(fs, 1, true);
+                    zom.TakeDamage(fs, 1, true);
                 }
             }
         }
@@ -749,8 +749,8 @@ public partial class Planting : MonoBehaviour
             bool haveZombie = false;
             for (int i = 0; i < zombie.Length; ++i)
             {
-                Zombie main = zombie[i].GetComponent<Zombie>();
-                if (y == main.line || ID == 143 && (y == main.line + 1 || y == main.line - 1))
+                Zombie zom = zombie[i].GetComponent<Zombie>();
+                if (y == zom.line || ID == 143 && (y == zom.line + 1 || y == zom.line - 1))
                 {
                     if (zombie[i].transform.position.x < 9.4f && zombie[i].transform.position.x > gameObject.transform.position.x - 0.5f)
                     {
@@ -798,13 +798,13 @@ public partial class Planting : MonoBehaviour
         GameObject[] zombie = GameObject.FindGameObjectsWithTag("Zombie");
         for (int i = 0; i < zombie.Length; ++i)
         {
-            Zombie main = zombie[i].GetComponent<Zombie>();
-            if (y == main.line)
+            Zombie zom = zombie[i].GetComponent<Zombie>();
+            if (y == zom.line)
             {
                 if (zombie[i].transform.position.x < 9.4f && zombie[i].transform.position.x > gameObject.transform.position.x - 6.9f && zombie[i].transform.position.x < gameObject.transform.position.x + 6.8f)
                 {
                     int fs = 20;
-                    main.TakeDamage(fs, 1, true);
+                    zom.TakeDamage(fs, 1, true);
                 }
             }
         }
@@ -819,8 +819,8 @@ public partial class Planting : MonoBehaviour
             bool haveZombie = false;
             for (int i = 0; i < zombie.Length; ++i)
             {
-                Zombie main = zombie[i].GetComponent<Zombie>();
-                if (y == main.line)
+                Zombie zom = zombie[i].GetComponent<Zombie>();
+                if (y == zom.line)
                 {
                     if (zombie[i].transform.position.x < 9.4f && zombie[i].transform.position.x > gameObject.transform.position.x - 6.8f && zombie[i].transform.position.x < gameObject.transform.position.x + 6.8f)
                     {
@@ -850,7 +850,7 @@ public partial class Planting : MonoBehaviour
         vc.x += 0.7f;
         vc.y += -0.5f;
 
-        GameObject bullet = (GameObject)ObjectPool.Instantiate(pea);
+        GameObject bullet = ObjectPool.Instantiate(pea);
         bullet.transform.position = vc;
         zidan zd = bullet.GetComponent<zidan>();
         zd.Line = y;
@@ -865,10 +865,10 @@ public partial class Planting : MonoBehaviour
             bool haveZombie = false;
             for (int i = 0; i < zombie.Length; ++i)
             {
-                Zombie main = zombie[i].GetComponent<Zombie>();
+                Zombie zom = zombie[i].GetComponent<Zombie>();
                 // Any zombie in lanes 0 to 5 that has crossed x 9.4 triggers the lob, whatever the
                 // plant's own lane is. The projectile itself still targets lane y.
-                if (main.line == 1 || main.line == 2 || main.line == 3 || main.line == 4 || main.line == 5 || main.line == 0)
+                if (zom.line == 1 || zom.line == 2 || zom.line == 3 || zom.line == 4 || zom.line == 5 || zom.line == 0)
                 {
                     if (zombie[i].transform.position.x < 9.4f)
                     {
@@ -931,7 +931,7 @@ public partial class Planting : MonoBehaviour
         if (ID != 68)
         {
 
-            GameObject bullet = (GameObject)ObjectPool.Instantiate(pea);
+            GameObject bullet = ObjectPool.Instantiate(pea);
             bullet.transform.position = vc;
             zidan zd = bullet.GetComponent<zidan>();
             zd.Line = y;
@@ -940,7 +940,7 @@ public partial class Planting : MonoBehaviour
         vc = gameObject.transform.position;
         vc.x += 0.222f;
         vc.y += 0.445f;
-        GameObject pea2 = (GameObject)ObjectPool.Instantiate(pea);
+        GameObject pea2 = ObjectPool.Instantiate(pea);
         pea2.transform.position = vc;
         zidan bl = pea2.GetComponent<zidan>();
         // In edge lanes, the side bullet stays in the plant's lane with speed 5.555 instead of
@@ -961,7 +961,7 @@ public partial class Planting : MonoBehaviour
         vc = gameObject.transform.position;
         vc.x += 0.441f;
         vc.y -= 0.264f;
-        GameObject pea3 = (GameObject)ObjectPool.Instantiate(pea);
+        GameObject pea3 = ObjectPool.Instantiate(pea);
         pea3.transform.position = vc;
         zidan bl2 = pea3.GetComponent<zidan>();
         if (y == 4)
@@ -988,8 +988,8 @@ public partial class Planting : MonoBehaviour
             bool haveZombie = false;
             for (int i = 0; i < zombie.Length; ++i)
             {
-                Zombie main = zombie[i].GetComponent<Zombie>();
-                if (y == main.line)
+                Zombie zom = zombie[i].GetComponent<Zombie>();
+                if (y == zom.line)
                 {
                     if (zombie[i].transform.position.x < 9.4f && zombie[i].transform.position.x > gameObject.transform.position.x - 0.5f)
                     {
@@ -997,7 +997,7 @@ public partial class Planting : MonoBehaviour
                     }
                 }
 
-                if (y + 1 == main.line)
+                if (y + 1 == zom.line)
                 {
                     if (zombie[i].transform.position.x < 9.4f && zombie[i].transform.position.x > gameObject.transform.position.x - 0.5f)
                     {
@@ -1005,7 +1005,7 @@ public partial class Planting : MonoBehaviour
                     }
                 }
 
-                if (y - 1 == main.line)
+                if (y - 1 == zom.line)
                 {
                     if (zombie[i].transform.position.x < 9.4f && zombie[i].transform.position.x > gameObject.transform.position.x - 0.5f)
                     {
