@@ -18,19 +18,19 @@ public partial class Planting : MonoBehaviour
             yield return new WaitForSeconds(0.02f);
             foreach (var c in GameObject.FindGameObjectsWithTag("Zombie"))
             {
-                var get = c.GetComponent<Zombie>();
+                var zombie = c.GetComponent<Zombie>();
                 // Only zombies in this plant's row that have crossed x 9.4 are affected; zombies
                 // still past that line are left alone.
-                if (get.line == y && c.transform.position.x < 9.4f)
+                if (zombie.line == y && c.transform.position.x < 9.4f)
                 {
                     // Zombies with Id 20 or 22 are never pushed; they only have their iceTime
                     // raised to at least 10.
-                    if (get.Id == 20 || get.Id == 22)
+                    if (zombie.Id == 20 || zombie.Id == 22)
                     {
                         // Raises iceTime to 10 without lowering a longer freeze already in place.
-                        if (get.iceTime < 10)
+                        if (zombie.iceTime < 10)
                         {
-                            get.iceTime = 10;
+                            zombie.iceTime = 10;
                         }
                     }
                     else
@@ -42,10 +42,10 @@ public partial class Planting : MonoBehaviour
                             .OnComplete(() => { DOTween.Kill(transform); });
                         // iceVc.x gets the same 0.08 per tick as the tween, so it grows by about 8
                         // over the whole gust.
-                        get.iceVc = new Vector3(get.iceVc.x + 0.08f, get.iceVc.y, get.iceVc.z);
-                        if (get.iceTime < 10)
+                        zombie.iceVc = new Vector3(zombie.iceVc.x + 0.08f, zombie.iceVc.y, zombie.iceVc.z);
+                        if (zombie.iceTime < 10)
                         {
-                            get.iceTime = 10;
+                            zombie.iceTime = 10;
                         }
                     }
                 }
@@ -216,7 +216,7 @@ public partial class Planting : MonoBehaviour
             // 创建子弹1
             if (ID != 68)
             {
-                var zidan0 = (GameObject)ObjectPool.Instantiate(zidanPrefab);
+                var zidan0 = ObjectPool.Instantiate(zidanPrefab);
                 zidan0.transform.position = worldPositione;
                 zidan0.GetComponent<zidan>().Line = y;
             }
@@ -225,7 +225,7 @@ public partial class Planting : MonoBehaviour
             worldPositione.x += 0.222f;
             worldPositione.y += 0.445f;
             // 创建子弹2
-            var zidan1 = (GameObject)ObjectPool.Instantiate(zidanPrefab);
+            var zidan1 = ObjectPool.Instantiate(zidanPrefab);
             zidan1.transform.position = worldPositione;
             var z1Zidan = zidan1.GetComponent<zidan>();
             // In row 0 there is no row above, so this shot stays in row 0 with a fixed speed of
@@ -250,7 +250,7 @@ public partial class Planting : MonoBehaviour
             worldPositione.x += 0.441f;
             worldPositione.y -= 0.264f;
             // 创建子弹3
-            var zidan2 = (GameObject)ObjectPool.Instantiate(zidanPrefab);
+            var zidan2 = ObjectPool.Instantiate(zidanPrefab);
             zidan2.transform.position = worldPositione;
             var z2Zidan = zidan2.GetComponent<zidan>();
             // Row 4 is treated as the last row, so this shot stays in row 4 instead of moving
@@ -393,21 +393,21 @@ public partial class Planting : MonoBehaviour
             var zombies = GameObject.FindGameObjectsWithTag("Zombie");
             foreach (var c in zombies)
             {
-                var Gco = c.GetComponent<Zombie>();
+                var zombie = c.GetComponent<Zombie>();
                 // Every zombie on the board takes 20 damage, whatever its row.
-                Gco.TakeDamage(20, 0, true);
+                zombie.TakeDamage(20, 0, true);
                 // Zombies with zhuangtai 1 are never frozen. A freeze already longer than 10 s is
                 // kept, not replaced.
-                if (Gco.iceMaxTime <= 10 && Gco.zhuangtai != 1)
+                if (zombie.iceMaxTime <= 10 && zombie.zhuangtai != 1)
                 {
                     // Random.Range with floats includes both ends, so the freeze lasts 6 to 10.1
                     // s.
-                    Gco.iceMaxTime = Random.Range(6f, 10.1f);
+                    zombie.iceMaxTime = Random.Range(6f, 10.1f);
                 }
 
-                if (Gco.iceTime <= 10 && Gco.zhuangtai != 1)
+                if (zombie.iceTime <= 10 && zombie.zhuangtai != 1)
                 {
-                    Gco.iceTime = Random.Range(6f, 10.1f);
+                    zombie.iceTime = Random.Range(6f, 10.1f);
                 }
             }
         }
@@ -427,16 +427,16 @@ public partial class Planting : MonoBehaviour
             var zombies = GameObject.FindGameObjectsWithTag("Zombie");
             foreach (var c in zombies)
             {
-                var Gco = c.GetComponent<Zombie>();
-                Gco.TakeDamage(20, 0, true);
-                if (Gco.iceMaxTime <= 10 && Gco.zhuangtai != 1)
+                var zombie = c.GetComponent<Zombie>();
+                zombie.TakeDamage(20, 0, true);
+                if (zombie.iceMaxTime <= 10 && zombie.zhuangtai != 1)
                 {
-                    Gco.iceMaxTime = Random.Range(6f, 10.1f);
+                    zombie.iceMaxTime = Random.Range(6f, 10.1f);
                 }
 
-                if (Gco.iceTime <= 10 && Gco.zhuangtai != 1)
+                if (zombie.iceTime <= 10 && zombie.zhuangtai != 1)
                 {
-                    Gco.iceTime = Random.Range(6f, 10.1f);
+                    zombie.iceTime = Random.Range(6f, 10.1f);
                 }
             }
 
@@ -639,16 +639,16 @@ public partial class Planting : MonoBehaviour
             }
         }
 
-        var gameObjects1 = GameObject.FindGameObjectsWithTag("kuanggong");
-        for (var i = 0; i < gameObjects1.Length; i++)
+        var kuanggongs = GameObject.FindGameObjectsWithTag("kuanggong");
+        for (var i = 0; i < kuanggongs.Length; i++)
         {
-            var _zombie = gameObjects1[i].GetComponent<Zombie>();
+            var _zombie = kuanggongs[i].GetComponent<Zombie>();
             if (_zombie.line == y || _zombie.line == y - 1 || _zombie.line == y + 1)
             {
-                if (gameObjects1[i].transform.position.x <
+                if (kuanggongs[i].transform.position.x <
                     gameObject.transform.position.x + 2.69f &&
-                    gameObjects1[i].transform.position.x > gameObject.transform.position.x - 1.9f &&
-                    gameObjects1[i].transform.position.x < 9.4f && _zombie.trueLiveTime > 0.3f)
+                    kuanggongs[i].transform.position.x > gameObject.transform.position.x - 1.9f &&
+                    kuanggongs[i].transform.position.x < 9.4f && _zombie.trueLiveTime > 0.3f)
                 {
                     isDanxiao = true;
                 }
@@ -687,16 +687,16 @@ public partial class Planting : MonoBehaviour
             }
         }
 
-        var gameObjects1 = GameObject.FindGameObjectsWithTag("kuanggong");
-        for (var i = 0; i < gameObjects1.Length; i++)
+        var kuanggongs = GameObject.FindGameObjectsWithTag("kuanggong");
+        for (var i = 0; i < kuanggongs.Length; i++)
         {
-            var _zombie = gameObjects1[i].GetComponent<Zombie>();
+            var _zombie = kuanggongs[i].GetComponent<Zombie>();
             if (_zombie.line == y || _zombie.line == y - 1 || _zombie.line == y + 1)
             {
-                if (gameObjects1[i].transform.position.x <
+                if (kuanggongs[i].transform.position.x <
                     gameObject.transform.position.x + 2.69f &&
-                    gameObjects1[i].transform.position.x > gameObject.transform.position.x - 1.9f &&
-                    gameObjects1[i].transform.position.x < 9.4f && _zombie.trueLiveTime > 0.3f)
+                    kuanggongs[i].transform.position.x > gameObject.transform.position.x - 1.9f &&
+                    kuanggongs[i].transform.position.x < 9.4f && _zombie.trueLiveTime > 0.3f)
                 {
                     isDanxiao = true;
                 }
@@ -908,10 +908,10 @@ public partial class Planting : MonoBehaviour
                     {
                         // The position is read before the damage, because the zombie may be
                         // removed by it.
-                        var vector3 = zs[i].transform.position;
+                        var zombiePos = zs[i].transform.position;
                         en.TakeDamage(40, 1, true);
-                        var boom = (ParticleSystem)ObjectPool.Instantiate(vanishEffect);
-                        boom.transform.position = vector3;
+                        var boom = ObjectPool.Instantiate(vanishEffect);
+                        boom.transform.position = zombiePos;
                         boom.transform.rotation = Quaternion.Euler(-90f, 0f, 0f);
                         boom.Play();
                         // The pooled effect goes back to the pool once its duration is over.
@@ -979,7 +979,7 @@ public partial class Planting : MonoBehaviour
                 float angle = i * Mathf.PI * 2f / objectCount;
                 Vector3 objectPos = new Vector3(transform.position.x + 0.05f + Mathf.Cos(angle) * radius,
                     transform.position.y - 0.22f + Mathf.Sin(angle) * radius, 0);
-                GameObject spawnedObject = (GameObject)ObjectPool.Instantiate(prefab);
+                GameObject spawnedObject = ObjectPool.Instantiate(prefab);
                 spawnedObject.transform.position = objectPos;
                 var z = spawnedObject.GetComponent<zidan>();
                 Vector3 centerDirection = (new Vector3(transform.position.x + 0.05f, transform.position.y - 0.22f, 0) -
@@ -1016,7 +1016,7 @@ public partial class Planting : MonoBehaviour
 
     private bool isHavePot()
     {
-        var ba = false;
+        var havePot = false;
         var LivePlants = GameObject.FindGameObjectsWithTag("LivePlant");
         if (LivePlants != null)
         {
@@ -1026,12 +1026,12 @@ public partial class Planting : MonoBehaviour
                 // Any live plant in this cell with a huapenState other than 0 counts as a pot.
                 if (_plant.x == x && _plant.y == y && _plant.huapenState != 0)
                 {
-                    ba = true;
+                    havePot = true;
                 }
             }
         }
 
-        return ba;
+        return havePot;
     }
 
     private void suijizhiwu()
