@@ -13,12 +13,12 @@ public partial class Planting : MonoBehaviour
         {
             // Every plant sharing this cell gets its flags set back to 5 on each call, so the
             // values hold at 5 for as long as the neighbour stays in the cell.
-            GameObject[] gezis = gezi.GetGeziPlant(x, y);
-            foreach(GameObject gezi in gezis)
+            GameObject[] geziPlants = gezi.GetGeziPlant(x, y);
+            foreach(GameObject plantGo in geziPlants)
             {
-                if(gezi != null && gezi !=gameObject)
+                if(plantGo != null && plantGo !=gameObject)
                 {
-                    Planting p = gezi.GetComponent<Planting>();
+                    Planting p = plantGo.GetComponent<Planting>();
                     p.havePumTime = 5;
                     if(p.isTallNut)
                     {
@@ -41,11 +41,11 @@ public partial class Planting : MonoBehaviour
             if(ID == 137 && liveTime >= shootTime)
             {
             
-                foreach(GameObject gezi in gezis)
+                foreach(GameObject plantGo in geziPlants)
                 {
-                    if(gezi != null)
+                    if(plantGo != null)
                     {
-                        Planting p = gezi.GetComponent<Planting>();
+                        Planting p = plantGo.GetComponent<Planting>();
                         if(!p.isFly && !p.nanguake && p.plantState == 0)
                         {
                             liveTime = 0;
@@ -117,7 +117,7 @@ public partial class Planting : MonoBehaviour
     IEnumerator dianTudou()
     {
         Collider[] hitColliders = Physics.OverlapSphere(gameObject.transform.position, 4.5f);
-        int acp = 0;
+        int elcCount = 0;
         for (int i = 0; i < hitColliders.Length; i++)
         {
             // A zombie destroyed during an earlier 0.1 s wait is skipped.
@@ -127,10 +127,10 @@ public partial class Planting : MonoBehaviour
                 if(!zombie.haveElc && !zombie.falseDie)
                 {
                     zombie.haveElc = true;
-                    acp++;
+                    elcCount++;
                     yield return new WaitForSeconds(0.1f);
-                    // acp goes past 2 after the third zombie is marked, so the loop stops there.
-                    if(acp > 2)
+                    // elcCount goes past 2 after the third zombie is marked, so the loop stops there.
+                    if(elcCount > 2)
                     {
                         break;
                     }
@@ -144,14 +144,14 @@ public partial class Planting : MonoBehaviour
     /// </summary>
     void potatoMine()
     {
-        float aj = 15;
+        float riseTime = 15;
         if(ID == 65)
         {
             // ID 65 rises after 7.5 s, half the usual 15 s. When it rises it also starts the
             // electric pulse.
-            aj = 15f/2;
+            riseTime = 15f/2;
         }
-        if (liveTime >= aj && zhuangTai == 0)    // 状态0，15秒后准备出土
+        if (liveTime >= riseTime && zhuangTai == 0)    // 状态0，15秒后准备出土
         {
             liveTime = 0;
             zhuangTai = 1;
@@ -282,9 +282,9 @@ public partial class Planting : MonoBehaviour
     /// </summary>
     void endDay()
     {
-        Vector3 x = gameObject.transform.position;
+        Vector3 pos = gameObject.transform.position;
         float radius = 4.8f;
-        Collider[] hitColliders = Physics.OverlapSphere(x, radius);
+        Collider[] hitColliders = Physics.OverlapSphere(pos, radius);
         for (int i = 0; i < hitColliders.Length; i++)
         {
             if (hitColliders[i].CompareTag("Zombie"))
@@ -315,9 +315,9 @@ public partial class Planting : MonoBehaviour
                 // The first hit goes to the shield, and the second hit then repeats only the
                 // amount the shield actually lost. Example: shield 100 and damage 1800 give a
                 // first hit of 1800, then a second hit of 100.
-                int r = zombie.oneDefHp;
+                int oldDefHp = zombie.oneDefHp;
                 zombie.TakeDamage(damage, 0,true);
-                damage = r - zombie.oneDefHp;
+                damage = oldDefHp - zombie.oneDefHp;
             }
             zombie.TakeDamage(damage, 0,true);
         }
@@ -340,7 +340,7 @@ public partial class Planting : MonoBehaviour
     public void BoomAll(bool haveHuijin, int damage, float rightPositionX = 2.69f, float leftPositionX = 1.9f)
     {
         GameObject[] zombies = GameObject.FindGameObjectsWithTag("Zombie");
-        int aa = 0;
+        int hitCount = 0;
         for (int i = 0; i < zombies.Length; i++)
         {
             Zombie zombieScript = zombies[i].GetComponent<Zombie>();
@@ -359,7 +359,7 @@ public partial class Planting : MonoBehaviour
                     }
                     takeHuiJinDamage(zombieScript, damage, haveHuijin);
                     if(ID == 58)
-                        aa++;
+                        hitCount++;
                     }
                 }
             }
@@ -368,16 +368,16 @@ public partial class Planting : MonoBehaviour
         if(ID == 100)
         {
             // ID 100 fires 5 projectiles at 30, -30, 90, -90 and 180 degrees.
-            float[] angels={30,-30,90,-90,180};
-            foreach(float j in angels)
+            float[] angles={30,-30,90,-90,180};
+            foreach(float j in angles)
             {
-                GameObject b = (GameObject)ObjectPool.Instantiate(zidan);
+                GameObject b = ObjectPool.Instantiate(zidan);
                 b.transform.position = transform.position;
                 b.GetComponent<zidan>().Line = y;
                 b.transform.rotation = Quaternion.Euler(0f,0f,j);
             }
         }
-        // ID 58 sets its card's remaining cooldown from the hit count aa. 0 hits gives 0, 1 gives
+        // ID 58 sets its card's remaining cooldown from hitCount. 0 hits gives 0, 1 gives
         // 3, 2 gives 5 and 3 gives 7. Then 4–6 give 10, 7–9 give 20, 10–15 give 38, and more give
         // 50. Example: 5 hits leave a cooldown of 10.
         if(ID == 58)
@@ -391,19 +391,19 @@ public partial class Planting : MonoBehaviour
                 aoo.thisClick = false;
                 if(coo.plantId == ID && aoo.cardState == 1)
                 {
-                    if(aa == 0)
+                    if(hitCount == 0)
                         coo.nowcoolDown = 0;
-                    else if(aa == 1)
+                    else if(hitCount == 1)
                         coo.nowcoolDown = 3;
-                    else if(aa == 2)
+                    else if(hitCount == 2)
                         coo.nowcoolDown = 5;
-                    else if(aa == 3)
+                    else if(hitCount == 3)
                         coo.nowcoolDown = 7;
-                    else if(aa <= 6)
+                    else if(hitCount <= 6)
                         coo.nowcoolDown = 10;
-                    else if(aa <= 9)
+                    else if(hitCount <= 9)
                         coo.nowcoolDown = 20;
-                    else if(aa <= 15)
+                    else if(hitCount <= 15)
                         coo.nowcoolDown = 38;
                     else 
                         coo.nowcoolDown = 50;
@@ -419,14 +419,14 @@ public partial class Planting : MonoBehaviour
         var explosion = Instantiate(pozi, transform.position, Quaternion.identity);
         var explosion1 = Instantiate(polizi1, transform.position, Quaternion.identity);
         var explosion2 = Instantiate(polizi2, transform.position, Quaternion.identity);
-        var okok = Instantiate(pozi, transform.position, Quaternion.identity);
-        okok.transform.localScale = new Vector3(0f,0f,0f);
+        var sound = Instantiate(pozi, transform.position, Quaternion.identity);
+        sound.transform.localScale = new Vector3(0f,0f,0f);
         if(!lihePlant)
-            okok.GetComponent<AudioSource>().Play();
+            sound.GetComponent<AudioSource>().Play();
         Destroy(explosion, 0.7f);
         Destroy(explosion1, 2f);
         Destroy(explosion2, 2f);
-        Destroy(okok, 3.6f);
+        Destroy(sound, 3.6f);
     }
     /// <summary>
     /// Deals 90 damage to zombies in three rows. Listed plant IDs in the 8 surrounding cells (this
@@ -485,13 +485,13 @@ public partial class Planting : MonoBehaviour
         var explosion = Instantiate(pozi, transform.position, Quaternion.identity);
         var explosion1 = Instantiate(polizi1, transform.position, Quaternion.identity);
         var explosion2 = Instantiate(polizi2, transform.position, Quaternion.identity);
-        var okok = Instantiate(pozi, transform.position, Quaternion.identity);
-        okok.transform.localScale = new Vector3(0f,0f,0f);
-        okok.GetComponent<AudioSource>().Play();
+        var sound = Instantiate(pozi, transform.position, Quaternion.identity);
+        sound.transform.localScale = new Vector3(0f,0f,0f);
+        sound.GetComponent<AudioSource>().Play();
         Destroy(explosion, 0.7f);
         Destroy(explosion1, 2f);
         Destroy(explosion2, 2f);
-        Destroy(okok, 3.6f);
+        Destroy(sound, 3.6f);
     }
 
     void eyeTree()
@@ -668,31 +668,31 @@ public partial class Planting : MonoBehaviour
     /// </summary>
     void huaPen()
     {
-        bool havesb = false;
-        GameObject[] gezis = gezi.GetGeziPlant(x,y);
-        for (int i = 0; i < gezis.Length; i++)
+        bool havePlant = false;
+        GameObject[] geziPlants = gezi.GetGeziPlant(x,y);
+        for (int i = 0; i < geziPlants.Length; i++)
         {
-            if(gezis[i] != null)
+            if(geziPlants[i] != null)
             {
-                Planting p = gezis[i].GetComponent<Planting>();
+                Planting p = geziPlants[i].GetComponent<Planting>();
                 if(p.ID != 16 && p.ID != 17 && p.ID != 41)
                 {
-                    havesb = true;
+                    havePlant = true;
                 }
                 if(p.ID == 11)
                 {
-                    havesb = false;
+                    havePlant = false;
                 }
             }
         }
-        potHavePlant = havesb;
+        potHavePlant = havePlant;
         Collider col =GetComponent<Collider>();
-        if(havesb)
+        if(havePlant)
         {
             if(col.enabled)
                 col.enabled = false;
         }
-        if(!havesb)
+        if(!havePlant)
         {
             if(!col.enabled)
                 col.enabled = true;
@@ -703,17 +703,17 @@ public partial class Planting : MonoBehaviour
         // ID 29 drains 10 sun every second and destroys itself once sun is at 49 or below.
         if(main.Sun <= 49 && ID == 29)
         {
-            var CcCur = Instantiate(vanishEffect2,transform.position,Quaternion.identity);
-            CcCur.Play();
-            Destroy(CcCur.gameObject,CcCur.main.duration);
+            var fx = Instantiate(vanishEffect2,transform.position,Quaternion.identity);
+            fx.Play();
+            Destroy(fx.gameObject,fx.main.duration);
             Destroy(gameObject);
         }
         if(_liveTime2 >= 1f && ID == 29)
         {
             
-            var CcCur = Instantiate(vanishEffect3,transform.position,Quaternion.identity);
-            CcCur.Play();
-            Destroy(CcCur.gameObject,CcCur.main.duration);
+            var fx = Instantiate(vanishEffect3,transform.position,Quaternion.identity);
+            fx.Play();
+            Destroy(fx.gameObject,fx.main.duration);
             _liveTime2 = 0;
             main.Sun -= 10;
         }
@@ -727,19 +727,19 @@ public partial class Planting : MonoBehaviour
                 Zombie ZombieScript = zombie[i].GetComponent<Zombie>();
                 if (y == ZombieScript.line)
                 {
-                    float jsfj = 4.39f;
-                    float qsfs = 0.5f;
+                    float reachAhead = 4.39f;
+                    float reachBehind = 0.5f;
                     // ID 134 uses a shorter window, reaching 0.25 units ahead to 2.39 units ahead
                     // instead of 0.5 behind to 4.39 ahead.
                     if(ID == 134)
                     {
-                        jsfj = 2.39f;
-                        qsfs = -0.25f;
+                        reachAhead = 2.39f;
+                        reachBehind = -0.25f;
                     }
                     
                     if(zombie[i].transform.position.x < 9.4f
-                    && zombie[i].transform.position.x > transform.position.x - qsfs
-                    && zombie[i].transform.position.x < transform.position.x + jsfj)
+                    && zombie[i].transform.position.x > transform.position.x - reachBehind
+                    && zombie[i].transform.position.x < transform.position.x + reachAhead)
                     td = true;
                 }
             }
@@ -777,7 +777,7 @@ public partial class Planting : MonoBehaviour
     {
         // The interval scales with health, as shootTime multiplied by (HP/maxHP + 0.21), capped at
         // 1. Example: at half health it fires every 0.71·shootTime.
-        _hpp = (((float)HP / (float)maxHP)) + 0.21f;
+        _hpp = (((float)HP / maxHP)) + 0.21f;
         if(_hpp > 1f)
             _hpp = 1;
         // Only fires while _trueHpp is 0. A non-zero value is stored just before the attack
@@ -943,8 +943,7 @@ public partial class Planting : MonoBehaviour
         if(ID == 114 && _liveTime2 >= 20000000 && zhuangTai == 0)
         {
             var s1 = Resources.Load<GameObject>("植物预设体/小阳光");
-            Vector3 aa = gameObject.transform.position;
-            Object.Instantiate(s1,aa,Quaternion.identity);
+            Object.Instantiate(s1,gameObject.transform.position,Quaternion.identity);
             zhuangTai = 3;
             gameObject.transform.Find("body").gameObject.GetComponent<Animator>().CrossFade("anim_grow",0.1f);
         }
