@@ -162,10 +162,10 @@ public partial class Planting : MonoBehaviour
             }
         }
         yield return new WaitForSeconds(1.1f);
-        var am = transform.Find("body");
+        var body = transform.Find("body");
         // Idle speed is jittered between 0.95 and 1.06 so neighbouring plants fall out of step.
         float a1 = Random.Range(0.95f, 1.06f);
-        am.GetComponent<Animator>().speed = a1;
+        body.GetComponent<Animator>().speed = a1;
         
     }
     IEnumerator StartPeaCher2()
@@ -253,8 +253,8 @@ public partial class Planting : MonoBehaviour
     
     IEnumerator StartShoot()
     {
-        Transform am = gameObject.transform.Find("body");
-        Animator am1 = am.GetComponent<Animator>();
+        Transform body = gameObject.transform.Find("body");
+        Animator am1 = body.GetComponent<Animator>();
         am1.CrossFade("anim_shooting", 0.1f);
         am1.speed = 2.4f;
         yield return new WaitForSeconds(0.27f);
@@ -357,8 +357,8 @@ public partial class Planting : MonoBehaviour
         {
             if (ID == 80)
             {
-                GameObject[] planting = GameObject.FindGameObjectsWithTag("LivePlant");
-                GameObject[] zidan = GameObject.FindGameObjectsWithTag("zidan");
+                GameObject[] plants = GameObject.FindGameObjectsWithTag("LivePlant");
+                GameObject[] zidans = GameObject.FindGameObjectsWithTag("zidan");
                 // For ID 80 each strike first rolls 0–12: 6 or 7 destroys this plant and ends the
                 // coroutine, 0 may remove a random potless plant, 1–4 may remove a random
                 // projectile. Each removal uses up that strike through continue.
@@ -371,14 +371,14 @@ public partial class Planting : MonoBehaviour
                 if (randValue == 0)
                 {
                     // Random.Range throws if the LivePlant array is empty, because Range(0,0)
-                    // returns 0 and planting[0] is then out of range.
-                    int num1 = Random.Range(0,planting.Length);
-                    if (planting[num1] != null)
+                    // returns 0 and plants[0] is then out of range.
+                    int index = Random.Range(0,plants.Length);
+                    if (plants[index] != null)
                     {
-                        Planting hh = planting[num1].GetComponent<Planting>();
-                        if (planting[num1] != null && hh.potHavePlant == false)
+                        Planting plant = plants[index].GetComponent<Planting>();
+                        if (plants[index] != null && plant.potHavePlant == false)
                         {
-                            Destroy(planting[num1]);
+                            Destroy(plants[index]);
                             continue;
                         }
                     }
@@ -387,15 +387,15 @@ public partial class Planting : MonoBehaviour
                 {
                     // The index is drawn before the length check; the check stops a lookup into an
                     // empty array.
-                    int num1 = Random.Range(0,zidan.Length);
-                    if (zidan.Length != 0 && zidan[num1] != null)
+                    int index = Random.Range(0,zidans.Length);
+                    if (zidans.Length != 0 && zidans[index] != null)
                     {
-                        Destroy(zidan[num1]);
+                        Destroy(zidans[index]);
                         continue;
                     }
                 }
             } 
-            GameObject taregetZombie = null;
+            GameObject targetZombie = null;
             // Start beyond any reachable x so the first eligible zombie always wins; each later
             // pick must be at or left of the current best, so the leftmost one is chosen, and ties
             // go to the later entry.
@@ -418,31 +418,31 @@ public partial class Planting : MonoBehaviour
                         if (zombieComponent.falseDie == false)
                         {
                             targetX = zombies[j].transform.position.x;
-                            taregetZombie = zombies[j];
+                            targetZombie = zombies[j];
                         }
                     }
                 }
             }
             
-            if (taregetZombie != null)
+            if (targetZombie != null)
             {
-                killTheZombie(taregetZombie.GetComponent<Zombie>()); 
+                killTheZombie(targetZombie.GetComponent<Zombie>()); 
             }
 
             yield return new WaitForSeconds(0.15f);
         }
         yield return new WaitForSeconds(0.2f);
-        var am = transform.Find("body");
+        var body = transform.Find("body");
         float a1 = Random.Range(0.95f, 1.06f);
-        Animator animator = am.GetComponent<Animator>();
+        Animator animator = body.GetComponent<Animator>();
         animator.speed = a1;
         animator.CrossFade("anim_idle", 0.1f);
     }
 
     IEnumerator StartPeaCherFour()
     {
-        Transform am = gameObject.transform.Find("body");
-        Animator thisAm3 = am.GetComponent<Animator>();
+        Transform body = gameObject.transform.Find("body");
+        Animator thisAm3 = body.GetComponent<Animator>();
         
         
         
@@ -487,9 +487,9 @@ public partial class Planting : MonoBehaviour
         
         
         yield return new WaitForSeconds(1.1f);
-        var am1 = transform.Find("body");
+        var idleBody = transform.Find("body");
         float a1 = Random.Range(0.95f, 1.06f);
-        am1.GetComponent<Animator>().speed = a1;
+        idleBody.GetComponent<Animator>().speed = a1;
         
     }
     IEnumerator Startangel()
@@ -539,8 +539,8 @@ public partial class Planting : MonoBehaviour
     }
     IEnumerator StartMaoweicao()
     {
-        Transform am = gameObject.transform.Find("body");
-        Animator am1 = am.GetComponent<Animator>();
+        Transform body = gameObject.transform.Find("body");
+        Animator am1 = body.GetComponent<Animator>();
         am1.CrossFade("anim_shooting", 0.16f);
         am1.speed = 2.8f;
         yield return new WaitForSeconds(0.22f);
@@ -619,9 +619,9 @@ public partial class Planting : MonoBehaviour
             p2.GetComponent<zidan>().Line = y;
         }
         yield return new WaitForSeconds(0.3f);
-        var am2 = transform.Find("body");
+        var idleBody = transform.Find("body");
         float a1 = Random.Range(0.95f, 1.06f);
-        Animator animator2 = am2.GetComponent<Animator>();
+        Animator animator2 = idleBody.GetComponent<Animator>();
         animator2.CrossFade("anim_idle",0.15f);
         animator2.speed = a1;
     }
@@ -677,8 +677,8 @@ public partial class Planting : MonoBehaviour
     
     IEnumerator StartMaoweicao2()
     {
-        Transform am = gameObject.transform.Find("body");
-        Animator am1 = am.GetComponent<Animator>();
+        Transform body = gameObject.transform.Find("body");
+        Animator am1 = body.GetComponent<Animator>();
         am1.CrossFade("anim_shooting", 0.16f);
         am1.speed = 2.8f;
         yield return new WaitForSeconds(0.22f);
@@ -696,9 +696,9 @@ public partial class Planting : MonoBehaviour
         p.GetComponent<zidan>().Line = y;
         
         yield return new WaitForSeconds(0.3f);
-        var am2 = transform.Find("body");
+        var idleBody = transform.Find("body");
         float a1 = Random.Range(0.95f, 1.06f);
-        Animator animator2 = am2.GetComponent<Animator>();
+        Animator animator2 = idleBody.GetComponent<Animator>();
         animator2.CrossFade("anim_idle",0.15f);
         animator2.speed = a1;
     }
@@ -721,9 +721,9 @@ public partial class Planting : MonoBehaviour
         p.GetComponent<zidan>().Line = y;
 
         yield return new WaitForSeconds(0.3f);
-        var am2 = transform.Find("body");
+        var body = transform.Find("body");
         float a1 = Random.Range(0.95f, 1.06f);
-        Animator animator2 = am2.GetComponent<Animator>();
+        Animator animator2 = body.GetComponent<Animator>();
         // Every sixth call puts the plant to sleep. Counter and liveTime are cleared and shootTime
         // is raised to 70 for 25 s, then restored to 7. Sleep needs no extra guard, since
         // shootTime 70 keeps the next shot far off.
