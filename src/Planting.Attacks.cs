@@ -208,20 +208,21 @@ public partial class Planting : MonoBehaviour
             Zombie zom = zombies[i].GetComponent<Zombie>();
             if (y == zom.line)
             {
-                float xx = 4.39f;
-                float yy = 0.5f;
+                float reachAhead = 4.39f;
+                float reachBehind = 0.5f;
                 if(ID == 134)
                 {
-                    // ID 134 has a shorter reach: from 0.25 in front of the plant (yy is negative)
-                    // to 2.39 in front. The default reach runs from 0.5 behind to 4.39 in front.
-                    xx = 2.39f;
-                    yy = -0.25f;
+                    // ID 134 has a shorter reach: from 0.25 in front of the plant (reachBehind is
+                    // negative) to 2.39 in front. The default reach runs from 0.5 behind to 4.39 in
+                    // front.
+                    reachAhead = 2.39f;
+                    reachBehind = -0.25f;
                 }
                 if (zombies[i].transform.position.x < 9.4f)
                 {
-                    if (zombies[i].transform.position.x > transform.position.x - yy)
+                    if (zombies[i].transform.position.x > transform.position.x - reachBehind)
                     {
-                        if (zombies[i].transform.position.x < transform.position.x + xx)
+                        if (zombies[i].transform.position.x < transform.position.x + reachAhead)
                         {
                             if(ID == 29)
                             {
@@ -539,13 +540,13 @@ public partial class Planting : MonoBehaviour
                 bool three = false;
                 if (ID == 38)
                 {
-                    int xx = Random.Range(0, 2);
-                    if(xx == 0)
+                    int roll = Random.Range(0, 2);
+                    if(roll == 0)
                     {
                         zidan = this.zidan;
                     }
 
-                    if(xx == 1)
+                    if(roll == 1)
                     {
                         zidan = this.zidan2;
                         three = true;
@@ -938,14 +939,14 @@ public partial class Planting : MonoBehaviour
         zidan z = pea.GetComponent<zidan>();
         z.Line = y;
 
-        int xx = Random.Range(0, 3);
+        int roll = Random.Range(0, 3);
 
-        if(xx == 0)
+        if(roll == 0)
         {
             shootTime = Random.Range(1f, 12f);
         }
 
-        if (xx != 0)
+        if (roll != 0)
         {
             shootTime = Random.Range(0.58f, 1f);
         }
