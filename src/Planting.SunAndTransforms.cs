@@ -65,30 +65,30 @@ public partial class Planting : MonoBehaviour
         }
         if (ID == 90)//占卜师，也就是东山者的阳光生产位置比较神秘
         {
-            GameObject[] gg = GameObject.FindGameObjectsWithTag("LivePlant");
-            int iu = 0;
-            Planting eu;
+            GameObject[] livePlants = GameObject.FindGameObjectsWithTag("LivePlant");
+            int index = 0;
+            Planting picked;
             // Make up to 100 random picks for a live plant that is not ID 64 or 90 and has no
-            // plant in its pot; if none fits, iu keeps the last pick.
+            // plant in its pot; if none fits, index keeps the last pick.
             for (int i = 0; i < 100; i++)
             {
-                // Random.Range(0, 0) returns 0, so if no LivePlant exists gg[0] will be read.
-                iu = Random.Range(0, gg.Length);
-                Planting z = gg[iu].GetComponent<Planting>();
-                if (z.ID != 64 && z.ID != 90 && z.potHavePlant == false)
+                // Random.Range(0, 0) returns 0, so if no LivePlant exists livePlants[0] will be read.
+                index = Random.Range(0, livePlants.Length);
+                Planting candidate = livePlants[index].GetComponent<Planting>();
+                if (candidate.ID != 64 && candidate.ID != 90 && candidate.potHavePlant == false)
                 {
                     break;
                 }
             }
-            eu = gg[iu].GetComponent<Planting>();
+            picked = livePlants[index].GetComponent<Planting>();
             // The last pick is checked again because the loop can end without a match; in that
             // case there is no drain and only the single sun below.
-            if (eu.ID != 64 && eu.ID != 90 && eu.potHavePlant == false)
+            if (picked.ID != 64 && picked.ID != 90 && picked.potHavePlant == false)
             {
-                Instantiate(vanishEffect, eu.transform.position, Quaternion.identity);
+                Instantiate(vanishEffect, picked.transform.position, Quaternion.identity);
                 // A plant that fits loses 20% of its max HP, rounded; with maxHP 300 that is 60,
                 // and in return three extra suns are produced.
-                eu.HP -= Mathf.RoundToInt(eu.maxHP * 0.2f);
+                picked.HP -= Mathf.RoundToInt(picked.maxHP * 0.2f);
                 for (int i = 0; i < 3; i++)
                 {
                     spawnSun(zidan);
@@ -259,9 +259,8 @@ public partial class Planting : MonoBehaviour
             Instantiate(ziwuti2, transform.position, Quaternion.identity);
 
             yield return new WaitForSeconds(0.33f);
-            Planting[] hn = FindAllLivePlants();
             // Covers the 8 surrounding cells (Chebyshev distance 1), not this plant's own cell.
-            Planting[] surroundingPlants = hn.Where(p => Mathf.Abs(p.x - x) <= 1 && Mathf.Abs(p.y - y) <= 1 && !(p.x == x && p.y == y)).ToArray();
+            Planting[] surroundingPlants = FindAllLivePlants().Where(p => Mathf.Abs(p.x - x) <= 1 && Mathf.Abs(p.y - y) <= 1 && !(p.x == x && p.y == y)).ToArray();
             // 遍历筛选出来的所有植物并执行操作
             for (int i = 0; i < surroundingPlants.Length; i++)
             {
@@ -297,16 +296,16 @@ public partial class Planting : MonoBehaviour
         }
         if (ID == 123)//刺弥兰花
         {
-            float polong = Zombie.lineGetY(y);
-            Vector3 newPosition = new Vector3(transform.position.x, polong, 0f);
-            GameObject dtg = Instantiate(zidan, newPosition, Quaternion.identity);
-            Zombie c = dtg.GetComponent<Zombie>();
-            c.meihuo();
-            c.SetLine(y);
+            float lineY = Zombie.lineGetY(y);
+            Vector3 newPosition = new Vector3(transform.position.x, lineY, 0f);
+            GameObject zombieGo = Instantiate(zidan, newPosition, Quaternion.identity);
+            Zombie zombie = zombieGo.GetComponent<Zombie>();
+            zombie.meihuo();
+            zombie.SetLine(y);
             // The line count goes up first so the sorting order takes the new count; line y gives
             // a base of (2y+1)*100.
             main.lineZombieCount[y]++;
-            c.SetSortingOrder(((y * 2) + 1) * 100 + main.lineZombieCount[y]);
+            zombie.SetSortingOrder(((y * 2) + 1) * 100 + main.lineZombieCount[y]);
             ParticleSystem gg1 = Instantiate(vanishEffect, transform.position, Quaternion.identity);
             gg1.Play();
             Destroy(this.gameObject);
@@ -425,10 +424,10 @@ public partial class Planting : MonoBehaviour
                 {
                     // 这里是僵尸进入范围后的代码
                     Zombie wohuiErye = colliders[i].gameObject.GetComponent<Zombie>();
-                    bool flag = false;
+                    bool noHui = false;
                     if (wohuiErye.noHui == true)
                     {
-                        flag = true;
+                        noHui = true;
                         if (wohuiErye.Id == 14 || wohuiErye.Id == 15 || wohuiErye.Id == 16 || wohuiErye.Id == 29 || wohuiErye.Id == 27)
                         {
                             if (wohuiErye.oneDefHp > 0)
@@ -450,7 +449,7 @@ public partial class Planting : MonoBehaviour
                             }
                         }
                     }
-                    if (flag == false)
+                    if (noHui == false)
                     {
                         // Zombies without noHui and with 1800 or less total are turned into ash;
                         // heavier ones take 1800 instead.
@@ -480,12 +479,12 @@ public partial class Planting : MonoBehaviour
                     Vector3 spawnPosition = new Vector3(transform.position.x + 0.05f + Mathf.Cos(angle) * radius, transform.position.y - 0.22f + Mathf.Sin(angle) * radius, 0f);
 
                     // 生成物体
-                    GameObject spawnedObject = (GameObject)ObjectPool.Instantiate(prefab);
+                    GameObject spawnedObject = ObjectPool.Instantiate(prefab);
                     spawnedObject.transform.position = spawnPosition;
                     spawnedObject.GetComponent<zidan>().yundongState = 4;
-                    Vector3 ss = new Vector3(transform.position.x + 0.05f, transform.position.y - 0.22f, 0f);
+                    Vector3 center = new Vector3(transform.position.x + 0.05f, transform.position.y - 0.22f, 0f);
                     // 计算子弹的运动方向
-                    Vector3 direction = (ss - spawnedObject.transform.position).normalized;
+                    Vector3 direction = (center - spawnedObject.transform.position).normalized;
                     // Each projectile is rotated so its direction vector points at the centre
                     // offset, (x+0.05, y-0.22).
                     spawnedObject.transform.rotation = Quaternion.LookRotation(Vector3.forward, -direction);
