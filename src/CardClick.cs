@@ -923,13 +923,13 @@ public class CardClick : MonoBehaviour
 	/// </summary>
 	private void OnMouseEnter()
 	{
-		float num = 3.17f;
+		float hiddenY = 3.17f;
 		if (data3.pingban && SceneManager.GetActiveScene().name == "SampleScene")
 		{
-			num = 3.814f;
+			hiddenY = 3.814f;
 		}
 		// Cards scrolled above the visible picker area are ignored.
-		if (base.transform.position.y >= num && (cardState == 0 || cardState == 5))
+		if (base.transform.position.y >= hiddenY && (cardState == 0 || cardState == 5))
 		{
 			return;
 		}
@@ -944,17 +944,16 @@ public class CardClick : MonoBehaviour
 			{
 				return;
 			}
-			GameObject gameObject = null;
-			gameObject = GameObject.FindGameObjectWithTag("guanshang");
+			GameObject oldPreview = GameObject.FindGameObjectWithTag("guanshang");
 			// Only one preview is kept, tagged "guanshang"; hovering the same plant again keeps
 			// the current one instead of recreating it.
-			if (gameObject != null)
+			if (oldPreview != null)
 			{
-				if (SceneManager.GetActiveScene().name != "僵尸图鉴" && gameObject.GetComponent<Planting>().ID == base.GetComponent<Cardproperties>().plantId)
+				if (SceneManager.GetActiveScene().name != "僵尸图鉴" && oldPreview.GetComponent<Planting>().ID == base.GetComponent<Cardproperties>().plantId)
 				{
 					return;
 				}
-				UnityEngine.Object.Destroy(gameObject);
+				UnityEngine.Object.Destroy(oldPreview);
 			}
 			if (SceneManager.GetActiveScene().name == "SampleScene")
 			{
@@ -968,16 +967,16 @@ public class CardClick : MonoBehaviour
 			{
 				plant = main2.IDTakePlant(pro.plantId);
 			}
-			GameObject gameObject2 = UnityEngine.Object.Instantiate(plant);
-			gameObject2.transform.SetParent(GameObject.Find("Almanac_PlantCard").transform);
-			gameObject2.tag = "guanshang";
-			gameObject2.transform.localPosition = new Vector3(-0.11f, 1.64f, 0f);
+			GameObject preview = UnityEngine.Object.Instantiate(plant);
+			preview.transform.SetParent(GameObject.Find("Almanac_PlantCard").transform);
+			preview.tag = "guanshang";
+			preview.transform.localPosition = new Vector3(-0.11f, 1.64f, 0f);
 			if (SceneManager.GetActiveScene().name == "僵尸图鉴")
 			{
-				Zombie.setDaijiZombieAm(gameObject2.GetComponent<Zombie>());
-				gameObject2.transform.localPosition = new Vector3(0f, 1.04f, 0f);
+				Zombie.setDaijiZombieAm(preview.GetComponent<Zombie>());
+				preview.transform.localPosition = new Vector3(0f, 1.04f, 0f);
 			}
-			gezi.setAm(gameObject2, gameObject2.GetComponent<Planting>());
+			gezi.setAm(preview, preview.GetComponent<Planting>());
 			TextMeshProUGUI textMeshProUGUI = GameObject.Find("aaaaa")?.GetComponent<TextMeshProUGUI>();
 			if (textMeshProUGUI != null)
 			{
@@ -1047,12 +1046,12 @@ public class CardClick : MonoBehaviour
 		Transform child = copyCard.transform.Find("CoolDown");
 		Transform child2 = child.GetChild(0);
 		Transform child3 = child.GetChild(1);
-		SpriteRenderer component = child2.GetComponent<SpriteRenderer>();
-		SpriteRenderer component2 = child3.GetComponent<SpriteRenderer>();
-		Color color = component.color;
+		SpriteRenderer copyMask = child2.GetComponent<SpriteRenderer>();
+		SpriteRenderer copyBar = child3.GetComponent<SpriteRenderer>();
+		Color color = copyMask.color;
 		color.a = 0.7f;
-		component.color = color;
-		component2.color = color;
+		copyMask.color = color;
+		copyBar.color = color;
 		// The copy is pushed 250 sorting orders down so the moving real card draws over it.
 		SetLayerRecursively(copyCard.transform, -250);
 		xuankage2 = First.nowGezi;
@@ -1063,12 +1062,12 @@ public class CardClick : MonoBehaviour
 		Transform child4 = base.transform.Find("CoolDown");
 		Transform child5 = child4.GetChild(0);
 		Transform child6 = child4.GetChild(1);
-		SpriteRenderer component3 = child5.GetComponent<SpriteRenderer>();
-		SpriteRenderer component4 = child6.GetComponent<SpriteRenderer>();
-		Color color2 = component3.color;
+		SpriteRenderer maskRenderer = child5.GetComponent<SpriteRenderer>();
+		SpriteRenderer barRenderer = child6.GetComponent<SpriteRenderer>();
+		Color color2 = maskRenderer.color;
 		color2.a = 0f;
-		component3.color = color2;
-		component4.color = color2;
+		maskRenderer.color = color2;
+		barRenderer.color = color2;
 		base.gameObject.transform.SetParent(parent2.transform, worldPositionStays: true);
 		_moveTween = base.gameObject.transform.DOLocalMove(Vector3.zero, 0.2f).SetEase(Ease.OutQuad);
 		First.nowGezi++;
@@ -1098,30 +1097,30 @@ public class CardClick : MonoBehaviour
 				}
 				if (gaonananniu.gaonan.cardListNumber != 0 && First.guanqiaxuhao == 300)
 				{
-					int num = 8;
+					int maxCards = 8;
 					if (gaonananniu.gaonan.cardListNumber == 2)
 					{
-						num = 7;
+						maxCards = 7;
 					}
 					if (gaonananniu.gaonan.cardListNumber == 3)
 					{
-						num = 6;
+						maxCards = 6;
 					}
-					if (First.nowGezi >= num)
+					if (First.nowGezi >= maxCards)
 					{
 						return;
 					}
 				}
 				// The save file is read again on every click to get the tablet layout flag.
 				GameStart.GameData gameData = JsonUtility.FromJson<GameStart.GameData>(File.ReadAllText(Path.Combine(Application.persistentDataPath, "save.json")));
-				float num2 = 2.7f;
+				float greyY = 2.7f;
 				if (gameData.pingban && SceneManager.GetActiveScene().name == "SampleScene")
 				{
-					num2 = 3.514f;
+					greyY = 3.514f;
 				}
 				// Cards above this height are hidden by scrolling in the picker and cannot be
 				// chosen.
-				if (base.transform.position.y >= num2)
+				if (base.transform.position.y >= greyY)
 				{
 					return;
 				}
@@ -1153,18 +1152,18 @@ public class CardClick : MonoBehaviour
 					return;
 				}
 				base.gameObject.GetComponent<AudioSource>().Play();
-				GameObject[] array = GameObject.FindGameObjectsWithTag("Card");
+				GameObject[] cards = GameObject.FindGameObjectsWithTag("Card");
 				// Every tray card after the removed one moves down one slot so the tray stays
 				// packed with no gap.
-				foreach (GameObject gameObject in array)
+				foreach (GameObject card in cards)
 				{
-					CardClick component = gameObject.GetComponent<CardClick>();
-					if (component.cardState == 1 && component.xuankage2 > xuankage2)
+					CardClick cardClick = card.GetComponent<CardClick>();
+					if (cardClick.cardState == 1 && cardClick.xuankage2 > xuankage2)
 					{
-						component.xuankage2--;
-						GameObject parent = GameObject.Find("选卡格 (" + component.xuankage2 + ")");
-						gameObject.transform.SetParent(parent.transform, worldPositionStays: true);
-						_moveTween = gameObject.transform.DOLocalMove(Vector3.zero, 0.13f).SetEase(Ease.OutQuad);
+						cardClick.xuankage2--;
+						GameObject parent = GameObject.Find("选卡格 (" + cardClick.xuankage2 + ")");
+						card.transform.SetParent(parent.transform, worldPositionStays: true);
+						_moveTween = card.transform.DOLocalMove(Vector3.zero, 0.13f).SetEase(Ease.OutQuad);
 					}
 				}
 				// State 9 blocks clicks while the card flies back; the coroutine resets it to 0
@@ -1189,10 +1188,10 @@ public class CardClick : MonoBehaviour
 			// another card.
 			if (isPlanting)
 			{
-				GameObject[] array2 = GameObject.FindGameObjectsWithTag("Card");
-				foreach (GameObject obj in array2)
+				GameObject[] cards = GameObject.FindGameObjectsWithTag("Card");
+				foreach (GameObject card in cards)
 				{
-					obj.GetComponent<CardClick>().thisClick = false;
+					card.GetComponent<CardClick>().thisClick = false;
 				}
 				isPlanting = false;
 				UnityEngine.Object.Destroy(GameObject.FindGameObjectWithTag("PlatingCard"));
@@ -1200,69 +1199,69 @@ public class CardClick : MonoBehaviour
 				return;
 			}
 			AudioClip clip = Resources.Load<AudioClip>("音频/关卡中拿起卡片");
-			AudioSource component2 = base.gameObject.GetComponent<AudioSource>();
+			AudioSource audioSource = base.gameObject.GetComponent<AudioSource>();
 			// Not enough sun and an unfinished cooldown play the same refusal sound.
 			if (main.Sun < pro.cost)
 			{
 				clip = Resources.Load<AudioClip>("音频/阳光不足");
-				component2.clip = clip;
-				component2.Play();
+				audioSource.clip = clip;
+				audioSource.Play();
 				return;
 			}
 			if (pro.nowcoolDown > 0f)
 			{
 				clip = Resources.Load<AudioClip>("音频/阳光不足");
-				component2.clip = clip;
-				component2.Play();
+				audioSource.clip = clip;
+				audioSource.Play();
 				return;
 			}
-			component2.clip = clip;
-			component2.Play();
+			audioSource.clip = clip;
+			audioSource.Play();
 			Transform child = base.gameObject.transform.Find("CoolDown");
 			Transform child2 = child.GetChild(0);
 			Transform child3 = child.GetChild(1);
-			SpriteRenderer component3 = child2.GetComponent<SpriteRenderer>();
-			SpriteRenderer component4 = child3.GetComponent<SpriteRenderer>();
-			Color color = component3.color;
+			SpriteRenderer maskRenderer = child2.GetComponent<SpriteRenderer>();
+			SpriteRenderer barRenderer = child3.GetComponent<SpriteRenderer>();
+			Color color = maskRenderer.color;
 			color.a = 0.7f;
-			component3.color = color;
-			component4.color = color;
+			maskRenderer.color = color;
+			barRenderer.color = color;
 			plant = main.IDTakePlant(pro.plantId);
 			isPlanting = true;
 			thisClick = true;
-			GameObject gameObject2 = UnityEngine.Object.Instantiate(plant);
+			GameObject plating = UnityEngine.Object.Instantiate(plant);
 			// The held preview draws at order 1003 and its children are raised by another 200 so
 			// it shows above the lawn and cards.
-			gameObject2.GetComponent<PlantMaterial>().SetSortingOrder(1003);
-			BoxCollider component5 = gameObject2.GetComponent<BoxCollider>();
-			if (component5 != null)
+			plating.GetComponent<PlantMaterial>().SetSortingOrder(1003);
+			BoxCollider boxCollider = plating.GetComponent<BoxCollider>();
+			if (boxCollider != null)
 			{
 				// The collider is removed so the preview does not catch the clicks meant for the
 				// lawn cells.
-				UnityEngine.Object.Destroy(component5);
+				UnityEngine.Object.Destroy(boxCollider);
 			}
-			gameObject2.tag = "Plating";
-			Planting component6 = gameObject2.GetComponent<Planting>();
+			plating.tag = "Plating";
+			Planting platingPlanting = plating.GetComponent<Planting>();
 			cp = base.GetComponent<Cardproperties>();
-			component6.xifenID = cp.xifenID;
-			if (component6.nanguake)
+			platingPlanting.xifenID = cp.xifenID;
+			if (platingPlanting.nanguake)
 			{
-				((Renderer)component6.spr1).sortingOrder = 1005;
-				((Renderer)component6.spr2).sortingOrder = 1004;
+				platingPlanting.spr1.sortingOrder = 1005;
+				platingPlanting.spr2.sortingOrder = 1004;
 			}
-			for (int j = 0; j < gameObject2.transform.childCount; j++)
+			for (int j = 0; j < plating.transform.childCount; j++)
 			{
-				Transform child4 = gameObject2.transform.GetChild(j);
+				Transform child4 = plating.transform.GetChild(j);
 				if (child4.name == "Circle")
 				{
-					SpriteRenderer component7 = child4.GetComponent<SpriteRenderer>();
-					Color color2 = component7.color;
+					SpriteRenderer circleRenderer = child4.GetComponent<SpriteRenderer>();
+					Color color2 = circleRenderer.color;
 					color2.a = 0f;
-					component7.color = color2;
+					circleRenderer.color = color2;
 					break;
 				}
 			}
-			foreach (Transform item in gameObject2.transform)
+			foreach (Transform item in plating.transform)
 			{
 				SetLayerRecursively(item, 200);
 			}
@@ -1283,10 +1282,10 @@ public class CardClick : MonoBehaviour
 	/// </summary>
 	private void SetLayerRecursively(Transform child, int number)
 	{
-		SpriteRenderer component = child.GetComponent<SpriteRenderer>();
-		if (component != null)
+		SpriteRenderer spriteRenderer = child.GetComponent<SpriteRenderer>();
+		if (spriteRenderer != null)
 		{
-			((Renderer)component).sortingOrder += number;
+			spriteRenderer.sortingOrder += number;
 		}
 		if (child.childCount <= 0)
 		{
