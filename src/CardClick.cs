@@ -1040,35 +1040,35 @@ public class CardClick : MonoBehaviour
 	{
 		copyCard = UnityEngine.Object.Instantiate(base.gameObject, base.transform.position, base.transform.rotation);
 		copyCard.GetComponent<CardClick>().cardState = 5;
-		GameObject parent = GameObject.Find(xuankage.ToString());
-		copyCard.transform.SetParent(parent.transform, worldPositionStays: true);
+		GameObject pickerSlot = GameObject.Find(xuankage.ToString());
+		copyCard.transform.SetParent(pickerSlot.transform, worldPositionStays: true);
 		copyCard.transform.localScale = base.transform.localScale;
-		Transform child = copyCard.transform.Find("CoolDown");
-		Transform child2 = child.GetChild(0);
-		Transform child3 = child.GetChild(1);
-		SpriteRenderer copyMask = child2.GetComponent<SpriteRenderer>();
-		SpriteRenderer copyBar = child3.GetComponent<SpriteRenderer>();
-		Color color = copyMask.color;
-		color.a = 0.7f;
-		copyMask.color = color;
-		copyBar.color = color;
+		Transform copyOverlay = copyCard.transform.Find("CoolDown");
+		Transform copyMask = copyOverlay.GetChild(0);
+		Transform copyBar = copyOverlay.GetChild(1);
+		SpriteRenderer copyMaskRenderer = copyMask.GetComponent<SpriteRenderer>();
+		SpriteRenderer copyBarRenderer = copyBar.GetComponent<SpriteRenderer>();
+		Color copyColor = copyMaskRenderer.color;
+		copyColor.a = 0.7f;
+		copyMaskRenderer.color = copyColor;
+		copyBarRenderer.color = copyColor;
 		// The copy is pushed 250 sorting orders down so the moving real card draws over it.
 		SetLayerRecursively(copyCard.transform, -250);
 		xuankage2 = First.nowGezi;
 		cardState = 1;
 		// Slots are looked up by the name "选卡格 (n)" with n being the shared slot counter, which is
 		// advanced after the move.
-		GameObject parent2 = GameObject.Find("选卡格 (" + First.nowGezi + ")");
-		Transform child4 = base.transform.Find("CoolDown");
-		Transform child5 = child4.GetChild(0);
-		Transform child6 = child4.GetChild(1);
-		SpriteRenderer maskRenderer = child5.GetComponent<SpriteRenderer>();
-		SpriteRenderer barRenderer = child6.GetComponent<SpriteRenderer>();
-		Color color2 = maskRenderer.color;
-		color2.a = 0f;
-		maskRenderer.color = color2;
-		barRenderer.color = color2;
-		base.gameObject.transform.SetParent(parent2.transform, worldPositionStays: true);
+		GameObject traySlot = GameObject.Find("选卡格 (" + First.nowGezi + ")");
+		Transform overlay = base.transform.Find("CoolDown");
+		Transform mask = overlay.GetChild(0);
+		Transform bar = overlay.GetChild(1);
+		SpriteRenderer maskRenderer = mask.GetComponent<SpriteRenderer>();
+		SpriteRenderer barRenderer = bar.GetComponent<SpriteRenderer>();
+		Color color = maskRenderer.color;
+		color.a = 0f;
+		maskRenderer.color = color;
+		barRenderer.color = color;
+		base.gameObject.transform.SetParent(traySlot.transform, worldPositionStays: true);
 		_moveTween = base.gameObject.transform.DOLocalMove(Vector3.zero, 0.2f).SetEase(Ease.OutQuad);
 		First.nowGezi++;
 	}
@@ -1161,8 +1161,8 @@ public class CardClick : MonoBehaviour
 					if (cardClick.cardState == 1 && cardClick.xuankage2 > xuankage2)
 					{
 						cardClick.xuankage2--;
-						GameObject parent = GameObject.Find("选卡格 (" + cardClick.xuankage2 + ")");
-						card.transform.SetParent(parent.transform, worldPositionStays: true);
+						GameObject traySlot = GameObject.Find("选卡格 (" + cardClick.xuankage2 + ")");
+						card.transform.SetParent(traySlot.transform, worldPositionStays: true);
 						_moveTween = card.transform.DOLocalMove(Vector3.zero, 0.13f).SetEase(Ease.OutQuad);
 					}
 				}
@@ -1170,8 +1170,8 @@ public class CardClick : MonoBehaviour
 				// after 0.13 s.
 				cardState = 9;
 				StartCoroutine(StartCardState());
-				GameObject parent2 = GameObject.Find(xuankage.ToString());
-				base.gameObject.transform.SetParent(parent2.transform, worldPositionStays: true);
+				GameObject pickerSlot = GameObject.Find(xuankage.ToString());
+				base.gameObject.transform.SetParent(pickerSlot.transform, worldPositionStays: true);
 				_moveTween = base.gameObject.transform.DOLocalMove(Vector3.zero, 0.2f).SetEase(Ease.OutQuad).OnComplete(delegate
 				{
 					base.transform.DOKill();
@@ -1217,11 +1217,11 @@ public class CardClick : MonoBehaviour
 			}
 			audioSource.clip = clip;
 			audioSource.Play();
-			Transform child = base.gameObject.transform.Find("CoolDown");
-			Transform child2 = child.GetChild(0);
-			Transform child3 = child.GetChild(1);
-			SpriteRenderer maskRenderer = child2.GetComponent<SpriteRenderer>();
-			SpriteRenderer barRenderer = child3.GetComponent<SpriteRenderer>();
+			Transform overlay = base.gameObject.transform.Find("CoolDown");
+			Transform mask = overlay.GetChild(0);
+			Transform bar = overlay.GetChild(1);
+			SpriteRenderer maskRenderer = mask.GetComponent<SpriteRenderer>();
+			SpriteRenderer barRenderer = bar.GetComponent<SpriteRenderer>();
 			Color color = maskRenderer.color;
 			color.a = 0.7f;
 			maskRenderer.color = color;
@@ -1251,13 +1251,13 @@ public class CardClick : MonoBehaviour
 			}
 			for (int j = 0; j < plating.transform.childCount; j++)
 			{
-				Transform child4 = plating.transform.GetChild(j);
-				if (child4.name == "Circle")
+				Transform child = plating.transform.GetChild(j);
+				if (child.name == "Circle")
 				{
-					SpriteRenderer circleRenderer = child4.GetComponent<SpriteRenderer>();
-					Color color2 = circleRenderer.color;
-					color2.a = 0f;
-					circleRenderer.color = color2;
+					SpriteRenderer circleRenderer = child.GetComponent<SpriteRenderer>();
+					Color circleColor = circleRenderer.color;
+					circleColor.a = 0f;
+					circleRenderer.color = circleColor;
 					break;
 				}
 			}
@@ -1303,13 +1303,12 @@ public class CardClick : MonoBehaviour
 		if (pro.plantId == 141)
 		{
 			var coinYingtao = JsonUtility.FromJson<GameStart.GameData>(File.ReadAllText(Path.Combine(Application.persistentDataPath, "save.json"))).coinYingtao;
-			TMP_Text component = base.transform.GetChild(2).gameObject.GetComponent<TMP_Text>();
-			string text = coinYingtao.ToString();
-			component.text = text;
-			Debug.Log(component.text);
+			TMP_Text coinText = base.transform.GetChild(2).gameObject.GetComponent<TMP_Text>();
+			coinText.text = coinYingtao.ToString();
+			Debug.Log(coinText.text);
 			if (cardState != 0 && cardState != 5)
 			{
-				component.ForceMeshUpdate();
+				coinText.ForceMeshUpdate();
 			}
 		}
 		// One-off cards get a sorting group above everything else; each new one takes the next
@@ -1338,10 +1337,10 @@ public class CardClick : MonoBehaviour
 		data3 = JsonUtility.FromJson<GameStart.GameData>(json);
 		if (First.ZUOBIZHE)
 		{
-			GameObject gameObject = UnityEngine.Object.Instantiate(zuobi);
-			gameObject.transform.SetParent(base.transform);
-			gameObject.transform.localPosition = new Vector3(-0.02526183f, 0.04138698f, 1.190409f);
-			gameObject.transform.localScale = new Vector3(0.9617417f, 0.6998807f, 1.114024f);
+			GameObject zuobiMark = UnityEngine.Object.Instantiate(zuobi);
+			zuobiMark.transform.SetParent(base.transform);
+			zuobiMark.transform.localPosition = new Vector3(-0.02526183f, 0.04138698f, 1.190409f);
+			zuobiMark.transform.localScale = new Vector3(0.9617417f, 0.6998807f, 1.114024f);
 		}
 		// Mushroom cards cost 75 more on backgrounds 0, 3 and 4 outside "Xuanguan 5"; the copy
 		// left in the picker (state 5) is skipped so the surcharge is not applied twice to the
@@ -1350,14 +1349,14 @@ public class CardClick : MonoBehaviour
 		{
 			base.GetComponent<Cardproperties>().cost += 75;
 		}
-		TMP_Text component2 = base.transform.GetChild(2).gameObject.GetComponent<TMP_Text>();
-		string text2 = base.GetComponent<Cardproperties>().cost.ToString();
+		TMP_Text costText = base.transform.GetChild(2).gameObject.GetComponent<TMP_Text>();
+		string costString = base.GetComponent<Cardproperties>().cost.ToString();
 		// Card 141's label holds the saved coin count set above, so the cost must not overwrite
 		// it.
 		if (pro.plantId != 141)
 		{
-			component2.text = text2;
-			component2.ForceMeshUpdate();
+			costText.text = costString;
+			costText.ForceMeshUpdate();
 		}
 		if (SceneManager.GetActiveScene().name == "SampleScene")
 		{
@@ -1431,20 +1430,19 @@ public class CardClick : MonoBehaviour
 			lastPos = base.transform.position;
 		}
 		UpdateMaskInteraction();
-		TMP_Text component = base.transform.GetChild(2).gameObject.GetComponent<TMP_Text>();
+		TMP_Text costText = base.transform.GetChild(2).gameObject.GetComponent<TMP_Text>();
 		if (pro.plantId != 141)
 		{
-			string text = pro.cost.ToString();
-			component.text = text;
+			costText.text = pro.cost.ToString();
 			if (cardState != 0 && cardState != 5)
 			{
-				component.ForceMeshUpdate();
+				costText.ForceMeshUpdate();
 			}
 		}
-		float num = 3.17f;
+		float hiddenY = 3.17f;
 		if (data3.pingban && SceneManager.GetActiveScene().name == "SampleScene")
 		{
-			num = 3.814f;
+			hiddenY = 3.814f;
 		}
 		// Picker cards hide their cost during gameState 1 and are destroyed once the level starts
 		// (state 2) so only tray cards remain.
@@ -1452,25 +1450,25 @@ public class CardClick : MonoBehaviour
 		{
 			if (First.gameState == 1)
 			{
-				component.text = "";
+				costText.text = "";
 			}
 			if (First.gameState == 2 && SceneManager.GetActiveScene().name == "SampleScene")
 			{
 				UnityEngine.Object.Destroy(base.gameObject);
 			}
 		}
-		if (base.transform.position.y >= num && (cardState == 0 || cardState == 5))
+		if (base.transform.position.y >= hiddenY && (cardState == 0 || cardState == 5))
 		{
-			component.text = "";
+			costText.text = "";
 		}
 		if (base.transform.position.y <= -2.207f && (cardState == 0 || cardState == 5) && data3.pingban && SceneManager.GetActiveScene().name == "SampleScene")
 		{
-			component.text = "";
+			costText.text = "";
 		}
-		float num2 = 2.7f;
+		float greyY = 2.7f;
 		if (data3.pingban && SceneManager.GetActiveScene().name == "SampleScene")
 		{
-			num2 = 3.514f;
+			greyY = 3.514f;
 		}
 		// Cards blocked by these flags are greyed every frame and the rest of Update is skipped by
 		// the early return, so their cooldown never ticks, their cost text is not refreshed after
@@ -1478,44 +1476,44 @@ public class CardClick : MonoBehaviour
 		if ((First.ifa && pro.plantId == 56) || (First.jianbukecui && (pro.plantId == 1 || pro.plantId == 11 || pro.plantId == 16 || pro.plantId == 19 || pro.plantId == 33 || pro.plantId == 42 || pro.plantId == 54 || pro.plantId == 55 || pro.plantId == 90 || pro.plantId == 91 || pro.plantId == 92 || pro.plantId == 64 || pro.plantId == 114 || pro.plantId == 116 || pro.plantId == 118 || pro.plantId == 129 || pro.plantId == 135 || pro.plantId == 149 || pro.plantId == 151)))
 		{
 			normal = false;
-			Transform child = base.gameObject.transform.Find("CoolDown");
-			Transform child2 = child.GetChild(1);
-			Transform child3 = child.GetChild(0);
+			Transform overlay = base.gameObject.transform.Find("CoolDown");
+			Transform bar = overlay.GetChild(1);
+			Transform mask = overlay.GetChild(0);
 			// The fill ratio is computed and then forced to 0, so a card blocked by these
 			// conditions always shows a full, unshrunk cooldown overlay at 0.7 alpha, regardless
 			// of its real cooldown.
-			float num3 = 1f - (float)pro.nowcoolDown / (float)pro.coolDown;
-			num3 = 0f;
-			child2.transform.localPosition = new Vector3(0f, 0.70001f * num3, 0f);
-			child2.transform.localScale = new Vector3(1f, 1f - num3, 1f);
-			SpriteRenderer component2 = child2.GetComponent<SpriteRenderer>();
-			SpriteRenderer component3 = child3.GetComponent<SpriteRenderer>();
-			Color color = component2.color;
+			float fill = 1f - pro.nowcoolDown / pro.coolDown;
+			fill = 0f;
+			bar.transform.localPosition = new Vector3(0f, 0.70001f * fill, 0f);
+			bar.transform.localScale = new Vector3(1f, 1f - fill, 1f);
+			SpriteRenderer barRenderer = bar.GetComponent<SpriteRenderer>();
+			SpriteRenderer maskRenderer = mask.GetComponent<SpriteRenderer>();
+			Color color = barRenderer.color;
 			color.a = 0.7f;
-			component2.color = color;
-			component3.color = color;
+			barRenderer.color = color;
+			maskRenderer.color = color;
 			return;
 		}
-		else if (base.transform.position.y >= num2 && cardState == 0 && normal || (First.ifa && pro.plantId == 56) || (gaonananniu.gaonan.DONTLY != 0 && First.guanqiaxuhao == 300 && (pro.plantId == 32 || pro.plantId == 46)) || (First.jianbukecui && (pro.plantId == 1 || pro.plantId == 11 || pro.plantId == 16 || pro.plantId == 19 || pro.plantId == 33 || pro.plantId == 42 || pro.plantId == 54 || pro.plantId == 55 || pro.plantId == 90 || pro.plantId == 91 || pro.plantId == 92 || pro.plantId == 64 || pro.plantId == 114 || pro.plantId == 116 || pro.plantId == 118 || pro.plantId == 129 || pro.plantId == 135 || pro.plantId == 149 || pro.plantId == 151)))
+		else if (base.transform.position.y >= greyY && cardState == 0 && normal || (First.ifa && pro.plantId == 56) || (gaonananniu.gaonan.DONTLY != 0 && First.guanqiaxuhao == 300 && (pro.plantId == 32 || pro.plantId == 46)) || (First.jianbukecui && (pro.plantId == 1 || pro.plantId == 11 || pro.plantId == 16 || pro.plantId == 19 || pro.plantId == 33 || pro.plantId == 42 || pro.plantId == 54 || pro.plantId == 55 || pro.plantId == 90 || pro.plantId == 91 || pro.plantId == 92 || pro.plantId == 64 || pro.plantId == 114 || pro.plantId == 116 || pro.plantId == 118 || pro.plantId == 129 || pro.plantId == 135 || pro.plantId == 149 || pro.plantId == 151)))
 		{
 			normal = false;
-			Transform child4 = base.gameObject.transform.Find("CoolDown");
-			Transform child5 = child4.GetChild(1);
-			Transform child6 = child4.GetChild(0);
-			float num4 = 1f - (float)pro.nowcoolDown / (float)pro.coolDown;
-			num4 = 0f;
-			child5.transform.localPosition = new Vector3(0f, 0.70001f * num4, 0f);
-			child5.transform.localScale = new Vector3(1f, 1f - num4, 1f);
-			SpriteRenderer component4 = child5.GetComponent<SpriteRenderer>();
-			SpriteRenderer component5 = child6.GetComponent<SpriteRenderer>();
-			Color color2 = component4.color;
-			color2.a = 0.7f;
-			component4.color = color2;
-			component5.color = color2;
+			Transform overlay = base.gameObject.transform.Find("CoolDown");
+			Transform bar = overlay.GetChild(1);
+			Transform mask = overlay.GetChild(0);
+			float fill = 1f - pro.nowcoolDown / pro.coolDown;
+			fill = 0f;
+			bar.transform.localPosition = new Vector3(0f, 0.70001f * fill, 0f);
+			bar.transform.localScale = new Vector3(1f, 1f - fill, 1f);
+			SpriteRenderer barRenderer = bar.GetComponent<SpriteRenderer>();
+			SpriteRenderer maskRenderer = mask.GetComponent<SpriteRenderer>();
+			Color color = barRenderer.color;
+			color.a = 0.7f;
+			barRenderer.color = color;
+			maskRenderer.color = color;
 		}
 		// When a picker card scrolls back into view, its grey overlay is cleared unless a
 		// challenge rule blocks it.
-		if (base.transform.position.y < num2 && cardState == 0 && !normal)
+		if (base.transform.position.y < greyY && cardState == 0 && !normal)
 		{
 			normal = true;
 			if (gaonananniu.gaonan.DONTLY != 0 && First.guanqiaxuhao == 300 && (pro.plantId == 32 || pro.plantId == 46))
@@ -1523,49 +1521,49 @@ public class CardClick : MonoBehaviour
 				normal = false;
 				return;
 			}
-			Transform child7 = base.gameObject.transform.Find("CoolDown");
-			Transform child8 = child7.GetChild(1);
-			Transform child9 = child7.GetChild(0);
-			float num5 = 1f - (float)pro.nowcoolDown / (float)pro.coolDown;
-			num5 = 0f;
-			child8.transform.localPosition = new Vector3(0f, 0.70001f * num5, 0f);
-			child8.transform.localScale = new Vector3(1f, 1f - num5, 1f);
-			SpriteRenderer component6 = child8.GetComponent<SpriteRenderer>();
-			SpriteRenderer component7 = child9.GetComponent<SpriteRenderer>();
-			Color color3 = component6.color;
-			color3.a = 0f;
-			component6.color = color3;
-			component7.color = color3;
+			Transform overlay = base.gameObject.transform.Find("CoolDown");
+			Transform bar = overlay.GetChild(1);
+			Transform mask = overlay.GetChild(0);
+			float fill = 1f - pro.nowcoolDown / pro.coolDown;
+			fill = 0f;
+			bar.transform.localPosition = new Vector3(0f, 0.70001f * fill, 0f);
+			bar.transform.localScale = new Vector3(1f, 1f - fill, 1f);
+			SpriteRenderer barRenderer = bar.GetComponent<SpriteRenderer>();
+			SpriteRenderer maskRenderer = mask.GetComponent<SpriteRenderer>();
+			Color color = barRenderer.color;
+			color.a = 0f;
+			barRenderer.color = color;
+			maskRenderer.color = color;
 		}
 		// Plants not yet unlocked stay greyed in the plant almanac.
 		if (SceneManager.GetActiveScene().name == "植物图鉴" && !findThis)
 		{
 			normal = false;
-			Transform child10 = base.gameObject.transform.Find("CoolDown");
-			Transform child11 = child10.GetChild(1);
-			Transform child12 = child10.GetChild(0);
-			float num6 = 1f - (float)pro.nowcoolDown / (float)pro.coolDown;
-			num6 = 0f;
-			child11.transform.localPosition = new Vector3(0f, 0.70001f * num6, 0f);
-			child11.transform.localScale = new Vector3(1f, 1f - num6, 1f);
-			SpriteRenderer component8 = child11.GetComponent<SpriteRenderer>();
-			SpriteRenderer component9 = child12.GetComponent<SpriteRenderer>();
-			Color color4 = component8.color;
-			color4.a = 0.7f;
-			component8.color = color4;
-			component9.color = color4;
+			Transform overlay = base.gameObject.transform.Find("CoolDown");
+			Transform bar = overlay.GetChild(1);
+			Transform mask = overlay.GetChild(0);
+			float fill = 1f - pro.nowcoolDown / pro.coolDown;
+			fill = 0f;
+			bar.transform.localPosition = new Vector3(0f, 0.70001f * fill, 0f);
+			bar.transform.localScale = new Vector3(1f, 1f - fill, 1f);
+			SpriteRenderer barRenderer = bar.GetComponent<SpriteRenderer>();
+			SpriteRenderer maskRenderer = mask.GetComponent<SpriteRenderer>();
+			Color color = barRenderer.color;
+			color.a = 0.7f;
+			barRenderer.color = color;
+			maskRenderer.color = color;
 		}
 		if (First.ZUOBIZHE)
 		{
-			component.text = "作弊者";
+			costText.text = "作弊者";
 		}
 		// Right click cancels a held plant from any card's Update, since isPlanting is shared.
 		if (isPlanting && Input.GetMouseButtonDown(1))
 		{
-			GameObject[] array = GameObject.FindGameObjectsWithTag("Card");
-			foreach (GameObject obj in array)
+			GameObject[] cards = GameObject.FindGameObjectsWithTag("Card");
+			foreach (GameObject card in cards)
 			{
-				obj.GetComponent<CardClick>().thisClick = false;
+				card.GetComponent<CardClick>().thisClick = false;
 			}
 			isPlanting = false;
 			UnityEngine.Object.Destroy(GameObject.FindGameObjectWithTag("PlatingCard"));
@@ -1580,9 +1578,9 @@ public class CardClick : MonoBehaviour
 		}
 		if (pro.nowcoolDown > 0f)
 		{
-			Transform child13 = base.gameObject.transform.Find("CoolDown");
-			Transform child14 = child13.GetChild(1);
-			Transform child15 = child13.GetChild(0);
+			Transform overlay = base.gameObject.transform.Find("CoolDown");
+			Transform bar = overlay.GetChild(1);
+			Transform mask = overlay.GetChild(0);
 			if (pro.plantId != 46 && pro.plantId != 83 && !First.ifa)
 			{
 				pro.nowcoolDown -= Time.deltaTime;
@@ -1596,16 +1594,16 @@ public class CardClick : MonoBehaviour
 				// equal 53; with ifa set, id 53 never recharges on this path.
 				if (pro.plantId != 53)
 				{
-					GameObject[] array2 = GameObject.FindGameObjectsWithTag("LivePlant");
-					bool flag = false;
-					for (int j = 0; j < array2.Length; j++)
+					GameObject[] livePlants = GameObject.FindGameObjectsWithTag("LivePlant");
+					bool onField = false;
+					for (int j = 0; j < livePlants.Length; j++)
 					{
-						if (array2[j].GetComponent<Planting>().ID == pro.plantId)
+						if (livePlants[j].GetComponent<Planting>().ID == pro.plantId)
 						{
-							flag = true;
+							onField = true;
 						}
 					}
-					if (!flag)
+					if (!onField)
 					{
 						pro.nowcoolDown -= Time.deltaTime;
 					}
@@ -1613,43 +1611,41 @@ public class CardClick : MonoBehaviour
 			}
 			if (pro.plantId == 54)
 			{
-				GameObject[] array3 = GameObject.FindGameObjectsWithTag("LivePlant");
-				int num7 = 0;
-				for (int k = 0; k < array3.Length; k++)
+				GameObject[] livePlants = GameObject.FindGameObjectsWithTag("LivePlant");
+				int copies = 0;
+				for (int k = 0; k < livePlants.Length; k++)
 				{
-					if (array3[k].GetComponent<Planting>().ID == 54 && array3[k].CompareTag("LivePlant"))
+					if (livePlants[k].GetComponent<Planting>().ID == 54 && livePlants[k].CompareTag("LivePlant"))
 					{
-						num7++;
+						copies++;
 					}
 				}
 				// Cost grows with each live copy of plant 54: with 2 on the field the card costs
 				// 50 + 2*75 = 200. It is only recomputed while the card is cooling down, so the
 				// price seen at full charge is the one left from the last cooling frame.
-				pro.cost = 50 + num7 * 75;
+				pro.cost = 50 + copies * 75;
 			}
 			// Fill fraction of the cooldown overlay: coolDown 30 and nowcoolDown 7.5 give 0.75, so
 			// the bar is shifted up 0.525 and scaled to 0.25 height. A coolDown of 0 would divide
 			// by zero.
-			float num8 = 1f - (float)pro.nowcoolDown / (float)pro.coolDown;
-			Vector3 localPosition = new Vector3(0f, 0.70001f * num8, 0f);
-			child14.transform.localPosition = localPosition;
-			Vector3 localScale = new Vector3(1f, 1f - num8, 1f);
-			child14.transform.localScale = localScale;
-			SpriteRenderer component10 = child14.GetComponent<SpriteRenderer>();
-			SpriteRenderer component11 = child15.GetComponent<SpriteRenderer>();
-			Color color5 = component10.color;
-			color5.a = 0.7f;
-			component10.color = color5;
-			component11.color = color5;
+			float fill = 1f - pro.nowcoolDown / pro.coolDown;
+			bar.transform.localPosition = new Vector3(0f, 0.70001f * fill, 0f);
+			bar.transform.localScale = new Vector3(1f, 1f - fill, 1f);
+			SpriteRenderer barRenderer = bar.GetComponent<SpriteRenderer>();
+			SpriteRenderer maskRenderer = mask.GetComponent<SpriteRenderer>();
+			Color color = barRenderer.color;
+			color.a = 0.7f;
+			barRenderer.color = color;
+			maskRenderer.color = color;
 		}
 		else
 		{
 			if (main.Sun < pro.cost)
 			{
-				SpriteRenderer component12 = base.gameObject.transform.Find("CoolDown").GetChild(0).GetComponent<SpriteRenderer>();
-				Color color6 = component12.color;
-				color6.a = 0.7f;
-				component12.color = color6;
+				SpriteRenderer maskRenderer = base.gameObject.transform.Find("CoolDown").GetChild(0).GetComponent<SpriteRenderer>();
+				Color color = maskRenderer.color;
+				color.a = 0.7f;
+				maskRenderer.color = color;
 				return;
 			}
 			if (isLinshi && trueLiveTime > 20f)
@@ -1660,23 +1656,21 @@ public class CardClick : MonoBehaviour
 			// never stalls as a sliver.
 			if (pro.nowcoolDown <= 1f)
 			{
-				Transform child16 = base.gameObject.transform.Find("CoolDown").GetChild(1);
-				Vector3 localPosition2 = new Vector3(0f, 0f, 0f);
-				child16.transform.localPosition = localPosition2;
-				Vector3 localScale2 = new Vector3(1f, 1f, 1f);
-				child16.transform.localScale = localScale2;
+				Transform bar = base.gameObject.transform.Find("CoolDown").GetChild(1);
+				bar.transform.localPosition = new Vector3(0f, 0f, 0f);
+				bar.transform.localScale = new Vector3(1f, 1f, 1f);
 			}
 			if (main.Sun >= pro.cost && !thisClick)
 			{
-				Transform child17 = base.gameObject.transform.Find("CoolDown");
-				Transform child18 = child17.GetChild(0);
-				Transform child19 = child17.GetChild(1);
-				SpriteRenderer component13 = child18.GetComponent<SpriteRenderer>();
-				SpriteRenderer component14 = child19.GetComponent<SpriteRenderer>();
-				Color color7 = component13.color;
-				color7.a = 0f;
-				component13.color = color7;
-				component14.color = color7;
+				Transform overlay = base.gameObject.transform.Find("CoolDown");
+				Transform mask = overlay.GetChild(0);
+				Transform bar = overlay.GetChild(1);
+				SpriteRenderer maskRenderer = mask.GetComponent<SpriteRenderer>();
+				SpriteRenderer barRenderer = bar.GetComponent<SpriteRenderer>();
+				Color color = maskRenderer.color;
+				color.a = 0f;
+				maskRenderer.color = color;
+				barRenderer.color = color;
 			}
 		}
 	}
