@@ -53,18 +53,18 @@ public class guanqiaStart : MonoBehaviour
     /// gap. States [0,1,0] get slots 0,1,1, and only the first and third are parented.
     /// </summary>
     void paixu(GameObject[] cardsa) {
-        int canshu=0;
+        int skipped=0;
         for (int i = 0; i < cardsa.Length; i++) {
-            int c2= i-canshu;
+            int slot= i-skipped;
             GameObject card = cardsa[i];
             CardClick cardclick = card.GetComponent<CardClick>();
-            cardclick.xuankage=c2;
+            cardclick.xuankage=slot;
             if(cardclick.cardState==1){
-                canshu++;
+                skipped++;
                 continue;
             }
             // Slot parents are scene objects named by their index.
-            GameObject fu= GameObject.Find(c2.ToString());
+            GameObject fu= GameObject.Find(slot.ToString());
             card.transform.SetParent(fu.transform,true);
             card.transform.localPosition=Vector3.zero;
             // The same scale is used wherever a card is put into a slot.
@@ -125,10 +125,10 @@ public class guanqiaStart : MonoBehaviour
                 }
                 // Each entry indexes cards and fills slot i, counting from 0.
                 foreach(int t in  loadedData.scores){
-                    GameObject sbgameOBJ= GameObject.Find(i.ToString());
+                    GameObject fu= GameObject.Find(i.ToString());
 
                     copyCard= Instantiate(cards[t],transform.position,transform.rotation);
-                    copyCard.transform.SetParent(sbgameOBJ.transform,true);
+                    copyCard.transform.SetParent(fu.transform,true);
                     // A zero-length tween snaps the card onto its slot.
                     copyCard.transform.DOLocalMove(Vector3.zero,0f).SetEase(Ease.OutQuad).OnComplete(()=>transform.DOKill());
                     copyCard.transform.localScale=new Vector3(1.029246f,0.7490278f,0.0084004728f);

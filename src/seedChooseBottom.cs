@@ -78,10 +78,10 @@ public class seedChooseBottom : MonoBehaviour
         int[] cardId = new int[] { -1, -2, -3, -4, -5, -6, -7, -8, -9, -10 };
         for (int i = 0; i < 10; i++)
         {
-            GameObject mubei = cardlans[i];
-            if (mubei.transform.childCount > 0)
+            GameObject cardlan = cardlans[i];
+            if (cardlan.transform.childCount > 0)
             {
-                GameObject card = mubei.transform.GetChild(0).gameObject;
+                GameObject card = cardlan.transform.GetChild(0).gameObject;
                 if (card != null)
                 {
                     cardId[i] = card.GetComponent<Cardproperties>().plantId;
