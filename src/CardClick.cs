@@ -1686,18 +1686,18 @@ public class CardClick : MonoBehaviour
 	/// </summary>
 	private void SetMaskInteractionForObject()
 	{
-		SpriteRenderer[] componentsInChildren = GetComponentsInChildren<SpriteRenderer>();
-		for (int i = 0; i < componentsInChildren.Length; i++)
+		SpriteRenderer[] spriteRenderers = GetComponentsInChildren<SpriteRenderer>();
+		for (int i = 0; i < spriteRenderers.Length; i++)
 		{
-			if (!(componentsInChildren[i] == null))
+			if (spriteRenderers[i] != null)
 			{
 				if (cardState == 0 || cardState == 5)
 				{
-					componentsInChildren[i].maskInteraction = SpriteMaskInteraction.VisibleInsideMask;
+					spriteRenderers[i].maskInteraction = SpriteMaskInteraction.VisibleInsideMask;
 				}
 				else
 				{
-					componentsInChildren[i].maskInteraction = SpriteMaskInteraction.None;
+					spriteRenderers[i].maskInteraction = SpriteMaskInteraction.None;
 				}
 			}
 		}
