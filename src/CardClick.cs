@@ -1324,7 +1324,7 @@ public class CardClick : MonoBehaviour
 				// Spawns 11 units above its random landing height so the card falls into view.
 				base.transform.position = new Vector3(linShiX, linShiY + 11f, 0f);
 			}
-			// The counter is static and never reset, so orders keep rising for the whole session.
+			// The counter is static and First.Start resets it, so orders keep rising for the whole battle.
 			linShiTC++;
 			SortingGroup sortingGroup = base.gameObject.AddComponent<SortingGroup>();
 			sortingGroup.sortingOrder = 9000 + linShiTC;
