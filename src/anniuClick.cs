@@ -87,10 +87,10 @@ public class anniuClick : MonoBehaviour
     {
         if (anniuId == 5)
         {
-            GameObject[] list = GameObject.FindGameObjectsWithTag("Card");
-            foreach (GameObject a in list)
+            GameObject[] cards = GameObject.FindGameObjectsWithTag("Card");
+            foreach (GameObject card in cards)
             {
-            Cardproperties c = a.GetComponent<Cardproperties>();
+            Cardproperties c = card.GetComponent<Cardproperties>();
                 // OnMouseDrag runs once per frame while the button is held. The 0.3 step is not
                 // scaled by deltaTime, so at 60 fps cooldowns drop by 18 per second.
                 if (c.nowcoolDown > 0)
@@ -102,9 +102,9 @@ public class anniuClick : MonoBehaviour
         if (anniuId == 6)
         {
             // One prefab is spawned per frame for as long as the drag lasts.
-            GameObject obj1 = Resources.Load<GameObject>("植物预设体/阳光");
+            GameObject sun = Resources.Load<GameObject>("植物预设体/阳光");
             Vector3 worldPosition = gameObject.transform.position;
-            GameObject obj3 = Instantiate(obj1, worldPosition, Quaternion.identity);
+            Instantiate(sun, worldPosition, Quaternion.identity);
         }
 
        
