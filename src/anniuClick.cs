@@ -706,7 +706,7 @@ public class anniuClick : MonoBehaviour
 
                text2.text = "点击加速";
                
-               StartCoroutine(Paste());
+               StartCoroutine(Pause());
             } 
             else if (First.gameState == 1)  //开始游戏
             {
@@ -732,7 +732,7 @@ public class anniuClick : MonoBehaviour
 /// WaitForSeconds counts scaled time, so at 2X the 0.07 s delay lasts about 0.035 real seconds. The
 /// freeze is skipped if the game was resumed (gameState back to 2) during the wait.
 /// </summary>
-private IEnumerator Paste()  //延迟0.07秒时间停止
+private IEnumerator Pause()  //延迟0.07秒时间停止
 {
     yield return new WaitForSeconds(0.07f);
     if (First.gameState == 1)
@@ -842,7 +842,7 @@ private IEnumerator Paste()  //延迟0.07秒时间停止
             
                  First.gameState = 1;
 
-               StartCoroutine(Paste());
+               StartCoroutine(Pause());
             } 
             else if (First.gameState == 1)  //开始游戏
             {
