@@ -71,14 +71,14 @@ public class shopBuyBottom : MonoBehaviour
         data.coin -= huojia.nowHuojia.cost;
         Instantiate(vanish, transform.position, Quaternion.identity).SetActive(true);
         huojia.nowHuojia.shangSuo();
-        int a = huojia.nowHuojia.id;
-        if (a == 0)
+        int id = huojia.nowHuojia.id;
+        if (id == 0)
         {
             data.chushisun+=1;
             huojia.nowHuojia.Ut(huojia.nowHuojia.cost, "初始阳光", "购买后永久增加25初始阳光。\n当前购买次数：" + data.chushisun.ToString());
             huojia.nowHuojia.Ut2();
         }
-        if (a == 1)
+        if (id == 1)
         {
             data.maoliang += 1;
             // Exactly the 20th purchase shows the special message; every later purchase also
@@ -100,7 +100,7 @@ public class shopBuyBottom : MonoBehaviour
                 }
             }
         }
-        if (a == 2)
+        if (id == 2)
         {
             data.coinYingtao+=1;
         huojia.nowHuojia.Ut(huojia.nowHuojia.cost, "樱桃炸弹", "商店特供樱桃炸弹——\n无冷却，0阳光！\n只不过需要购买使用次数~~\n当前购买次数：" + data.coinYingtao.ToString()); huojia.nowHuojia.Ut2();
@@ -109,39 +109,39 @@ public class shopBuyBottom : MonoBehaviour
                 data.scores = Wins.sendPlant(data, 141);
             }
         }
-        if (a == 3)
+        if (id == 3)
         {
             data.sunPokeCishu += 1;
             huojia.nowHuojia.Ut(huojia.nowHuojia.cost, "阳光精灵球", "商店特供阳光精灵球——\n局内开始时，自动种植一个！\n需要购买使用次数~~\n当前购买次数：" + data.sunPokeCishu.ToString()); huojia.nowHuojia.Ut2();
         }
-        if (a == 4)
+        if (id == 4)
         {
             data.zmPokeCishu += 1;
             huojia.nowHuojia.Ut(huojia.nowHuojia.cost, "僵尸精灵球", "商店特供僵尸精灵球——\n局内开始时，天上掉落一个！\n需要购买使用次数~~\n当前购买次数：" + data.zmPokeCishu.ToString()); huojia.nowHuojia.Ut2();
         }
-        if (a == 5)
+        if (id == 5)
         {
             data.tianjianglihe += 1;
             huojia.nowHuojia.Ut(huojia.nowHuojia.cost, "天降礼盒", "商店特供天降礼盒——\n局内第三轮开始时，天上掉落一个！\n需要购买使用次数~~\n当前购买次数：" + data.tianjianglihe.ToString()); huojia.nowHuojia.Ut2();
         }
-        if (a == 6)
+        if (id == 6)
         {
             data.touzi += 1;
             huojia.nowHuojia.Ut(huojia.nowHuojia.cost, "投资", "快快把你的金币存起来吧！\n每一次购买，都可以使你结算时额外获得10金币！\n获胜额外金币数量："+(data.touzi*10).ToString());huojia.nowHuojia.Ut2();
         }
-        if (a == 7)
+        if (id == 7)
         {
             data.touzi2 += 1;
             huojia.nowHuojia.Ut(huojia.nowHuojia.cost, "货币投资", "快快把你的金币存起来吧！\n每一次购买，都可以使你获得的货币价值+1！\n当前购买次数：" + data.touzi2.ToString()); huojia.nowHuojia.Ut2();
         }
-        if(a == 8)
+        if(id == 8)
         {
             data.liekabao = true;
-            int i = 0;
-            int[] ok = Wins.getXiyouGroup(i);
+            int xiyoudu = 0;
+            int[] kachi = Wins.getXiyouGroup(xiyoudu);
             // When every card of this rarity is already owned, chouka would loop forever, so the
             // draw is skipped here.
-            if (HasAllScores(data.scores, ok))
+            if (HasAllScores(data.scores, kachi))
             {
                 huojia.nowHuojia.Ut(huojia.nowHuojia.cost, "随机劣卡包", "看起来没有劣质卡了，你白花了300金币......");
             }
@@ -149,17 +149,17 @@ public class shopBuyBottom : MonoBehaviour
             {
                 nodian = true;
                 huojia.nowHuojia.Ut(huojia.nowHuojia.cost, "随机劣卡包", "购买成功！！！！");  
-                int yeshu = chouka(data,ok);
+                int yeshu = chouka(data,kachi);
                 data.scores = Wins.sendPlant(data, yeshu);
                 First.cardID = yeshu;
-                First.xiyoudu = i;
+                First.xiyoudu = xiyoudu;
                 First.fanhuishangdian = true;
                 // The grey tint is passed to the reveal fade; the colour differs per rarity pack.
                 StartCoroutine(shengli(new Color(0.5f, 0.5f, 0.5f, 1f))); 
             }
             huojia.nowHuojia.Ut2();
         }
-        if (a == 9)
+        if (id == 9)
         {
             data.canbaohusan = true;
             huojia.nowHuojia.Ut(huojia.nowHuojia.cost, "破烂叶子保护伞", "购买成功！");
@@ -174,12 +174,12 @@ public class shopBuyBottom : MonoBehaviour
             First.fanhuishangdian = true;
             StartCoroutine(shengli(new Color(0.5f,0.5f,0.5f,1f)));
         }
-        if (a == 10)
+        if (id == 10)
         {
             data.ptkabao = true;
-            int i = 1;
-            int[] ok = Wins.getXiyouGroup(i);
-            if (HasAllScores(data.scores, ok))
+            int xiyoudu = 1;
+            int[] kachi = Wins.getXiyouGroup(xiyoudu);
+            if (HasAllScores(data.scores, kachi))
             {
                 huojia.nowHuojia.Ut(huojia.nowHuojia.cost, "随机普通卡包", "看起来没有普通卡了，你白花了1000金币......");
             }
@@ -187,21 +187,21 @@ public class shopBuyBottom : MonoBehaviour
             {
                 nodian = true;
                 huojia.nowHuojia.Ut(huojia.nowHuojia.cost, "随机普通卡包", "购买成功！！！！");
-                int yeshu = chouka(data, ok);
+                int yeshu = chouka(data, kachi);
                 data.scores = Wins.sendPlant(data, yeshu);
                 First.cardID = yeshu;
-                First.xiyoudu = i;
+                First.xiyoudu = xiyoudu;
                 First.fanhuishangdian = true;
                 StartCoroutine(shengli(new Color(1f, 1f, 1f, 1f)));
             }
             huojia.nowHuojia.Ut2();
         }
-        if (a == 11)
+        if (id == 11)
         {
             data.xykabao = true;
-            int i = 2;
-            int[] ok = Wins.getXiyouGroup(i);
-            if (HasAllScores(data.scores, ok))
+            int xiyoudu = 2;
+            int[] kachi = Wins.getXiyouGroup(xiyoudu);
+            if (HasAllScores(data.scores, kachi))
             {
                 huojia.nowHuojia.Ut(huojia.nowHuojia.cost, "随机稀有卡包", "看起来没有稀有卡了，你白花了2000金币......");
             }
@@ -209,21 +209,21 @@ public class shopBuyBottom : MonoBehaviour
             {
                 nodian = true;
                 huojia.nowHuojia.Ut(huojia.nowHuojia.cost, "随机稀有卡包", "购买成功！！！！");
-                int yeshu = chouka(data, ok);
+                int yeshu = chouka(data, kachi);
                 data.scores = Wins.sendPlant(data, yeshu);
                 First.cardID = yeshu;
-                First.xiyoudu = i;
+                First.xiyoudu = xiyoudu;
                 First.fanhuishangdian = true;
                 StartCoroutine(shengli(new Color(0.13521199f, 0.8741f, 1f, 1f)));
             }
             huojia.nowHuojia.Ut2();
         }
-        if (a == 12)
+        if (id == 12)
         {
             data.sskabao = true;
-            int i = 3;
-            int[] ok = Wins.getXiyouGroup(i);
-            if (HasAllScores(data.scores, ok))
+            int xiyoudu = 3;
+            int[] kachi = Wins.getXiyouGroup(xiyoudu);
+            if (HasAllScores(data.scores, kachi))
             {
                 huojia.nowHuojia.Ut(huojia.nowHuojia.cost, "随机史诗卡包", "看起来没有史诗卡了，你白花了20000金币......");
             }
@@ -231,10 +231,10 @@ public class shopBuyBottom : MonoBehaviour
             {
                 nodian = true;
                 huojia.nowHuojia.Ut(huojia.nowHuojia.cost, "随机史诗卡包", "购买成功！！！！");
-                int yeshu = chouka(data, ok);
+                int yeshu = chouka(data, kachi);
                 data.scores = Wins.sendPlant(data, yeshu);
                 First.cardID = yeshu;
-                First.xiyoudu = i;
+                First.xiyoudu = xiyoudu;
                 First.fanhuishangdian = true;
                 StartCoroutine(shengli(new Color(1f, 0.33f, 0.6654f, 1f)));
             }
@@ -295,7 +295,7 @@ public class shopBuyBottom : MonoBehaviour
 
         // 转为哈希集合加速查找
         // 使用LINQ检查required中的每个元素是否都在dataScores中
-        return new HashSet<int>(required).All(val => dataScores.Contains(val));
+        return new HashSet<int>(required).All(id => dataScores.Contains(id));
     }
     public void Play()
     {
