@@ -194,13 +194,13 @@ public class huojia : MonoBehaviour
     /// Caches price, name and description for the detail panel and updates only the shelf's own
     /// price and name labels.
     /// </summary>
-    public void Ut(int a1,string a2,string a3)
+    public void Ut(int newCost,string newName,string newJieshao)
     {
-        cost = a1;
-        name = a2;
-        jieshao = a3;
-        coinText.text = a1.ToString();
-        nameText.text = a2;
+        cost = newCost;
+        name = newName;
+        jieshao = newJieshao;
+        coinText.text = newCost.ToString();
+        nameText.text = newName;
         return;
     }
     /// <summary>
