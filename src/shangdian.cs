@@ -41,8 +41,7 @@ public class shangdian : MonoBehaviour
         if (data.shangdianYishou == null || data.shangdianYishou.Length == 0)
         {
             // Six sold flags, one per shelf, all false at the start.
-            bool[] dd = new bool[6];
-            data.shangdianYishou = dd;
+            data.shangdianYishou = new bool[6];
 
             //存档
             string j2 = JsonUtility.ToJson(data);
@@ -190,53 +189,53 @@ public class shangdian : MonoBehaviour
 
         for (int i = 0; i < size; i++)
         {
-            int a = Random.Range(0, shopItem.Length);
+            int id = Random.Range(0, shopItem.Length);
             bool ifyouchu = true;
             // The draw repeats until it finds an index not already placed and not excluded by the
             // save flags. Item 0 is excluded when chushisun is 7. Items 8 to 12 are excluded by
             // their owned flags. If fewer allowed items exist than size, this loop never ends.
             while (ifyouchu)
             {
-                a = Random.Range(0, shopItem.Length);
+                id = Random.Range(0, shopItem.Length);
                 ifyouchu = false;
                 for (int j = 0; j < 6; j++)
                 {
-                    if (a == yizu[j])
+                    if (id == yizu[j])
                     {
                         ifyouchu = true;
                     }
-                    if (ifqiubi && a == 0)
+                    if (ifqiubi && id == 0)
                     {
                         ifyouchu = true;
                     }
-                    if (ifqiubi && a == 0)
+                    if (ifqiubi && id == 0)
                     {
                         ifyouchu = true;
                     }
 
-                    if (ifliekabao && a == 8)
+                    if (ifliekabao && id == 8)
                     {
                         ifyouchu = true;
                     }
-                    if (ifKuozhanhu && a == 9)
+                    if (ifKuozhanhu && id == 9)
                     {
                         ifyouchu = true;
                     }
-                    if (ifptKabao && a == 10)
+                    if (ifptKabao && id == 10)
                     {
                         ifyouchu = true;
                     }
-                    if (ifxyKabao && a == 11)
+                    if (ifxyKabao && id == 11)
                     {
                         ifyouchu = true;
                     }
-                    if (ifssKabao && a == 12)
+                    if (ifssKabao && id == 12)
                     {
                         ifyouchu = true;
                     }
                 }
             }
-            yizu[i] = a;
+            yizu[i] = id;
         }
         return yizu;
     }
