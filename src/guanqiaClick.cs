@@ -22,13 +22,13 @@ public class guanqiaClick : MonoBehaviour
     /// First independent of the caller's locals and of any saved data. An empty source produces an
     /// empty array, and a null source throws at Length.
     /// </summary>
-    void guanqiaSet(int[] source, int[] source2, int BG)
+    void guanqiaSet(int[] chuGuai, int[] chuShu, int BG)
     {
         First.BG = BG;
-        First.chuguaiZombies = new int[source.Length];
-        System.Array.Copy(source, First.chuguaiZombies, source.Length);
-        First.zombieChuguai = new int[source2.Length];
-        System.Array.Copy(source2, First.zombieChuguai, source2.Length);
+        First.chuguaiZombies = new int[chuGuai.Length];
+        System.Array.Copy(chuGuai, First.chuguaiZombies, chuGuai.Length);
+        First.zombieChuguai = new int[chuShu.Length];
+        System.Array.Copy(chuShu, First.zombieChuguai, chuShu.Length);
     }
     void OnMouseDown()
     {
