@@ -12,8 +12,8 @@ public class QQqun : MonoBehaviour
     {
         // ReadAllText throws if save.json is missing, and Update will then fail on a null data.
         string filePath = Path.Combine(Application.persistentDataPath, "save.json");
-        string yyy = File.ReadAllText(filePath);
-        data = JsonUtility.FromJson<GameStart.GameData>(yyy);
+        string json = File.ReadAllText(filePath);
+        data = JsonUtility.FromJson<GameStart.GameData>(json);
     }
 
     // Update is called once per frame

@@ -8,7 +8,7 @@ public class Test : MonoBehaviour
     public GameObject testObj;
     void Start()
     {
-        Object aa = ObjectPool.Instantiate(testObj);
-        Debug.LogError("test " + aa.name);
+        Object instance = ObjectPool.Instantiate(testObj);
+        Debug.LogError("test " + instance.name);
     }
 }
