@@ -2424,7 +2424,7 @@ public class Zombie:MonoBehaviour
 					Destroy(this.transform.Find("ZOMBIE_TONGUE").gameObject);
 				}
 			}
-			if (this.zombieLeixing == 5)//矿工tai
+			if (this.zombieLeixing == ZombieLeixing.KuangGong)//矿工tai
 			{
 				this.gameObject.GetComponent<AudioSource>().Stop();
 				this.falseDie = true;
@@ -2591,7 +2591,7 @@ public class Zombie:MonoBehaviour
 				sin.Play();
 				Destroy(sin.gameObject, sin.main.duration + 3);
 			}
-			if (this.zombieLeixing == 5)//矿工
+			if (this.zombieLeixing == ZombieLeixing.KuangGong)//矿工
 			{
 				this.diaoShou = true;
 				var obj = Resources.Load<UnityEngine.AudioClip>("音频/limbs_pop");
@@ -2725,7 +2725,7 @@ public class Zombie:MonoBehaviour
 				}
 				Destroy(this.gameObject, hs);
 				int hss = UnityEngine.Random.Range(0, 2);
-				if (this.zombieLeixing == 5 || this.zombieLeixing == 6 || this.zombieLeixing == 7)
+				if (this.zombieLeixing == ZombieLeixing.KuangGong || this.zombieLeixing == 6 || this.zombieLeixing == 7)
 				{
 					hss = 0;
 				}
