@@ -494,20 +494,20 @@ public class Zombie:MonoBehaviour
 					GameObject theZombie = Instantiate(main.zombies[UnityEngine.Random.Range(0, 3)], default(UnityEngine.Vector3), Quaternion.identity);
 					this.bengjifangitem = theZombie;
 					theZombie.transform.position = new Vector3(this.transform.position.x, y, 0);
-					Zombie am = theZombie.GetComponent<Zombie>();
+					Zombie zombie = theZombie.GetComponent<Zombie>();
 					theZombie.tag = "kuanggong";
 					if (this.bengjiMeihuo)
 					{
-						am.meihuo();
+						zombie.meihuo();
 					}
 					main.lineZombieCount[bengjiY]++;
-					am.SetLine(bengjiY);
+					zombie.SetLine(bengjiY);
 					// The sorting order is (2*row + 1)*100 + the row count. For example, row 2
 					// with count 7 gives 507, so each row draws in its own band of 100 and later
 					// spawns draw on top.
-					am.SetSortingOrder((2 * bengjiY + 1) * 100 + main.lineZombieCount[bengjiY]);
+					zombie.SetSortingOrder((2 * bengjiY + 1) * 100 + main.lineZombieCount[bengjiY]);
 					Vector3 zbazivc = theZombie.transform.position;
-					Animator func = theZombie.GetComponent<Animator>();
+					Animator zombieAnimator = theZombie.GetComponent<Animator>();
 					theZombie.transform.position = new Vector3(zbazivc.x, zbazivc.y + 10, zbazivc.z);
 					theZombie.transform.DOMove(theZombie.transform.position, 1.7f).SetEase(Ease.InQuad).OnComplete(() =>
 					{
@@ -555,7 +555,7 @@ public class Zombie:MonoBehaviour
 				this.transform.DOMove(vc, ux).SetEase(Ease.InQuad).OnComplete(() =>
 				{
 					this.tag = "Zombie";
-					Animator fucmz = this.transform.GetComponent<Animator>();
+					Animator animator = this.transform.GetComponent<Animator>();
 				});
 			}
 		}
@@ -572,27 +572,27 @@ public class Zombie:MonoBehaviour
 			_chufaTime = UnityEngine.Random.Range(9.0f, 12.0f);
 		}
 		// Id 18 has a 5% chance of a short first trigger (4.5–7.75 s); otherwise it waits 13.25–23
-		// s. Id 19 below splits these 50/50 (num ≤ 49).
+		// s. Id 19 below splits these 50/50 (randomValue ≤ 49).
 		if (Id == 18)
 		{
-			int num = UnityEngine.Random.Range(0, 100);
-			if (num <= 4)
+			int randomValue = UnityEngine.Random.Range(0, 100);
+			if (randomValue <= 4)
 			{
 				_chufaTime = UnityEngine.Random.Range(4.5f, 7.75f);
 			}
-			if (num > 4)
+			if (randomValue > 4)
 			{
 				_chufaTime = UnityEngine.Random.Range(13.25f, 23.0f);
 			}
 		}
 		if (Id == 19)
 		{
-			int num = UnityEngine.Random.Range(0, 100);
-			if (num <= 49)
+			int randomValue = UnityEngine.Random.Range(0, 100);
+			if (randomValue <= 49)
 			{
 				_chufaTime = UnityEngine.Random.Range(4.5f, 7.75f);
 			}
-			if (num > 49)
+			if (randomValue > 49)
 			{
 				_chufaTime = UnityEngine.Random.Range(13.25f, 23.0f);
 			}
@@ -605,10 +605,10 @@ public class Zombie:MonoBehaviour
 		// and the percentage checks in Update keep working.
 		this.ZombieHp *= First.HelthCheng;
 		this.maxZombieHp *= First.HelthCheng;
-		Animator Pistol = this.gameObject.GetComponent<Animator>();
+		Animator animator = this.gameObject.GetComponent<Animator>();
 		if (Id == 20 || Id == 22)
 		{
-			Pistol = this.transform.Find("body").GetComponent<Animator>();
+			animator = this.transform.Find("body").GetComponent<Animator>();
 		}
 		// 生成0或1的随机整数
 		_walkAnim = UnityEngine.Random.Range(0, 2);
@@ -685,66 +685,66 @@ public class Zombie:MonoBehaviour
 		//初始动画的加载
 		if (_walkAnim == 0 && Id != 4 && Id != 20 && Id != 22)
 		{
-			Pistol.Play("anim_walk");
-			Pistol.speed = walkSpeed;
+			animator.Play("anim_walk");
+			animator.speed = walkSpeed;
 		}
 		if (_walkAnim == 1 && Id != 4 && Id != 20 && Id != 22)
 		{
-			Pistol.Play("anim_walk2");
-			Pistol.speed = walkSpeed;
+			animator.Play("anim_walk2");
+			animator.speed = walkSpeed;
 		}
 		if (Id == 4 || Id == 5)
 		{
-			Pistol.Play("anim_run");
-			Pistol.speed = walkSpeed;
+			animator.Play("anim_run");
+			animator.speed = walkSpeed;
 		}
 		if (Id == 14 || Id == 15)
 		{
-			Pistol.Play("anim_dig");
+			animator.Play("anim_dig");
 			if (CompareTag("Zombie"))
 			{
 				
 				this.tag = "kuanggong";
 			}
-			Pistol.speed = walkSpeed;
+			animator.speed = walkSpeed;
 		}
 		if (Id == 16 && _jurenreng)
 		{
-			Pistol.Play("anim_thrown");
-			Pistol.speed = 1;
+			animator.Play("anim_thrown");
+			animator.speed = 1;
 		}
 		if (Id == 18 || Id == 19)
 		{
-			Pistol.Play("anim_walk");
-			Pistol.speed = walkSpeed;
+			animator.Play("anim_walk");
+			animator.speed = walkSpeed;
 		}
 		if (Id == 20 || Id == 22)
 		{
 			if (!_bengjiFang)//被魅惑不会播放
 			{
-				Pistol.Play("anim_idle");
-				Pistol.speed = walkSpeed;
+				animator.Play("anim_idle");
+				animator.speed = walkSpeed;
 			}
 		}
 		if (Id == 20 && _bengjiFang)//进门判定
 		{
-			Pistol.Play("anim_hold");
-			Pistol.speed = walkSpeed;
+			animator.Play("anim_hold");
+			animator.speed = walkSpeed;
 		}
 		//全局设置
 		if (First.guanqiaxuhao == 4 || First.guanqiaxuhao == 504)
 		{
-			Pistol.speed *= 3.9f;
-			walkSpeed = Pistol.speed;
+			animator.speed *= 3.9f;
+			walkSpeed = animator.speed;
 		}
 		if (gaonananniu.gaonan.ZombieSpeed != 0 && First.guanqiaxuhao == 300)
 		{
-			Pistol.speed *= 1.2f;
+			animator.speed *= 1.2f;
 			if (gaonananniu.gaonan.ZombieSpeed == 3)
 			{
-				Pistol.speed *= 1.3f;
+				animator.speed *= 1.3f;
 			}
-			walkSpeed = Pistol.speed;
+			walkSpeed = animator.speed;
 		}
 		// Values 0–2 of 0–3 means a 75% chance to remove the tongue. _notTon records this so the
 		// head-loss code later doesn't try to destroy it again.
@@ -757,7 +757,7 @@ public class Zombie:MonoBehaviour
 			}
 		}
 		walkSpeed *= First.WalkSpeed;
-		Pistol.speed = walkSpeed;
+		animator.speed = walkSpeed;
 	}
 	/// <summary>
 	/// Short stun: pauses the Animator for 0.888 s. Bungee and giant types are immune. Eating is
@@ -918,9 +918,9 @@ public class Zombie:MonoBehaviour
 					this._jurenTime = 0;
 					this._jurenTime2 = 0;
 					this._jurenTime3 = 0;
-					Animator func = this.gameObject.GetComponent<Animator>();
-					func.CrossFade("anim_smash", 0.1f);
-					func.speed = 1;
+					Animator animator = this.gameObject.GetComponent<Animator>();
+					animator.CrossFade("anim_smash", 0.1f);
+					animator.speed = 1;
 					this.nowEat = collision.gameObject;
 				}
 			}
@@ -940,10 +940,10 @@ public class Zombie:MonoBehaviour
 				{
 					this.daduan = true;
 					this.zhuangtai = 1;
-					Animator func = this.gameObject.GetComponent<Animator>();
-					func.speed = 1.35f;
+					Animator animator = this.gameObject.GetComponent<Animator>();
+					animator.speed = 1.35f;
 					this.walkSpeed = 1.35f;
-					func.CrossFade("anim_jump", 0.1f);
+					animator.CrossFade("anim_jump", 0.1f);
 					Transform childTransform = this.transform.Find("Circle");
 					childTransform.gameObject.transform.localScale = new Vector3(0, 0, 0);
 					StartCoroutine(chenggan());
@@ -971,10 +971,10 @@ public class Zombie:MonoBehaviour
 							this.daduan = true;
 						}
 						this.zhuangtai = 1;
-						Animator func = this.gameObject.GetComponent<Animator>();
-						func.speed = 1.35f;
+						Animator animator = this.gameObject.GetComponent<Animator>();
+						animator.speed = 1.35f;
 						this.walkSpeed = 1.35f;
-						func.CrossFade("anim_jump", 0.1f);
+						animator.CrossFade("anim_jump", 0.1f);
 						Transform childTransform = this.transform.Find("Circle");
 						childTransform.gameObject.transform.localScale = new Vector3(0, 0, 0);
 						StartCoroutine(chenggan());
@@ -1258,37 +1258,37 @@ public class Zombie:MonoBehaviour
 			zombie._daiji = true;
 			return;
 		}
-		Animator fuck = zombie.gameObject.GetComponent<Animator>();
+		Animator animator = zombie.gameObject.GetComponent<Animator>();
 		if (zombie.Id == 23 || zombie.Id == 24 || zombie.Id == 25)//待机
 		{
-			fuck.Play("anim_idle1");
-			fuck.speed = zombie.walkSpeed;
+			animator.Play("anim_idle1");
+			animator.speed = zombie.walkSpeed;
 			return;
 		}
 		if (zombie.Id == 16 && !zombie._daiji)
 		{
-			fuck.Play("anim_eat");
+			animator.Play("anim_eat");
 		}
 		zombie._daiji = true;
 		if (zombie.Id == 18 || zombie.Id == 19)
 		{
-			fuck.Play("anim_idle");
-			fuck.speed = UnityEngine.Random.Range(1.3f, 1.68f);
+			animator.Play("anim_idle");
+			animator.speed = UnityEngine.Random.Range(1.3f, 1.68f);
 			return;
 		}
 		if (zombie._walkAnim == 0 && zombie.Id != 16 && !zombie.isMubei)
 		{
-			fuck.Play("anim_idle1");
-			fuck.speed = zombie.walkSpeed;
+			animator.Play("anim_idle1");
+			animator.speed = zombie.walkSpeed;
 		}
 		if (zombie._walkAnim == 1 && zombie.Id != 16)
 		{
-			fuck.Play("anim_idle2");
-			fuck.speed = zombie.walkSpeed;
+			animator.Play("anim_idle2");
+			animator.speed = zombie.walkSpeed;
 		}
 		if (zombie.Id == 4 || zombie.Id == 5)//这里冲浪待机速度慢一点
 		{
-			fuck.speed = UnityEngine.Random.Range(1.0f, 1.2f);
+			animator.speed = UnityEngine.Random.Range(1.0f, 1.2f);
 		}
 	}
 	/// <summary>
@@ -1469,10 +1469,10 @@ public class Zombie:MonoBehaviour
 				}
 			}
 			iceMaxTime -= Time.deltaTime;
-			Animator Pistol = this.gameObject.GetComponent<Animator>();
+			Animator animator = this.gameObject.GetComponent<Animator>();
 			if (Id == 20 || Id == 22)//蹦极鬼
 			{
-				Pistol = this.transform.Find("body").GetComponent<Animator>();
+				animator = this.transform.Find("body").GetComponent<Animator>();
 			}
 			// On thaw: remove the ice child, play the thaw effect from the pool, restore speed and
 			// clear the tint.
@@ -1494,7 +1494,7 @@ public class Zombie:MonoBehaviour
 				GameObject Obj = ObjectPool.Instantiate(Resources.Load<GameObject>("效果/IceStop")) as GameObject;
 				Obj.transform.position = vcPeaMusic;
 				ObjectPool.Recycle(Obj.gameObject, 0.6f);
-				this.huifuSpeed(Pistol);
+				this.huifuSpeed(animator);
 				Color pinkified = new Color();
 				pinkified.r = 1f;
 				pinkified.g = 1f;
@@ -1523,7 +1523,7 @@ public class Zombie:MonoBehaviour
 				{
 					this.transform.position = iceVc;
 				}
-				Pistol.speed = 0;
+				animator.speed = 0;
 				Color pinkified = new Color();
 				pinkified.r = 0f;
 				pinkified.g = 0.5f;
@@ -1549,7 +1549,7 @@ public class Zombie:MonoBehaviour
 				iceTime = 0;
 			}
 			iceTime -= Time.deltaTime;
-			Animator Pistol = this.gameObject.GetComponent<Animator>();
+			Animator animator = this.gameObject.GetComponent<Animator>();
 			if (Id == 4 || Id == 5)//撑类在跳状态下提前结束冰冻
 			{
 				if (this.zhuangtai == 1)
@@ -1567,11 +1567,11 @@ public class Zombie:MonoBehaviour
 			}
 			if (Id == 20 || Id == 22)//蹦极鬼
 			{
-				Pistol = this.transform.Find("body").GetComponent<Animator>();
+				animator = this.transform.Find("body").GetComponent<Animator>();
 			}
 			if (iceTime <= 0 || ZombieHp < 20)
 			{
-				huifuSpeed(Pistol);
+				huifuSpeed(animator);
 				iceTime = 0;
 				Color pinkified = new Color();
 				pinkified.r = 1f;
@@ -1592,31 +1592,31 @@ public class Zombie:MonoBehaviour
 				}
 				// Half walk speed, but the eating speeds are fixed values (1.35/0.95), which are
 				// half of huifuSpeed's 2.7/1.9.
-				Pistol.speed = walkSpeed / 2;
+				animator.speed = walkSpeed / 2;
 				if (Id == 23 || Id == 24 || Id == 25)
 				{
 					if (_jurenchuizhiwu)
 					{
-						Pistol.speed = 0.5f;
+						animator.speed = 0.5f;
 					}
 				}
 				if (this.isPeng)
 				{
 					if (Id != 4)
 					{
-						Pistol.speed = 1.35f;
+						animator.speed = 1.35f;
 					}
 					if (Id == 14 || Id == 15 || Id == 29)
 					{
-						Pistol.speed = 0.95f;
+						animator.speed = 0.95f;
 					}
 					if (Id == 4 || Id == 5)
 					{
-						Pistol.speed = 0.95f;
+						animator.speed = 0.95f;
 					}
 					if (Id == 4 || (Id == 5 && zhuangtai == 1))
 					{
-						Pistol.speed = 1.35f;
+						animator.speed = 1.35f;
 					}
 				}
 				Color pinkified = new Color();
@@ -1648,7 +1648,7 @@ public class Zombie:MonoBehaviour
 				_duBoomTime += Time.deltaTime;
 			}
 			DuTime -= Time.deltaTime;
-			Animator Pistol = this.gameObject.GetComponent<Animator>();
+			Animator animator = this.gameObject.GetComponent<Animator>();
 			if (Id == 4 || Id == 5)
 			{
 				if (this.zhuangtai == 1)
@@ -1659,11 +1659,11 @@ public class Zombie:MonoBehaviour
 			if (_jurenreng && Id != 16)
 			{
 				DuTime = 0;
-				Pistol.speed = 1.5f;
+				animator.speed = 1.5f;
 			}
 			if (Id == 20 || Id == 22)//蹦极鬼
 			{
-				Pistol = this.transform.Find("body").GetComponent<Animator>();
+				animator = this.transform.Find("body").GetComponent<Animator>();
 			}
 			if (_duBoomTime > 1)
 			{
@@ -1672,7 +1672,7 @@ public class Zombie:MonoBehaviour
 			}
 			if (DuTime <= 0 || this.ZombieHp < 20)
 			{
-				huifuSpeed(Pistol);
+				huifuSpeed(animator);
 				iceTime = 0;
 				Color pinkified = new Color();
 				pinkified.r = 1f;
@@ -1689,31 +1689,31 @@ public class Zombie:MonoBehaviour
 			{
 				if (this.iceMaxTime <= 0)
 				{
-					Pistol.speed = walkSpeed / 2;
+					animator.speed = walkSpeed / 2;
 					if (Id == 23 || Id == 24 || Id == 25)
 					{
 						if (_jurenchuizhiwu)
 						{
-							Pistol.speed = 0.5f;
+							animator.speed = 0.5f;
 						}
 					}
 					if (this.isPeng)
 					{
 						if (Id != 4)
 						{
-							Pistol.speed = 1.35f;
+							animator.speed = 1.35f;
 						}
 						if (Id == 14 || Id == 15 || Id == 29)
 						{
-							Pistol.speed = 0.95f;
+							animator.speed = 0.95f;
 						}
 						if (Id == 4 || Id == 5)
 						{
-							Pistol.speed = 0.95f;
+							animator.speed = 0.95f;
 						}
 						if (Id == 4 || (Id == 5 && zhuangtai == 1))
 						{
-							Pistol.speed = 1.35f;
+							animator.speed = 1.35f;
 						}
 					}
 				}
@@ -1964,9 +1964,9 @@ public class Zombie:MonoBehaviour
 					aae.SetActive(false);
 					GameObject aaf = this.transform.Find("ZOMBIE_GARGANTUAR_WHITEROPE").gameObject;
 					aaf.SetActive(false);
-					Animator Pistol = this.gameObject.GetComponent<Animator>();
-					Pistol.speed = this.walkSpeed;
-					Pistol.CrossFade("anim_walk", 0.1f);
+					Animator animator = this.gameObject.GetComponent<Animator>();
+					animator.speed = this.walkSpeed;
+					animator.CrossFade("anim_walk", 0.1f);
 					_jurenrengTime2 = -900;
 				}
 				if (_jurenrengTime3 > 1.8f)
@@ -2084,9 +2084,9 @@ public class Zombie:MonoBehaviour
 				}
 				if (_jurenTime2 > 2.6f)//动画
 				{
-					Animator Pistol = this.gameObject.GetComponent<Animator>();
-					Pistol.speed = this.walkSpeed;
-					Pistol.CrossFade("anim_walk", 0.1f);
+					Animator animator = this.gameObject.GetComponent<Animator>();
+					animator.speed = this.walkSpeed;
+					animator.CrossFade("anim_walk", 0.1f);
 					_jurenTime2 = -900;
 				}
 				if (_jurenTime3 > 2.7f)//规则
@@ -2103,24 +2103,24 @@ public class Zombie:MonoBehaviour
 		{
 			if (this.isMeihuo)
 			{
-				GameObject[] zombies = GameObject.FindGameObjectsWithTag("LivePlant");
-				for (int i4sad = 0; i4sad < zombies.Length; i4sad++)
+				GameObject[] plants = GameObject.FindGameObjectsWithTag("LivePlant");
+				for (int i = 0; i < plants.Length; i++)
 				{
-					Planting module4s = zombies[i4sad].GetComponent<Planting>();
-					if (zombies[i4sad].transform.position.x <= this.transform.position.x && module4s.y == line && zombies[i4sad] != this.gameObject)
+					Planting plant = plants[i].GetComponent<Planting>();
+					if (plants[i].transform.position.x <= this.transform.position.x && plant.y == line && plants[i] != this.gameObject)
 					{
-						module4s.wudiTime = 0.33f;
+						plant.wudiTime = 0.33f;
 					}
 				}
-				GameObject[] zombies1 = GameObject.FindGameObjectsWithTag("Zombie");
-				for (int i4sad = 0; i4sad < zombies1.Length; i4sad++)
+				GameObject[] zombies = GameObject.FindGameObjectsWithTag("Zombie");
+				for (int i = 0; i < zombies.Length; i++)
 				{
-					Zombie module4s = zombies1[i4sad].GetComponent<Zombie>();
-					if (zombies1[i4sad].transform.position.x <= this.transform.position.x && module4s.line == line && zombies1[i4sad] != this.gameObject)
+					Zombie zombie = zombies[i].GetComponent<Zombie>();
+					if (zombies[i].transform.position.x <= this.transform.position.x && zombie.line == line && zombies[i] != this.gameObject)
 					{
-						if (module4s.isMeihuo)
+						if (zombie.isMeihuo)
 						{
-							module4s.WudiTime = 0.33f;
+							zombie.WudiTime = 0.33f;
 						}
 					}
 				}
@@ -2128,12 +2128,12 @@ public class Zombie:MonoBehaviour
 			else
 			{
 				GameObject[] zombies = GameObject.FindGameObjectsWithTag("Zombie");
-				for (int i4sad = 0; i4sad < zombies.Length; i4sad++)
+				for (int i = 0; i < zombies.Length; i++)
 				{
-					Zombie module4s = zombies[i4sad].GetComponent<Zombie>();
-					if (zombies[i4sad].transform.position.x >= this.transform.position.x && module4s.line == line && zombies[i4sad] != this.gameObject)
+					Zombie zombie = zombies[i].GetComponent<Zombie>();
+					if (zombies[i].transform.position.x >= this.transform.position.x && zombie.line == line && zombies[i] != this.gameObject)
 					{
-						module4s.WudiTime = 0.33f;
+						zombie.WudiTime = 0.33f;
 					}
 				}
 			}
@@ -2268,7 +2268,7 @@ public class Zombie:MonoBehaviour
 					for (int i = 0; i < 3; i++)
 					{
 						GameObject theZombie = Instantiate(main.zombies[20], default(UnityEngine.Vector3), Quaternion.identity);
-						Zombie am = theZombie.GetComponent<Zombie>();
+						Zombie zombie = theZombie.GetComponent<Zombie>();
 						int xy = UnityEngine.Random.Range(5, 9);
 						int yy = UnityEngine.Random.Range(0, 5);
 						for (int jytj = 0; jytj < main.flatArray.Length; jytj++)
@@ -2280,17 +2280,17 @@ public class Zombie:MonoBehaviour
 								Vector3 hehe = woxian.transform.position;
 								hehe.y -= 0.5f;
 								theZombie.transform.position = hehe;
-								am.bengjiX = woxian.geziX;
+								zombie.bengjiX = woxian.geziX;
 								if (this.isMeihuo)
 								{
-									am.bengjiMeihuo = true;
+									zombie.bengjiMeihuo = true;
 								}
-								am.line = woxian.geziY;
+								zombie.line = woxian.geziY;
 								theZombie.tag = "kuanggong";
-								am._bengjiFang = true;
-								am.gameObject.layer = LayerMask.NameToLayer("meihuo");
-								am.bengjiY = woxian.geziY;
-								am.SetSortingOrder((2 * am.bengjiY + 1) * 100 + main.lineZombieCount[am.bengjiY]);
+								zombie._bengjiFang = true;
+								zombie.gameObject.layer = LayerMask.NameToLayer("meihuo");
+								zombie.bengjiY = woxian.geziY;
+								zombie.SetSortingOrder((2 * zombie.bengjiY + 1) * 100 + main.lineZombieCount[zombie.bengjiY]);
 							}
 						}
 					}
@@ -2299,8 +2299,8 @@ public class Zombie:MonoBehaviour
 				{
 					SpriteRenderer swo = this.transform.Find("ZOMBIE_HEAD").GetComponent<SpriteRenderer>();
 					swo.sprite = this.head2;
-					Animator funciwo = this.GetComponent<Animator>();
-					funciwo.speed = 5;
+					Animator animator = this.GetComponent<Animator>();
+					animator.speed = 5;
 					walkSpeed = 5;
 				}
 
@@ -2396,10 +2396,10 @@ public class Zombie:MonoBehaviour
 						suijila = 26;
 					}
 					GameObject theZombie = Instantiate(main.zombies[suijila], alertzz, Quaternion.identity);
-					Zombie am = theZombie.GetComponent<Zombie>();
-					am.line = this.line;
+					Zombie zombie = theZombie.GetComponent<Zombie>();
+					zombie.line = this.line;
 					main.lineZombieCount[line]++;
-					am.SetSortingOrder((2 * line + 1) * 100 + main.lineZombieCount[line]);
+					zombie.SetSortingOrder((2 * line + 1) * 100 + main.lineZombieCount[line]);
 				}
 				this.gameObject.GetComponent<AudioSource>().Stop();
 				this.falseDie = true;
@@ -2552,9 +2552,9 @@ public class Zombie:MonoBehaviour
 				if (this.transform.position.x > 3.1f)
 				{
 					this._jurenreng = true;
-					Animator Pistol = this.gameObject.GetComponent<Animator>();
-					Pistol.CrossFade("anim_throw", 0.1f);
-					Pistol.speed = 1.5f;
+					Animator animator = this.gameObject.GetComponent<Animator>();
+					animator.CrossFade("anim_throw", 0.1f);
+					animator.speed = 1.5f;
 				}
 			}
 			if (this.zombieLeixing == 0)//基础僵尸
@@ -2711,7 +2711,7 @@ public class Zombie:MonoBehaviour
 				Transform childTransform = this.transform.Find("Circle");
 				Destroy(childTransform.gameObject);
 				this.gameObject.tag = "ZombieDie";
-				Animator Pistol = this.gameObject.GetComponent<Animator>();
+				Animator animator = this.gameObject.GetComponent<Animator>();
 				// The destroy delay matches the death animation: 3 s, or 6.21 s for giants.
 				float hs = 3;
 				if (this.zombieLeixing == 9)
@@ -2731,17 +2731,17 @@ public class Zombie:MonoBehaviour
 				}
 				if (hss == 0)
 				{
-					Pistol.CrossFade("anim_death", 0.1f);
-					Pistol.speed = 2;
+					animator.CrossFade("anim_death", 0.1f);
+					animator.speed = 2;
 				}
 				if (hss == 1)
 				{
-					Pistol.CrossFade("anim_death2", 0.1f);
-					Pistol.speed = 1.7f;
+					animator.CrossFade("anim_death2", 0.1f);
+					animator.speed = 1.7f;
 				}
 				if (this.zombieLeixing == 4)
 				{
-					Pistol.speed = 1.0f;
+					animator.speed = 1.0f;
 				}
 				if (this.zombieLeixing == 9)
 				{
@@ -2789,7 +2789,7 @@ public class Zombie:MonoBehaviour
 					audioSource.clip = obj;
 					audioSource.Play();
 					Destroy(newObject, 6.2f);
-					Pistol.speed = 1;
+					animator.speed = 1;
 					aae.SetActive(false);
 					aac.SetActive(false);
 					aad.SetActive(false);
@@ -2851,7 +2851,7 @@ public class Zombie:MonoBehaviour
 		{
 			this.GetComponent<Rigidbody>().constraints &= ~RigidbodyConstraints.FreezePositionX;
 		}
-		Animator Pistol = this.gameObject.GetComponent<Animator>();
+		Animator animator = this.gameObject.GetComponent<Animator>();
 		if (Id == 11 || Id == 12)//除去路障，看手机路状态恢复
 		{
 			if (this.twoDefHp > 0)
@@ -2868,8 +2868,8 @@ public class Zombie:MonoBehaviour
 		{
 			if (this.twoDefHp <= 0)
 			{
-				Pistol.CrossFade("anim_walk_nopaper", 0.15f);
-				Pistol.speed = walkSpeed;
+				animator.CrossFade("anim_walk_nopaper", 0.15f);
+				animator.speed = walkSpeed;
 				_eatTime2 = 0.56f;
 				isPeng = false;
 				this.gameObject.GetComponent<AudioSource>().Stop();
@@ -2878,8 +2878,8 @@ public class Zombie:MonoBehaviour
 		}
 		if (Id == 18 || Id == 19)
 		{
-			Pistol.CrossFade("anim_walk", 0.15f);
-			Pistol.speed = walkSpeed;
+			animator.CrossFade("anim_walk", 0.15f);
+			animator.speed = walkSpeed;
 			_eatTime2 = 0.56f;
 			isPeng = false;
 			this.gameObject.GetComponent<AudioSource>().Stop();
@@ -2888,13 +2888,13 @@ public class Zombie:MonoBehaviour
 		//基础状态恢复
 		if (_walkAnim == 0)
 		{
-			Pistol.CrossFade("anim_walk", 0.1f);
-			Pistol.speed = walkSpeed;
+			animator.CrossFade("anim_walk", 0.1f);
+			animator.speed = walkSpeed;
 		}
 		if (_walkAnim == 1)
 		{
-			Pistol.CrossFade("anim_walk2", 0.1f);
-			Pistol.speed = walkSpeed;
+			animator.CrossFade("anim_walk2", 0.1f);
+			animator.speed = walkSpeed;
 		}
 		_eatTime2 = 0.56f;
 		isPeng = false;
@@ -2983,8 +2983,8 @@ public class Zombie:MonoBehaviour
 	/// </summary>
 	IEnumerator chutu()
 	{
-		Animator Pistol = this.gameObject.GetComponent<Animator>();
-		Pistol.speed = 1;
+		Animator animator = this.gameObject.GetComponent<Animator>();
+		animator.speed = 1;
 		Vector3 sina = this.transform.position;
 		sina.x -= 0.4f;
 		sina.y += 0.7f;
@@ -3016,7 +3016,7 @@ public class Zombie:MonoBehaviour
 		this.gameObject.layer = LayerMask.NameToLayer("Zombie");
 		if (!qiangzhichutu)
 		{
-			Pistol.Play("anim_dizzy");
+			animator.Play("anim_dizzy");
 			_xuanyunkuanggong = true;
 			yield return new WaitForSeconds(5);
 		}
@@ -3024,7 +3024,7 @@ public class Zombie:MonoBehaviour
 		{
 			yield break;
 		}
-		Pistol.CrossFade("anim_walk", 0.1f);
+		animator.CrossFade("anim_walk", 0.1f);
 		_xuanyunkuanggong = false;
 	}
 	IEnumerator enterEat(Animator am)
@@ -3092,20 +3092,20 @@ public class Zombie:MonoBehaviour
 		yield return new WaitForSeconds(shijian / 7);
 		if (daduan)
 		{
-			GameObject Obj2 = Instantiate(GameObject.Find("ausioPlayer"), transform.position, Quaternion.identity);
-			var obj2 = Resources.Load<UnityEngine.AudioClip>("音频/bonk");
-			AudioSource audioSource2 = Obj2.GetComponent<AudioSource>();
-			audioSource2.clip = obj2;
-			Obj2.tag = "ZombieAudio";
-			audioSource2.Play();
-			Destroy(Obj2, 5);
+			GameObject bonkPlayer = Instantiate(GameObject.Find("ausioPlayer"), transform.position, Quaternion.identity);
+			var bonkClip = Resources.Load<UnityEngine.AudioClip>("音频/bonk");
+			AudioSource bonkAudio = bonkPlayer.GetComponent<AudioSource>();
+			bonkAudio.clip = bonkClip;
+			bonkPlayer.tag = "ZombieAudio";
+			bonkAudio.Play();
+			Destroy(bonkPlayer, 5);
 			Transform childTransform = this.transform.Find("Circle");
 			childTransform.gameObject.transform.localScale = new Vector3(0.5604922f, 0.2540468f, 0);
-			Animator Pistol = this.gameObject.GetComponent<Animator>();
+			Animator animator = this.gameObject.GetComponent<Animator>();
 			this.walkSpeed = 1.1f;
-			Pistol.speed = 1.1f;
+			animator.speed = 1.1f;
 			this.zhuangtai = 0;
-			Pistol.Play("anim_walk");
+			animator.Play("anim_walk");
 		}
 		else
 		{
@@ -3115,11 +3115,11 @@ public class Zombie:MonoBehaviour
 			Transform childTransform = this.transform.Find("Circle");
 			childTransform.gameObject.transform.localScale = new Vector3(0.5604922f, 0.2540468f, 0);
 			this.transform.position = new Vector3(this.transform.position.x - juli, this.transform.position.y, this.transform.position.z);
-			Animator Pistol = this.gameObject.GetComponent<Animator>();
+			Animator animator = this.gameObject.GetComponent<Animator>();
 			this.walkSpeed = 1.1f;
-			Pistol.speed = 1.1f;
+			animator.speed = 1.1f;
 			this.zhuangtai = 0;
-			Pistol.Play("anim_walk");
+			animator.Play("anim_walk");
 		}
 	}
 	/// <summary>
@@ -3455,10 +3455,10 @@ public class Zombie:MonoBehaviour
 		if (this._shuxingTime > _chufaTime && !falseDie && zhuangtai != 1 && !isMeihuo)
 		{
 			this.ExitEat();
-			Animator Pistol = this.gameObject.GetComponent<Animator>();
-			Pistol.Play("anim_pop");
+			Animator animator = this.gameObject.GetComponent<Animator>();
+			animator.Play("anim_pop");
 			this.zhuangtai = 1;
-			Pistol.GetComponent<AudioSource>().Play();
+			animator.GetComponent<AudioSource>().Play();
 			StartCoroutine(xiaochou());
 		}
 	}
