@@ -1491,7 +1491,7 @@ public class Zombie:MonoBehaviour
 				Vector3 vcPeaMusic = this.transform.position;
 				vcPeaMusic.x -= 0.23f;
 				vcPeaMusic.y += 1.2f;
-				GameObject Obj = ObjectPool.Instantiate(Resources.Load<GameObject>("效果/IceStop")) as GameObject;
+				GameObject Obj = ObjectPool.Instantiate(Resources.Load<GameObject>("效果/IceStop"));
 				Obj.transform.position = vcPeaMusic;
 				ObjectPool.Recycle(Obj.gameObject, 0.6f);
 				this.huifuSpeed(animator);
@@ -3134,16 +3134,16 @@ public class Zombie:MonoBehaviour
 			Vector3 hs = this.gameObject.transform.position;
 			hs.x += -0.3f;
 			hs.y += 0.47411f;
-			GameObject zd = (GameObject)ObjectPool.Instantiate(this.pea);
+			GameObject zd = ObjectPool.Instantiate(this.pea);
 			zd.transform.position = hs;
-			zidan am = zd.GetComponent<zidan>();
-			am.Line = line;
-			am.ID = 3;
-			am.yundongState = 0;
+			zidan shot = zd.GetComponent<zidan>();
+			shot.Line = line;
+			shot.ID = 3;
+			shot.yundongState = 0;
 			if (isMeihuo)
 			{
-				am.ID = 40;
-				am.speed = 6.666f;
+				shot.ID = 40;
+				shot.speed = 6.666f;
 			}
 		}
 
@@ -3165,11 +3165,11 @@ public class Zombie:MonoBehaviour
 			Vector3 hs = this.gameObject.transform.position;
 			hs.x += -0f;
 			hs.y += 2.8f;
-			GameObject shinaqq = (GameObject)ObjectPool.Instantiate(this.pea);
-			shinaqq.transform.position = hs;
-			zidan am = shinaqq.GetComponent<zidan>();
-			am.Line = line;
-			am.yundongState = 10;
+			GameObject zd = ObjectPool.Instantiate(this.pea);
+			zd.transform.position = hs;
+			zidan shot = zd.GetComponent<zidan>();
+			shot.Line = line;
+			shot.yundongState = 10;
 		}
 	}
 	/// <summary>
@@ -3185,41 +3185,41 @@ public class Zombie:MonoBehaviour
 			Vector3 hs = this.gameObject.transform.position;
 			hs.x += -0.7f;
 			hs.y += 1.6f;
-			GameObject shinaaa = (GameObject)ObjectPool.Instantiate(this.pea);
-			shinaaa.transform.position = hs;
-			zidan am = shinaaa.GetComponent<zidan>();
-			am.Line = line;
-			am.ID = 3;
-			am.yundongState = 4;
-			shinaaa.transform.eulerAngles = new Vector3(0, 0, 0);
+			GameObject zdMiddle = ObjectPool.Instantiate(this.pea);
+			zdMiddle.transform.position = hs;
+			zidan shot = zdMiddle.GetComponent<zidan>();
+			shot.Line = line;
+			shot.ID = 3;
+			shot.yundongState = 4;
+			zdMiddle.transform.eulerAngles = new Vector3(0, 0, 0);
 			if (isMeihuo)
 			{
-				am.ID = 40;
-				am.speed = 6.666f;
+				shot.ID = 40;
+				shot.speed = 6.666f;
 			}
-			GameObject shinaaa1 = (GameObject)ObjectPool.Instantiate(this.pea);
-			shinaaa1.transform.position = hs;
-			am = shinaaa1.GetComponent<zidan>();
-			am.Line = line;
-			am.ID = 3;
-			am.yundongState = 4;
-			shinaaa1.transform.eulerAngles = new Vector3(0, 0, 10);
+			GameObject zdUp = ObjectPool.Instantiate(this.pea);
+			zdUp.transform.position = hs;
+			shot = zdUp.GetComponent<zidan>();
+			shot.Line = line;
+			shot.ID = 3;
+			shot.yundongState = 4;
+			zdUp.transform.eulerAngles = new Vector3(0, 0, 10);
 			if (isMeihuo)
 			{
-				am.ID = 40;
-				am.speed = 6.666f;
+				shot.ID = 40;
+				shot.speed = 6.666f;
 			}
-			GameObject shinaaa2 = (GameObject)ObjectPool.Instantiate(this.pea);
-			shinaaa2.transform.position = hs;
-			am = shinaaa2.GetComponent<zidan>();
-			am.Line = line;
-			am.ID = 3;
-			am.yundongState = 4;
-			shinaaa2.transform.eulerAngles = new Vector3(0, 0, -10);
+			GameObject zdDown = ObjectPool.Instantiate(this.pea);
+			zdDown.transform.position = hs;
+			shot = zdDown.GetComponent<zidan>();
+			shot.Line = line;
+			shot.ID = 3;
+			shot.yundongState = 4;
+			zdDown.transform.eulerAngles = new Vector3(0, 0, -10);
 			if (isMeihuo)
 			{
-				am.ID = 40;
-				am.speed = 6.666f;
+				shot.ID = 40;
+				shot.speed = 6.666f;
 			}
 		}
 	}
@@ -3471,10 +3471,10 @@ public class Zombie:MonoBehaviour
 			Vector3 hs = this.gameObject.transform.position;
 			hs.x += -0.3f;
 			hs.y += 0.47411f;
-			GameObject zd = (GameObject)ObjectPool.Instantiate(this.pea);
+			GameObject zd = ObjectPool.Instantiate(this.pea);
 			zd.transform.position = hs;
-			zidan am = zd.GetComponent<zidan>();
-			am.Line = line;
+			zidan shot = zd.GetComponent<zidan>();
+			shot.Line = line;
 		}
 
 	}
