@@ -115,10 +115,10 @@ public class zidan : MonoBehaviour
     public bool lockEuler;
 
     /// <summary>
-    /// Despite the name, this holds the first child's world rotation, captured in Start. For ID 11
+    /// Holds the first child's world rotation, captured in Start. For ID 11
     /// it is written back each frame so the shot keeps a fixed orientation.
     /// </summary>
-    private Quaternion _childInitialLocalRotation;
+    private Quaternion _childInitialRotation;
 
 
     /// <summary>
@@ -156,18 +156,18 @@ public class zidan : MonoBehaviour
                                     // newly spawned shot from converting straight away.
                                     if (liveTime > 1.09f)
                                     {
-                                        GameObject obj2 = Resources.Load<GameObject>("子弹/火焰豌豆");
+                                        GameObject prefab = Resources.Load<GameObject>("子弹/火焰豌豆");
                                         if (ID == 9)
                                         {
-                                            obj2 = Resources.Load<GameObject>("子弹/豌豆");
+                                            prefab = Resources.Load<GameObject>("子弹/豌豆");
                                         }
                                         if (ID == 27)
                                         {
-                                            obj2 = Resources.Load<GameObject>("子弹/寒冰豌豆");
+                                            prefab = Resources.Load<GameObject>("子弹/寒冰豌豆");
                                         }
-                                        GameObject obj = ObjectPool.Instantiate(obj2);
-                                        obj.transform.position = this.transform.position;
-                                        zidan s = obj.GetComponent<zidan>();
+                                        GameObject newShot = ObjectPool.Instantiate(prefab);
+                                        newShot.transform.position = this.transform.position;
+                                        zidan s = newShot.GetComponent<zidan>();
                                         // Must be set before the next physics step, or the new
                                         // shot would hit the same plant and convert again.
                                         s.fireObject = plant.gameObject;
@@ -301,7 +301,7 @@ public class zidan : MonoBehaviour
                 //火炬树桩判定
                 if (ID == 18 && plant.HP<=600 && !plant.nanguake)
                 {
-                    var isMubei=false;
+                    var nextCellBlocked=false;
                     var isNo=false;
                     var isDouble=false;
                     // PlantState of the gezi cell one to the right. The value 2 is one of the
@@ -326,7 +326,7 @@ public class zidan : MonoBehaviour
                         var p=plantlist[i].GetComponent<Planting>();
                         if(p.x==plant.x+1 && p.y==plant.y)
                         {
-                            isMubei=true;
+                            nextCellBlocked=true;
                         }
                     }
                     for(int i=0;i<mainScript.mubeilist.Count;i++)
@@ -334,7 +334,7 @@ public class zidan : MonoBehaviour
                         var p=mainScript.mubeilist[i].GetComponent<mubei>();
                         if(p.x==plant.x+1 && p.y==plant.y)
                         {
-                            isMubei=true;
+                            nextCellBlocked=true;
                         }
                     }
                     // A plant with ID 17 on the same cell, with the next cell free, means the
@@ -344,7 +344,7 @@ public class zidan : MonoBehaviour
                         var p = plantlist[i].GetComponent<Planting>();
                         if (p.x == plant.x && p.y == plant.y && p.ID == 17)
                         {
-                            if (isMubei == false)
+                            if (nextCellBlocked == false)
                             {
                                 Destroy(plant.gameObject);
                                 isNo = true;
@@ -358,13 +358,13 @@ public class zidan : MonoBehaviour
                         {
                             // A plant with ID 16, or ID 41 when the next cell is free, on the same
                             // cell stops the destroy that xiaExist==2 would cause.
-                            if (p.ID == 16 || (p.ID == 41 && isMubei == false))
+                            if (p.ID == 16 || (p.ID == 41 && nextCellBlocked == false))
                             {
                                 isDouble=true;
                             }
                         }
                     }
-                    if(!isDouble && xiaExist==2 && !isMubei)
+                    if(!isDouble && xiaExist==2 && !nextCellBlocked)
                     {
                         Destroy(plant.gameObject);
                         isNo = true;
@@ -372,7 +372,7 @@ public class zidan : MonoBehaviour
                     // The push happens only when x is below 8, the next cell is free, and nothing
                     // was destroyed. The other plants on the same cell go with it first, then the
                     // plant that was hit.
-                    if (plant.x < 8 && !isMubei && !isNo)
+                    if (plant.x < 8 && !nextCellBlocked && !isNo)
                     {
                         foreach(var geziObject in geziList)
                         {
@@ -646,7 +646,6 @@ public class zidan : MonoBehaviour
                 // 1.001 they hit in any lane right away.
                 for (int i = 0; i < 3; i++)
                 {
-                    GameObject obj = zhaohuan;
                     Vector3 pos = this.gameObject.transform.position;
                     if (i == 0)
                     {
@@ -661,20 +660,20 @@ public class zidan : MonoBehaviour
                         pos.x += 0.9f;
                     }
                     pos.y += 9.2f;
-                    GameObject obj1 = ObjectPool.Instantiate(obj);
-                    obj1.transform.position = pos;
-                    zidan s = obj1.GetComponent<zidan>();
+                    GameObject newShot = ObjectPool.Instantiate(zhaohuan);
+                    newShot.transform.position = pos;
+                    zidan s = newShot.GetComponent<zidan>();
                     s.Line = this.Line;
                     s.yundongState = 4;
                     s.liveTime = 1.001f;
-                    obj1.transform.rotation = Quaternion.Euler(0, 0, -90);
+                    newShot.transform.rotation = Quaternion.Euler(0, 0, -90);
                     if (i == 0)
                     {
-                        obj1.transform.rotation = Quaternion.Euler(0, 0, -80);
+                        newShot.transform.rotation = Quaternion.Euler(0, 0, -80);
                     }
                     if (i == 1)
                     {
-                        obj1.transform.rotation = Quaternion.Euler(0, 0, -100);
+                        newShot.transform.rotation = Quaternion.Euler(0, 0, -100);
                     }
                 }
             }
@@ -930,12 +929,12 @@ public class zidan : MonoBehaviour
                     }
                 }
                 //音效特效
-                var obj = Resources.Load<GameObject>("效果/polizi12");
-                GameObject obj1 = Resources.Load<GameObject>("效果/polizi22");
-                var a = Instantiate(obj, transform.position, Quaternion.identity) ;
-                var b = Instantiate(obj1, transform.position, Quaternion.identity) ;
-                Destroy(a,2);
-                Destroy(b,2);
+                var poliziPrefab1 = Resources.Load<GameObject>("效果/polizi12");
+                GameObject poliziPrefab2 = Resources.Load<GameObject>("效果/polizi22");
+                var polizi1 = Instantiate(poliziPrefab1, transform.position, Quaternion.identity) ;
+                var polizi2 = Instantiate(poliziPrefab2, transform.position, Quaternion.identity) ;
+                Destroy(polizi1,2);
+                Destroy(polizi2,2);
             }
             //增幅范围伤害
             if (ID == 6 || ID == 23 || ID == 35 || ID == 42 || ID == 43)
@@ -980,21 +979,21 @@ public class zidan : MonoBehaviour
                 }
                 if (ID == 42)
                 {
-                    var obj = Resources.Load<GameObject>("效果/polizi122");
-                    GameObject obj1 = Resources.Load<GameObject>("效果/polizi222");
-                    var a = Instantiate(obj, transform.position, Quaternion.identity) ;
-                    var b = Instantiate(obj1, transform.position, Quaternion.identity) ;
-                    Destroy(a,2);
-                    Destroy(b,2);
+                    var poliziPrefab1 = Resources.Load<GameObject>("效果/polizi122");
+                    GameObject poliziPrefab2 = Resources.Load<GameObject>("效果/polizi222");
+                    var polizi1 = Instantiate(poliziPrefab1, transform.position, Quaternion.identity) ;
+                    var polizi2 = Instantiate(poliziPrefab2, transform.position, Quaternion.identity) ;
+                    Destroy(polizi1,2);
+                    Destroy(polizi2,2);
                 }
                 else
                 {
-                    var obj = Resources.Load<GameObject>("效果/polizi12");
-                    GameObject obj1 = Resources.Load<GameObject>("效果/polizi22");
-                    var a = Instantiate(obj, transform.position, Quaternion.identity) ;
-                    var b = Instantiate(obj1, transform.position, Quaternion.identity) ;
-                    Destroy(a,2);
-                    Destroy(b,2);
+                    var poliziPrefab1 = Resources.Load<GameObject>("效果/polizi12");
+                    GameObject poliziPrefab2 = Resources.Load<GameObject>("效果/polizi22");
+                    var polizi1 = Instantiate(poliziPrefab1, transform.position, Quaternion.identity) ;
+                    var polizi2 = Instantiate(poliziPrefab2, transform.position, Quaternion.identity) ;
+                    Destroy(polizi1,2);
+                    Destroy(polizi2,2);
                 }
 
 
@@ -1281,7 +1280,7 @@ public class zidan : MonoBehaviour
         liveTime = 1.001f;
         if (ID == 11)
         {
-            _childInitialLocalRotation = this.transform.GetChild(0).rotation;
+            _childInitialRotation = this.transform.GetChild(0).rotation;
         }
         if (ID == 0)
         {
@@ -1591,12 +1590,12 @@ public class zidan : MonoBehaviour
                                 }
                             }
                         }
-                        var obj = Resources.Load<GameObject>("效果/polizi12");
-                        GameObject obj1 = Resources.Load<GameObject>("效果/polizi22");
-                        var a = Instantiate(obj, transform.position, Quaternion.identity) ;
-                        var b = Instantiate(obj1, transform.position, Quaternion.identity) ;
-                        Destroy(a,2);
-                        Destroy(b,2);
+                        var poliziPrefab1 = Resources.Load<GameObject>("效果/polizi12");
+                        GameObject poliziPrefab2 = Resources.Load<GameObject>("效果/polizi22");
+                        var polizi1 = Instantiate(poliziPrefab1, transform.position, Quaternion.identity) ;
+                        var polizi2 = Instantiate(poliziPrefab2, transform.position, Quaternion.identity) ;
+                        Destroy(polizi1,2);
+                        Destroy(polizi2,2);
 
                     }
                     // Recycled with no delay when the lob lands.
@@ -1789,7 +1788,7 @@ public class zidan : MonoBehaviour
             // The spin is cancelled straight away by resetting the rotation to the stored one, so
             // the ID 11 shot does not turn.
             transform.Rotate(Vector3.forward * -720 * Time.deltaTime, Space.Self);
-            transform.rotation = _childInitialLocalRotation;
+            transform.rotation = _childInitialRotation;
         }
         if (ID == 2 || ID == 10 || ID == 21 || ID == 22 || ID == 23 || ID == 24 || ID == 35 || ID == 37 || ID == 38|| ID==40)
         {
