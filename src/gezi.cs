@@ -573,14 +573,13 @@ public class gezi : MonoBehaviour
                                 throwAudio.clip = audioClip;
                                 throwAudio.Play();
                                 plants[i].GetComponent<PlantMaterial>().StartFlash();
-                                GameObject gm = pl.zidan;
                                 Vector3 plantPlace = plants[i].transform.position;
                                 plantPlace.x += 0.65f;
                                 plantPlace.y += -0.1f;
-                                GameObject gm1 = (GameObject)ObjectPool.Instantiate(gm);
-                                gm1.transform.position = plantPlace;
+                                GameObject zd = ObjectPool.Instantiate(pl.zidan);
+                                zd.transform.position = plantPlace;
                                 // The projectile takes the plant's row so it hits only that row.
-                                gm1.GetComponent<zidan>().Line = pl.y;
+                                zd.GetComponent<zidan>().Line = pl.y;
                             }
                             else
                             {
@@ -593,19 +592,19 @@ public class gezi : MonoBehaviour
                             GameObject fist = sinflowerBody.transform.Find("手掌").gameObject;
                             GameObject arm = sinflowerBody.transform.Find("手臂").gameObject;
                             SpriteRenderer fistSprite = fist.GetComponent<SpriteRenderer>();
-                            SpriteRenderer armorSprite = arm.GetComponent<SpriteRenderer>();
+                            SpriteRenderer armSprite = arm.GetComponent<SpriteRenderer>();
                             // Toggles between two poses: shootTime <= 3 goes to 5 and the other
                             // pose goes to 2, so every click flips it.
                             if (pl.shootTime <= 3)
                             {
                                 fistSprite.sprite = pl.breakImage2;
-                                armorSprite.sprite = pl.breakImage3;
+                                armSprite.sprite = pl.breakImage3;
                                 pl.shootTime = 5;
                             }
                             else
                             {
                                 fistSprite.sprite = pl.benImage1;
-                                armorSprite.sprite = pl.breakImage1;
+                                armSprite.sprite = pl.breakImage1;
                                 pl.shootTime = 2;
                             }
                             break;
@@ -627,21 +626,21 @@ public class gezi : MonoBehaviour
                             ParticleSystem eff2 = Instantiate(pl.vanishEffect2, transform.position, Quaternion.identity);
                             eff2.Play();
                             Destroy(eff2.gameObject, 0.9f);
-                            GameObject[] mubeis = GameObject.FindGameObjectsWithTag("Zombie");
-                            foreach (var mubei in mubeis)
+                            GameObject[] zombies = GameObject.FindGameObjectsWithTag("Zombie");
+                            foreach (var zombieObject in zombies)
                             {
-                                Zombie mubeiZombie = mubei.GetComponent<Zombie>();
+                                Zombie zombie = zombieObject.GetComponent<Zombie>();
                                 // Hits every zombie on the board, not only those in this row.
-                                mubeiZombie.TakeDamage(20, 0, true);
+                                zombie.TakeDamage(20, 0, true);
                                 // Freeze timers are only rerolled to 2..6.1 s when currently <= 10
                                 // and zhuangtai is not 1, so longer freezes are not cut short.
-                                if (mubeiZombie.iceMaxTime <=10 && mubeiZombie.zhuangtai != 1)
+                                if (zombie.iceMaxTime <=10 && zombie.zhuangtai != 1)
                                 {
-                                mubeiZombie.iceMaxTime = UnityEngine.Random.Range(2f, 6.1f);
+                                zombie.iceMaxTime = UnityEngine.Random.Range(2f, 6.1f);
                                 }
-                                if (mubeiZombie.iceTime <= 10 && mubeiZombie.zhuangtai != 1)
+                                if (zombie.iceTime <= 10 && zombie.zhuangtai != 1)
                                 {
-                                mubeiZombie.iceTime = UnityEngine.Random.Range(2f, 6.1f);
+                                zombie.iceTime = UnityEngine.Random.Range(2f, 6.1f);
                                 }
                             }
                             break;
@@ -767,9 +766,9 @@ public class gezi : MonoBehaviour
                         properties.cost = 125;
                     }
                     Transform PlantImageTransform = Cards[i].transform.Find("CoolDown"); //找图片
-                    Transform childScript = PlantImageTransform.GetChild(0);
+                    Transform child1 = PlantImageTransform.GetChild(0);
                     Transform child2 = PlantImageTransform.GetChild(1);
-                    SpriteRenderer spriteRenderer = childScript.GetComponent<SpriteRenderer>();
+                    SpriteRenderer spriteRenderer = child1.GetComponent<SpriteRenderer>();
                     SpriteRenderer spriteRenderer2 = child2.GetComponent<SpriteRenderer>();
                     Color newColor = spriteRenderer.color;   //变颜色
                     newColor.a = 0.7f;
@@ -909,8 +908,8 @@ public class gezi : MonoBehaviour
         // The soil effect goes 0.69333 below the plant anchor.
         plantPosition.y -= 0.69333f;
         plantPosition.x += 0.03f;
-        GameObject plantBomb = Resources.Load<GameObject>("植物预设体/effectTu");
-        GameObject gm1 = Instantiate(plantBomb, plantPosition, Quaternion.identity);
+        GameObject soilEffect = Resources.Load<GameObject>("植物预设体/effectTu");
+        GameObject gm1 = Instantiate(soilEffect, plantPosition, Quaternion.identity);
         Destroy(gm1, 3f);
         Planting pl = newPlant.GetComponent<Planting>();
         // The pot marks this instance only, not the prefab that later plants are made from.
@@ -969,29 +968,25 @@ public class gezi : MonoBehaviour
     }
 
 
-    public static void SetPlantOrder(GameObject gm3, Planting pl, int geziX, int geziY)
+    public static void SetPlantOrder(GameObject plant, Planting pl, int geziX, int geziY)
     {
         // Type checks come in the same order as GetPlantInfo so both agree on the category.
         if (pl.isFly)
         {
-            PlantMaterial pm4 = gm3.GetComponent<PlantMaterial>();
-            SetFlyOrder(pm4, geziX, geziY);
+            SetFlyOrder(plant.GetComponent<PlantMaterial>(), geziX, geziY);
             return;
         }
         if (pl.huapenState != 0)
         {
-            PlantMaterial pm1 = gm3.GetComponent<PlantMaterial>();
-            SetHuapenOrder(pm1, geziX);
+            SetHuapenOrder(plant.GetComponent<PlantMaterial>(), geziX);
             return;
         }
         if (pl.nanguake)
         {
-            Planting pm3 = pl;
-            SetNanguaOrder(pm3, geziX, geziY);
+            SetNanguaOrder(pl, geziX, geziY);
             return;
         }
-        PlantMaterial pm2 = gm3.GetComponent<PlantMaterial>();
-        SetNormalOrder(pm2, geziX, geziY);
+        SetNormalOrder(plant.GetComponent<PlantMaterial>(), geziX, geziY);
     }
 
     public static void setAm(GameObject gm3, Planting pl)
