@@ -272,13 +272,13 @@ public static class ObjectPool
 
 
 
-        GameObject obj2=obj as GameObject;
+        GameObject zidanObject=obj as GameObject;
         if (zidan != null)
         {
             // Kills tweens still running on the transform, so they cannot move the object once it
             // is reused.
-            DOTween.Kill(obj2.transform, false);
-            obj2.transform.rotation = Quaternion.identity;
+            DOTween.Kill(zidanObject.transform, false);
+            zidanObject.transform.rotation = Quaternion.identity;
             zidan.toushouMathFinished=false;
                             zidan.isPeng=false;
                             // Restores per-type defaults so that a reused projectile starts like a
@@ -315,7 +315,7 @@ public static class ObjectPool
             {
                 zidan.yundongState=3;
             }
-            obj2.SetActive(false);
+            zidanObject.SetActive(false);
         }
 
 
@@ -335,22 +335,22 @@ public static class ObjectPool
                         GameObject parent = GetRecycleObjParent();
                         if (recycleSetPosition)
                         {
-                            GameObject iea = null;
+                            GameObject inactiveParent = null;
                             if (go.transform.parent != null)
                             {
                                 // Briefly activates an inactive parent around the reparent and
                                 // restores it afterwards.
                                 if (go.transform.parent.gameObject.activeSelf == false)
                                 {
-                                    iea = go.transform.parent.gameObject;
+                                    inactiveParent = go.transform.parent.gameObject;
                                     go.transform.parent.gameObject.SetActive(true);
                                 }
                             }
                             go.transform.SetParent(parent.transform, false);
                             go.transform.position = recycledPosition;
-                            if (iea != null)
+                            if (inactiveParent != null)
                             {
-                                iea.SetActive(false);
+                                inactiveParent.SetActive(false);
                             }
                         }
                         else
