@@ -546,31 +546,31 @@ public class zidan : MonoBehaviour
                 {
                     if (colliders[i].gameObject.CompareTag("Zombie"))
                     {
-                        var p1 = colliders[i].gameObject.GetComponent<Zombie>();
-                        if (p1.oneDefHp + p1.ZombieHp <= 2500)
+                        var target = colliders[i].gameObject.GetComponent<Zombie>();
+                        if (target.oneDefHp + target.ZombieHp <= 2500)
                         {
-                            if (p1.oneDefHp > 0)
+                            if (target.oneDefHp > 0)
                             {
-                                p1.oneDefHp = 1;
-                                p1.TakeDamage(1, 1, true);
+                                target.oneDefHp = 1;
+                                target.TakeDamage(1, 1, true);
                             }
-                            if (p1.twoDefHp > 0)
+                            if (target.twoDefHp > 0)
                             {
-                                p1.twoDefHp = 1;
-                                p1.TakeDamage(1, 0, true);
+                                target.twoDefHp = 1;
+                                target.TakeDamage(1, 0, true);
                             }
-                            p1.ZombieHp = 10;
-                            p1.TakeDamage(10, 1, true);
+                            target.ZombieHp = 10;
+                            target.TakeDamage(10, 1, true);
                         }
-                        if (p1.isMubei)
+                        if (target.isMubei)
                         {
-                            p1.TakeDamage(1800, 1, true);
+                            target.TakeDamage(1800, 1, true);
                         }
                         // This sum is read after the hits above, so a zombie reduced here to 2500
                         // or less does not take the 2500 hit as well.
-                        if (p1.oneDefHp + p1.ZombieHp > 2500)
+                        if (target.oneDefHp + target.ZombieHp > 2500)
                         {
-                            p1.TakeDamage(2500, 0, true);
+                            target.TakeDamage(2500, 0, true);
                         }
                     }
                 }
