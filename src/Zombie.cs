@@ -1892,10 +1892,10 @@ public class Zombie:MonoBehaviour
 					audioSource.Play();
 					Destroy(Obj, 3);
 					_jurenrengTime = -900;
-					var brain = this.gameObject.transform.position;
-					brain.x += -3.2f;
-					brain.y += 1.3f;
-					GameObject itob = UnityEngine.Object.Instantiate(pea, brain, UnityEngine.Quaternion.identity);
+					var spawnPos = this.gameObject.transform.position;
+					spawnPos.x += -3.2f;
+					spawnPos.y += 1.3f;
+					GameObject itob = UnityEngine.Object.Instantiate(pea, spawnPos, UnityEngine.Quaternion.identity);
 
 					var zb = itob.GetComponent<Zombie>();
 					zb.line = line;
@@ -2801,10 +2801,10 @@ public class Zombie:MonoBehaviour
 	private IEnumerator shengdan()
 	{
 		yield return new WaitForSeconds(2.98f);
-		var wenzi = this.transform.position;
-		wenzi.x -= 1.8f;
-		wenzi.y += 1.15f;
-		GameObject itob = UnityEngine.Object.Instantiate(pea, wenzi, UnityEngine.Quaternion.identity);
+		var spawnPos = this.transform.position;
+		spawnPos.x -= 1.8f;
+		spawnPos.y += 1.15f;
+		GameObject itob = UnityEngine.Object.Instantiate(pea, spawnPos, UnityEngine.Quaternion.identity);
 		SuijiLihe am3 = itob.GetComponent<SuijiLihe>();
 		itob.transform.localScale = new Vector3(1.1f, 1.1f, 1f);
 		am3.like = true;
@@ -3320,21 +3320,21 @@ public class Zombie:MonoBehaviour
 			this._shuxingTime = 0;
 			GameObject Obj = Instantiate(GameObject.Find("ausioPlayer"), transform.position, Quaternion.identity);
 			Obj.tag = "ZombieAudio";
-			var brainz = Resources.Load<UnityEngine.AudioClip>("音频/imp");
+			var impClip = Resources.Load<UnityEngine.AudioClip>("音频/imp");
 			if (UnityEngine.Random.Range(0, 2) == 0)
 			{
-				brainz = Resources.Load<UnityEngine.AudioClip>("音频/imp2");
+				impClip = Resources.Load<UnityEngine.AudioClip>("音频/imp2");
 			}
 			AudioSource audioSource = Obj.GetComponent<AudioSource>();
-			audioSource.clip = brainz;
+			audioSource.clip = impClip;
 			audioSource.Play();
 			Destroy(Obj, 3);
-			Vector3 brain = this.gameObject.transform.position;
-			brain.x += -1.35f;
-			brain.y += 0.7f;
-			GameObject itob = UnityEngine.Object.Instantiate(pea, brain, UnityEngine.Quaternion.identity);
-			brain.y += 1.65f;
-			Instantiate(this.vanishEffect, brain, UnityEngine.Quaternion.identity);
+			Vector3 spawnPos = this.gameObject.transform.position;
+			spawnPos.x += -1.35f;
+			spawnPos.y += 0.7f;
+			GameObject itob = UnityEngine.Object.Instantiate(pea, spawnPos, UnityEngine.Quaternion.identity);
+			spawnPos.y += 1.65f;
+			Instantiate(this.vanishEffect, spawnPos, UnityEngine.Quaternion.identity);
 			var zb = itob.GetComponent<Zombie>();
 			zb.line = line;
 			zb.tag = "kuanggong";
