@@ -360,7 +360,7 @@ public partial class Planting : MonoBehaviour
         Vector3 pos = gameObject.transform.position;
         pos.x += 0.65f;
         pos.y += -0.46411f;
-        GameObject pea = ObjectPool.Instantiate(zidan) as GameObject;
+        GameObject pea = ObjectPool.Instantiate(zidan);
         pea.transform.position = pos;
         zidan z = pea.GetComponent<zidan>();
         z.Line = y;
@@ -442,7 +442,7 @@ public partial class Planting : MonoBehaviour
         Vector3 pos2 = gameObject.transform.position;
         pos2.x += 0.35f;
         pos2.y += 0.164f;
-        GameObject pea = ObjectPool.Instantiate(zidan) as GameObject;
+        GameObject pea = ObjectPool.Instantiate(zidan);
         pea.transform.position = pos2;
         zidan z = pea.GetComponent<zidan>();
         z.Line = y;
@@ -473,7 +473,7 @@ public partial class Planting : MonoBehaviour
                 Vector3 pos2 = gameObject.transform.position;
                 pos2.x += 0.69f;
                 pos2.y += 0.23411f;
-                GameObject pea = ObjectPool.Instantiate(zidan) as GameObject;
+                GameObject pea = ObjectPool.Instantiate(zidan);
                 pea.transform.position = pos2;
                 zidan z = pea.GetComponent<zidan>();
                 z.Line = y;
@@ -493,7 +493,7 @@ public partial class Planting : MonoBehaviour
                     Vector3 pos2 = gameObject.transform.position;
                     pos2.x += 0.69f;
                     pos2.y += 0.23411f;
-                    GameObject pea = ObjectPool.Instantiate(zidan) as GameObject;
+                    GameObject pea = ObjectPool.Instantiate(zidan);
                     pea.transform.position = pos2;
                     zidan z = pea.GetComponent<zidan>();
                     z.Line = y;
@@ -561,7 +561,7 @@ public partial class Planting : MonoBehaviour
                 }
                 pos2.x += 0.69f;
                 pos2.y += 0.23411f;
-                GameObject pea = ObjectPool.Instantiate(zidan) as GameObject;
+                GameObject pea = ObjectPool.Instantiate(zidan);
                 pea.transform.position = pos2;
                 zidan z = pea.GetComponent<zidan>();
                 if (ID == 74)
@@ -588,7 +588,7 @@ public partial class Planting : MonoBehaviour
                     Vector3 pos3 = gameObject.transform.position;
                     pos3.x += 0.49f;
                     pos3.y += -0.23411f;
-                    GameObject pea2 = ObjectPool.Instantiate(zidan) as GameObject;
+                    GameObject pea2 = ObjectPool.Instantiate(zidan);
                     pea2.transform.position = pos3;
                     zidan z2 = pea2.GetComponent<zidan>();
                     z2.Line = y;
@@ -598,7 +598,7 @@ public partial class Planting : MonoBehaviour
                     Vector3 pos3 = gameObject.transform.position;
                     pos3.x += 0.89f;
                     pos3.y += -0.23411f;
-                    GameObject pea2 = ObjectPool.Instantiate(zidan) as GameObject;
+                    GameObject pea2 = ObjectPool.Instantiate(zidan);
                     pea2.transform.position = pos3;
                     zidan z2 = pea2.GetComponent<zidan>();
                     z2.Line = y;
@@ -656,7 +656,7 @@ public partial class Planting : MonoBehaviour
                     Vector3 pos2 = gameObject.transform.position;
                     pos2.x += Random.Range(-0.1f, 1.3f);
                     pos2.y += Random.Range(-0.2f, 0.6f);
-                    GameObject pea = ObjectPool.Instantiate(zidan) as GameObject;
+                    GameObject pea = ObjectPool.Instantiate(zidan);
                     pea.transform.position = pos2;
                     zidan z = pea.GetComponent<zidan>();
                     z.Line = y;
@@ -700,7 +700,7 @@ public partial class Planting : MonoBehaviour
                 Vector3 pos2 = gameObject.transform.position;
                 pos2.x += 0.69f;
                 pos2.y += 0.23411f;
-                GameObject pea = ObjectPool.Instantiate(zidan) as GameObject;
+                GameObject pea = ObjectPool.Instantiate(zidan);
                 pea.transform.position = pos2;
                 zidan z = pea.GetComponent<zidan>();
                 z.Line = y;
@@ -760,7 +760,7 @@ public partial class Planting : MonoBehaviour
                         yield return new WaitForSeconds(0.05f);
                         for (int j = 0; j < 15; j++)
                         {
-                            GameObject pea2 = ObjectPool.Instantiate(pea) as GameObject;
+                            GameObject pea2 = ObjectPool.Instantiate(pea);
                             pea2.transform.position = vc2;
                             zidan z2 = pea2.GetComponent<zidan>();
                             z2.yundongState = 4;
@@ -783,7 +783,7 @@ public partial class Planting : MonoBehaviour
                         yield return new WaitForSeconds(0.05f);
                         for (int j = 0; j < 15; j++)
                         {
-                            GameObject pea2 = ObjectPool.Instantiate(pea) as GameObject;
+                            GameObject pea2 = ObjectPool.Instantiate(pea);
                             pea2.transform.position = vc2;
                             zidan z2 = pea2.GetComponent<zidan>();
                             z2.yundongState = 4;
@@ -820,7 +820,7 @@ public partial class Planting : MonoBehaviour
             {
                 for (int i = 0; i < 2; i++)
                 {
-                    GameObject pea2 = ObjectPool.Instantiate(zidan2) as GameObject;
+                    GameObject pea2 = ObjectPool.Instantiate(zidan2);
                     pea2.transform.position = pos2;
                     pea2.transform.rotation = Quaternion.identity;
                     zidan z2 = pea2.GetComponent<zidan>();
@@ -845,7 +845,7 @@ public partial class Planting : MonoBehaviour
             
             for (int i = 0; i < 2; i++)
             {
-                GameObject pea2 = ObjectPool.Instantiate(pea) as GameObject;
+                GameObject pea2 = ObjectPool.Instantiate(pea);
                 pea2.transform.position = pos2;
                 pea2.transform.rotation = Quaternion.identity;
                 zidan z = pea2.GetComponent<zidan>();
@@ -868,7 +868,7 @@ public partial class Planting : MonoBehaviour
         else
         {
             
-            GameObject pea2 = ObjectPool.Instantiate(pea) as GameObject;
+            GameObject pea2 = ObjectPool.Instantiate(pea);
             pea2.transform.position = pos2;
             pea2.transform.rotation = Quaternion.identity;
             zidan z = pea2.GetComponent<zidan>();
@@ -879,7 +879,7 @@ public partial class Planting : MonoBehaviour
             if (ID == 27)
             {
                 z.speed = 5.555f;
-                GameObject pea3 = ObjectPool.Instantiate(zidan2) as GameObject;
+                GameObject pea3 = ObjectPool.Instantiate(zidan2);
                 pea3.transform.position = pos2;
                 zidan z2 = pea3.GetComponent<zidan>();
                 z2.Line = y;
@@ -934,7 +934,7 @@ public partial class Planting : MonoBehaviour
         Vector3 pos2 = gameObject.transform.position;
         pos2.x += 0.65f;
         pos2.y += 0.23411f;
-        GameObject pea = ObjectPool.Instantiate(zidan) as GameObject;
+        GameObject pea = ObjectPool.Instantiate(zidan);
         pea.transform.position = pos2;
         zidan z = pea.GetComponent<zidan>();
         z.Line = y;
@@ -967,7 +967,7 @@ public partial class Planting : MonoBehaviour
             Vector3 pos2 = gameObject.transform.position;
             pos2.x += 0.173f;
             pos2.y += -0.1195f;
-            GameObject pea = ObjectPool.Instantiate(zidan) as GameObject;
+            GameObject pea = ObjectPool.Instantiate(zidan);
             pea.transform.position = pos2;
             zidan z = pea.GetComponent<zidan>();
             z.Line = y;
@@ -997,7 +997,7 @@ public partial class Planting : MonoBehaviour
         Vector3 pos2 = gameObject.transform.position;
         pos2.x += -0.30f;
         pos2.y += 0.23411f;
-        GameObject pea = ObjectPool.Instantiate(zidan) as GameObject;
+        GameObject pea = ObjectPool.Instantiate(zidan);
         pea.transform.position = pos2;
         zidan z = pea.GetComponent<zidan>();
         z.Line = y;

@@ -86,7 +86,7 @@ public partial class Planting : MonoBehaviour
         Vector3 vc = gameObject.transform.position;
         vc.x += 0.91f;
         vc.y += 0.575f;
-        GameObject p = ObjectPool.Instantiate(pea) as GameObject;
+        GameObject p = ObjectPool.Instantiate(pea);
         p.transform.position = vc;
         p.GetComponent<zidan>().Line = y;
     }
@@ -106,7 +106,7 @@ public partial class Planting : MonoBehaviour
         // one shot.
         for (int i = 0; i < Random.Range(2 , 5); i++)
         { 
-            GameObject p = ObjectPool.Instantiate(pea) as GameObject;
+            GameObject p = ObjectPool.Instantiate(pea);
             p.transform.position = vc;
             p.GetComponent<zidan>().Line = y;
             p.transform.rotation = Quaternion.Euler(0 , 0 , Random.Range(-25 , 25));
@@ -118,7 +118,7 @@ public partial class Planting : MonoBehaviour
             // only for ID 85.
             for (int i = 0; i < Random.Range(2 , 5); i++)
             { 
-                GameObject p = ObjectPool.Instantiate(pea) as GameObject;
+                GameObject p = ObjectPool.Instantiate(pea);
                 p.transform.position = vc;
                 p.GetComponent<zidan>().Line = y;
                 p.transform.rotation = Quaternion.Euler(0 , 0 , Random.Range(-75 , 75));
@@ -148,7 +148,7 @@ public partial class Planting : MonoBehaviour
             vc.x +=0.3f; 
             vc.y+=0.6f;
         }
-        GameObject p = ObjectPool.Instantiate(pea) as GameObject;
+        GameObject p = ObjectPool.Instantiate(pea);
         p.transform.position = vc;
         var a = p.GetComponent<zidan>();
         a.Line = y;
@@ -183,7 +183,7 @@ public partial class Planting : MonoBehaviour
         {
             vc.y+=0.6f;
         }
-        GameObject p = ObjectPool.Instantiate(pea) as GameObject;
+        GameObject p = ObjectPool.Instantiate(pea);
         p.transform.position = vc;
         var a = p.GetComponent<zidan>();
         a.Line = y;
@@ -205,7 +205,7 @@ public partial class Planting : MonoBehaviour
         Vector3 vc = gameObject.transform.position;
         vc.x+=0.575f; 
         vc.y+=0f;
-        GameObject p = ObjectPool.Instantiate(pea) as GameObject;
+        GameObject p = ObjectPool.Instantiate(pea);
         p.transform.position = vc;
         p.GetComponent<zidan>().Line = y;
     }
@@ -225,7 +225,7 @@ public partial class Planting : MonoBehaviour
     
         // All three shots share First.maoliang as damage, read once before the first shot.
         int Damage2 = First.maoliang;  
-        GameObject p = ObjectPool.Instantiate(pea) as GameObject;
+        GameObject p = ObjectPool.Instantiate(pea);
         p.transform.position = vc;
         zidan zidan1 = p.GetComponent<zidan>();
         zidan1.Line = y;
@@ -234,7 +234,7 @@ public partial class Planting : MonoBehaviour
     
         yield return new WaitForSeconds(0.11f);
     
-        GameObject p2 = ObjectPool.Instantiate(pea) as GameObject;
+        GameObject p2 = ObjectPool.Instantiate(pea);
         p2.transform.position = vc;
         zidan zidan2 = p2.GetComponent<zidan>();
         zidan2.Line = y;
@@ -243,7 +243,7 @@ public partial class Planting : MonoBehaviour
     
         yield return new WaitForSeconds(0.11f);
     
-        GameObject p3 = ObjectPool.Instantiate(pea) as GameObject;
+        GameObject p3 = ObjectPool.Instantiate(pea);
         p3.transform.position = vc;
         zidan zidan3 = p3.GetComponent<zidan>();
         zidan3.Line = y;
@@ -287,7 +287,7 @@ public partial class Planting : MonoBehaviour
         GameObject pea = zidan;
         Vector3 vc = gameObject.transform.position;
         vc.x+=0.65f; vc.y+=0f;
-        GameObject p = ObjectPool.Instantiate(pea) as GameObject;
+        GameObject p = ObjectPool.Instantiate(pea);
         p.transform.position = vc;
         p.GetComponent<zidan>().Line = y;
         yield return new WaitForSeconds(0.28f);
@@ -473,7 +473,7 @@ public partial class Planting : MonoBehaviour
             Vector3 pos = gameObject.transform.position;
             pos.x += 0.03f;
             pos.y += 0.757f;
-            GameObject p = ObjectPool.Instantiate(pea) as GameObject;
+            GameObject p = ObjectPool.Instantiate(pea);
             p.transform.position = pos;
             zidan zidanComponent = p.GetComponent<zidan>();
             zidanComponent.Line = y;
@@ -505,7 +505,7 @@ public partial class Planting : MonoBehaviour
             // Subtracting -0.1 moves the spawn point 0.1 to the right.
             vc1.x -= -0.1f; 
             vc1.y -= 0f;
-            GameObject p = ObjectPool.Instantiate(pea) as GameObject;
+            GameObject p = ObjectPool.Instantiate(pea);
             p.transform.position = vc1;
             var a = p.GetComponent<zidan>();
             a.Line = y;
@@ -523,7 +523,7 @@ public partial class Planting : MonoBehaviour
         Vector3 vc = gameObject.transform.position;
         vc.x += -0.1f ;
         vc.y -= 0.25f;
-        GameObject p = ObjectPool.Instantiate(pea) as GameObject;
+        GameObject p = ObjectPool.Instantiate(pea);
         p.transform.position = vc;
         var a = p.GetComponent<zidan>();
         a.Line = y;
@@ -560,7 +560,7 @@ public partial class Planting : MonoBehaviour
         Vector3 vc = gameObject.transform.position;
         vc.x += -0.1f ;
         vc.y += 0.45f;
-        GameObject p = ObjectPool.Instantiate(pea) as GameObject;
+        GameObject p = ObjectPool.Instantiate(pea);
         p.transform.position = vc;
         p.GetComponent<zidan>().Line = y;
 
@@ -571,13 +571,13 @@ public partial class Planting : MonoBehaviour
             vc = gameObject.transform.position;
             vc.x += -0.5f ;
             vc.y += 0.45f;
-            GameObject p1 = ObjectPool.Instantiate(pea) as GameObject;
+            GameObject p1 = ObjectPool.Instantiate(pea);
             p1.transform.position = vc;
             p1.GetComponent<zidan>().Line = y;
             vc = gameObject.transform.position;
             vc.x += 0.3f;
             vc.y += 0.45f;
-            GameObject p2 = ObjectPool.Instantiate(pea) as GameObject;
+            GameObject p2 = ObjectPool.Instantiate(pea);
             p2.transform.position = vc;
             p2.GetComponent<zidan>().Line = y;
         }
@@ -600,7 +600,7 @@ public partial class Planting : MonoBehaviour
                 pea = zidan2;
             }
         }
-        GameObject p0 = ObjectPool.Instantiate(pea) as GameObject;
+        GameObject p0 = ObjectPool.Instantiate(pea);
         p0.transform.position = vc;
         p0.GetComponent<zidan>().Line = y;
         if (ID == 121)
@@ -608,13 +608,13 @@ public partial class Planting : MonoBehaviour
             vc = gameObject.transform.position;
             vc.x += -0.5f ;
             vc.y += 0.45f;
-            GameObject p1 = ObjectPool.Instantiate(pea) as GameObject;
+            GameObject p1 = ObjectPool.Instantiate(pea);
             p1.transform.position = vc;
             p1.GetComponent<zidan>().Line = y;
             vc = gameObject.transform.position;
             vc.x += 0.3f;
             vc.y += 0.45f;
-            GameObject p2 = ObjectPool.Instantiate(pea) as GameObject;
+            GameObject p2 = ObjectPool.Instantiate(pea);
             p2.transform.position = vc;
             p2.GetComponent<zidan>().Line = y;
         }
@@ -633,7 +633,7 @@ public partial class Planting : MonoBehaviour
             Vector3 vc = transform.position;
             vc.x += 0.6f; 
             vc.y += 0.05f;
-            GameObject p = ObjectPool.Instantiate(zidan) as GameObject;
+            GameObject p = ObjectPool.Instantiate(zidan);
             p.transform.position = vc;
             p.GetComponent<zidan>().Line = y;
             yield return new WaitForSeconds(0.2f);
@@ -691,7 +691,7 @@ public partial class Planting : MonoBehaviour
         Vector3 vc = gameObject.transform.position;
         vc.x += -0.1f ;
         vc.y += 0.45f;
-        GameObject p = ObjectPool.Instantiate(pea) as GameObject;
+        GameObject p = ObjectPool.Instantiate(pea);
         p.transform.position = vc;
         p.GetComponent<zidan>().Line = y;
         
@@ -716,7 +716,7 @@ public partial class Planting : MonoBehaviour
         Vector3 vc = gameObject.transform.position;
         vc.x += 0.7f ;
         vc.y += 0.15f;
-        GameObject p = ObjectPool.Instantiate(pea) as GameObject;
+        GameObject p = ObjectPool.Instantiate(pea);
         p.transform.position = vc;
         p.GetComponent<zidan>().Line = y;
 

@@ -1437,12 +1437,12 @@ public class Zombie:MonoBehaviour
 
 		if (sunCishu > 0)//黄色显示
 		{
-			Color pinkified = new Color();
-			pinkified.r = 1f;
-			pinkified.g = 1f;
-			pinkified.b = 0.1f;
-			pinkified.a = 1;
-			this.gameObject.GetComponent<PlantMaterial>().SetColor(pinkified);
+			Color color = new Color();
+			color.r = 1f;
+			color.g = 1f;
+			color.b = 0.1f;
+			color.a = 1;
+			this.gameObject.GetComponent<PlantMaterial>().SetColor(color);
 		}
 		// Hard freeze. It is cancelled at once for dead, thrown-imp and bungee enemies, and for
 		// some Ids during a special state. While it lasts, the enemy is pinned to iceVc (unless
@@ -1495,15 +1495,15 @@ public class Zombie:MonoBehaviour
 				Obj.transform.position = vcPeaMusic;
 				ObjectPool.Recycle(Obj.gameObject, 0.6f);
 				this.huifuSpeed(animator);
-				Color pinkified = new Color();
-				pinkified.r = 1f;
-				pinkified.g = 1f;
-				pinkified.b = 1f;
-				pinkified.a = 1;
-				this.gameObject.GetComponent<PlantMaterial>().SetColor(pinkified);
+				Color color = new Color();
+				color.r = 1f;
+				color.g = 1f;
+				color.b = 1f;
+				color.a = 1;
+				this.gameObject.GetComponent<PlantMaterial>().SetColor(color);
 				if (this.oneDefHp > 0)
 				{
-					this.fangju1.GetComponent<PlantMaterial>().SetColor(pinkified);
+					this.fangju1.GetComponent<PlantMaterial>().SetColor(color);
 				}
 			}
 			if (this.iceMaxTime > 0)
@@ -1524,15 +1524,15 @@ public class Zombie:MonoBehaviour
 					this.transform.position = iceVc;
 				}
 				animator.speed = 0;
-				Color pinkified = new Color();
-				pinkified.r = 0f;
-				pinkified.g = 0.5f;
-				pinkified.b = 1f;
-				pinkified.a = 1;
-				this.gameObject.GetComponent<PlantMaterial>().SetColor(pinkified);
+				Color color = new Color();
+				color.r = 0f;
+				color.g = 0.5f;
+				color.b = 1f;
+				color.a = 1;
+				this.gameObject.GetComponent<PlantMaterial>().SetColor(color);
 				if (this.oneDefHp > 0)
 				{
-					this.fangju1.GetComponent<PlantMaterial>().SetColor(pinkified);
+					this.fangju1.GetComponent<PlantMaterial>().SetColor(color);
 				}
 			}
 		}
@@ -1573,15 +1573,15 @@ public class Zombie:MonoBehaviour
 			{
 				huifuSpeed(animator);
 				iceTime = 0;
-				Color pinkified = new Color();
-				pinkified.r = 1f;
-				pinkified.g = 1f;
-				pinkified.b = 1f;
-				pinkified.a = 1;
-				this.gameObject.GetComponent<PlantMaterial>().SetColor(pinkified);
+				Color color = new Color();
+				color.r = 1f;
+				color.g = 1f;
+				color.b = 1f;
+				color.a = 1;
+				this.gameObject.GetComponent<PlantMaterial>().SetColor(color);
 				if (this.oneDefHp > 0)
 				{
-					this.fangju1.GetComponent<PlantMaterial>().SetColor(pinkified);
+					this.fangju1.GetComponent<PlantMaterial>().SetColor(color);
 				}
 			}
 			if (iceTime > 0)
@@ -1619,15 +1619,15 @@ public class Zombie:MonoBehaviour
 						animator.speed = 1.35f;
 					}
 				}
-				Color pinkified = new Color();
-				pinkified.r = 0f;
-				pinkified.g = 0.5f;
-				pinkified.b = 1f;
-				pinkified.a = 1;
-				this.gameObject.GetComponent<PlantMaterial>().SetColor(pinkified);
+				Color color = new Color();
+				color.r = 0f;
+				color.g = 0.5f;
+				color.b = 1f;
+				color.a = 1;
+				this.gameObject.GetComponent<PlantMaterial>().SetColor(color);
 				if (this.oneDefHp > 0)
 				{
-					this.fangju1.GetComponent<PlantMaterial>().SetColor(pinkified);
+					this.fangju1.GetComponent<PlantMaterial>().SetColor(color);
 				}
 			}
 		}
@@ -1674,15 +1674,15 @@ public class Zombie:MonoBehaviour
 			{
 				huifuSpeed(animator);
 				iceTime = 0;
-				Color pinkified = new Color();
-				pinkified.r = 1f;
-				pinkified.g = 1f;
-				pinkified.b = 1f;
-				pinkified.a = 1;
-				this.gameObject.GetComponent<PlantMaterial>().SetColor(pinkified);
+				Color color = new Color();
+				color.r = 1f;
+				color.g = 1f;
+				color.b = 1f;
+				color.a = 1;
+				this.gameObject.GetComponent<PlantMaterial>().SetColor(color);
 				if (this.oneDefHp > 0)
 				{
-					this.fangju1.GetComponent<PlantMaterial>().SetColor(pinkified);
+					this.fangju1.GetComponent<PlantMaterial>().SetColor(color);
 				}
 			}
 			if (DuTime > 0 && !this.falseDie)
@@ -1718,26 +1718,26 @@ public class Zombie:MonoBehaviour
 					}
 				}
 				
-				Color pinkified = new Color();
-				pinkified.r = 1f;
-				pinkified.g = 0.2f;
-				pinkified.b = 0.8f;
-				pinkified.a = 1;
-				this.gameObject.GetComponent<PlantMaterial>().SetColor(pinkified);
+				Color color = new Color();
+				color.r = 1f;
+				color.g = 0.2f;
+				color.b = 0.8f;
+				color.a = 1;
+				this.gameObject.GetComponent<PlantMaterial>().SetColor(color);
 				if (this.oneDefHp > 0)
 				{
-					this.fangju1.GetComponent<PlantMaterial>().SetColor(pinkified);
+					this.fangju1.GetComponent<PlantMaterial>().SetColor(color);
 				}
 			}
 		}
 		if (this.isMeihuo)
 		{
-			Color pinkified = new Color();
-			pinkified.r = 1f;
-			pinkified.g = 0.7f;
-			pinkified.b = 1f;
-			pinkified.a = 1;
-			this.gameObject.GetComponent<PlantMaterial>().SetColor(pinkified);
+			Color color = new Color();
+			color.r = 1f;
+			color.g = 0.7f;
+			color.b = 1f;
+			color.a = 1;
+			this.gameObject.GetComponent<PlantMaterial>().SetColor(color);
 		}
 		if (WudiTime > 0)
 		{
@@ -1745,28 +1745,28 @@ public class Zombie:MonoBehaviour
 			if (WudiTime <= 0)
 			{
 				WudiTime = 0;
-				Color pinkified = new Color();
-				pinkified.r = 1f;
-				pinkified.g = 1f;
-				pinkified.b = 1f;
-				pinkified.a = 1;
-				this.gameObject.GetComponent<PlantMaterial>().SetColor(pinkified);
+				Color color = new Color();
+				color.r = 1f;
+				color.g = 1f;
+				color.b = 1f;
+				color.a = 1;
+				this.gameObject.GetComponent<PlantMaterial>().SetColor(color);
 				if (this.oneDefHp > 0)
 				{
-					this.fangju1.GetComponent<PlantMaterial>().SetColor(pinkified);
+					this.fangju1.GetComponent<PlantMaterial>().SetColor(color);
 				}
 			}
 			if (WudiTime > 0)
 			{
-				Color pinkified = new Color();
-				pinkified.r = 1f;
-				pinkified.g = 0.75f;
-				pinkified.b = 0;
-				pinkified.a = 1;
-				this.gameObject.GetComponent<PlantMaterial>().SetColor(pinkified);
+				Color color = new Color();
+				color.r = 1f;
+				color.g = 0.75f;
+				color.b = 0;
+				color.a = 1;
+				this.gameObject.GetComponent<PlantMaterial>().SetColor(color);
 				if (this.oneDefHp > 0)
 				{
-					this.fangju1.GetComponent<PlantMaterial>().SetColor(pinkified);
+					this.fangju1.GetComponent<PlantMaterial>().SetColor(color);
 				}
 			}
 		}
