@@ -14,7 +14,7 @@ public class shibai : MonoBehaviour
     public GameObject g0;
     public GameObject g1;
     public GameObject g2;
-    IEnumerator Paste()
+    IEnumerator Pause()
     {
         // The short real delay lets the lose panel render a frame before the whole game is frozen
         // with timeScale 0.
@@ -35,7 +35,7 @@ public class shibai : MonoBehaviour
                 g1.SetActive(false);
                 g2.SetActive(false);
                 First.gameState = 1;
-                StartCoroutine(Paste());
+                StartCoroutine(Pause());
             }
         }
     }
