@@ -1189,10 +1189,8 @@ public class Zombie:MonoBehaviour
 			{
 				if (this.twoDefHp > 0)
 				{
-					GameObject sinagg = this.transform.Find("ZOMBIE_OUTERARM_UPPER").gameObject;
-					sinagg.SetActive(true);
-					GameObject sinagg2 = this.transform.Find("ZOMBIE_OUTERARM_LOWER").gameObject;
-					sinagg2.SetActive(true);
+					this.transform.Find("ZOMBIE_OUTERARM_UPPER").gameObject.SetActive(true);
+					this.transform.Find("ZOMBIE_OUTERARM_LOWER").gameObject.SetActive(true);
 				}
 			}
 			//动画
@@ -1253,8 +1251,7 @@ public class Zombie:MonoBehaviour
 	{
 		if (zombie.Id == 20 || zombie.Id == 22)
 		{
-			var target = zombie.transform.Find("BungeeTarget").gameObject;
-			target.SetActive(false);
+			zombie.transform.Find("BungeeTarget").gameObject.SetActive(false);
 			zombie._daiji = true;
 			return;
 		}
@@ -1932,38 +1929,22 @@ public class Zombie:MonoBehaviour
 				}
 				if (_jurenrengTime2 > 1.7f)
 				{
-					GameObject aa = this.transform.Find("ZOMBIE_IMP_ARM1(Zombie_imp_innerarm_upper)").gameObject;
-					aa.SetActive(false);
-					GameObject aa1 = this.transform.Find("ZOMBIE_IMP_INNERLEG_LOWER").gameObject;
-					aa1.SetActive(false);
-					GameObject aa2 = this.transform.Find("ZOMBIE_IMP_INNERLEG_FOOT").gameObject;
-					aa2.SetActive(false);
-					GameObject aa3 = this.transform.Find("ZOMBIE_IMP_INNERLEG_UPPER").gameObject;
-					aa3.SetActive(false);
-					GameObject aa4 = this.transform.Find("ZOMBIE_IMP_OUTERLEG_FOOT").gameObject;
-					aa4.SetActive(false);
-					GameObject aa5 = this.transform.Find("ZOMBIE_IMP_OUTERLEG_LOWER").gameObject;
-					aa5.SetActive(false);
-					GameObject aa6 = this.transform.Find("ZOMBIE_IMP_OUTERLEG_UPPER").gameObject;
-					aa6.SetActive(false);
-					GameObject aa7 = this.transform.Find("ZOMBIE_IMP_BODY2").gameObject;
-					aa7.SetActive(false);
-					GameObject aa8 = this.transform.Find("ZOMBIE_IMP_BODY1").gameObject;
-					aa8.SetActive(false);
-					GameObject aa9 = this.transform.Find("ZOMBIE_IMP_HEAD").gameObject;
-					aa9.SetActive(false);
-					GameObject aaa = this.transform.Find("ZOMBIE_IMP_JAW").gameObject;
-					aaa.SetActive(false);
-					GameObject aab = this.transform.Find("ZOMBIE_IMP_ARM2(Zombie_imp_innerarm_lower)").gameObject;
-					aab.SetActive(false);
-					GameObject aac = this.transform.Find("ZOMBIE_IMP_ARM1(Zombie_imp_outerarm_upper)").gameObject;
-					aac.SetActive(false);
-					GameObject aad = this.transform.Find("ZOMBIE_IMP_ARM2(Zombie_imp_outerarm_lower)").gameObject;
-					aad.SetActive(false);
-					GameObject aae = this.transform.Find("ZOMBIE_IMP_ARM2(Zombie_imp_innerarm_lower)").gameObject;
-					aae.SetActive(false);
-					GameObject aaf = this.transform.Find("ZOMBIE_GARGANTUAR_WHITEROPE").gameObject;
-					aaf.SetActive(false);
+					this.transform.Find("ZOMBIE_IMP_ARM1(Zombie_imp_innerarm_upper)").gameObject.SetActive(false);
+					this.transform.Find("ZOMBIE_IMP_INNERLEG_LOWER").gameObject.SetActive(false);
+					this.transform.Find("ZOMBIE_IMP_INNERLEG_FOOT").gameObject.SetActive(false);
+					this.transform.Find("ZOMBIE_IMP_INNERLEG_UPPER").gameObject.SetActive(false);
+					this.transform.Find("ZOMBIE_IMP_OUTERLEG_FOOT").gameObject.SetActive(false);
+					this.transform.Find("ZOMBIE_IMP_OUTERLEG_LOWER").gameObject.SetActive(false);
+					this.transform.Find("ZOMBIE_IMP_OUTERLEG_UPPER").gameObject.SetActive(false);
+					this.transform.Find("ZOMBIE_IMP_BODY2").gameObject.SetActive(false);
+					this.transform.Find("ZOMBIE_IMP_BODY1").gameObject.SetActive(false);
+					this.transform.Find("ZOMBIE_IMP_HEAD").gameObject.SetActive(false);
+					this.transform.Find("ZOMBIE_IMP_JAW").gameObject.SetActive(false);
+					this.transform.Find("ZOMBIE_IMP_ARM2(Zombie_imp_innerarm_lower)").gameObject.SetActive(false);
+					this.transform.Find("ZOMBIE_IMP_ARM1(Zombie_imp_outerarm_upper)").gameObject.SetActive(false);
+					this.transform.Find("ZOMBIE_IMP_ARM2(Zombie_imp_outerarm_lower)").gameObject.SetActive(false);
+					this.transform.Find("ZOMBIE_IMP_ARM2(Zombie_imp_innerarm_lower)").gameObject.SetActive(false);
+					this.transform.Find("ZOMBIE_GARGANTUAR_WHITEROPE").gameObject.SetActive(false);
 					Animator animator = this.gameObject.GetComponent<Animator>();
 					animator.speed = this.walkSpeed;
 					animator.CrossFade("anim_walk", 0.1f);
@@ -2190,8 +2171,7 @@ public class Zombie:MonoBehaviour
 					{
 						if (Id == 12)
 						{
-							GameObject gobj = this.transform.Find("Particle System").gameObject;
-							gobj.SetActive(false);
+							this.transform.Find("Particle System").gameObject.SetActive(false);
 						}
 						GameObject sinagg;
 						sinagg = this.transform.Find("ZOMBIE_OUTERARM_UPPER").gameObject;
@@ -2414,8 +2394,7 @@ public class Zombie:MonoBehaviour
 				Destroy(sin.gameObject, sin.main.duration + 3);
 				if (Id == 12)
 				{
-					GameObject gobj = this.transform.Find("Particle System").gameObject;
-					gobj.SetActive(false);
+					this.transform.Find("Particle System").gameObject.SetActive(false);
 				}
 				Destroy(this.transform.Find("ZOMBIE_HAIR").gameObject);
 				Destroy(this.transform.Find("ZOMBIE_JAW").gameObject);
@@ -2431,12 +2410,9 @@ public class Zombie:MonoBehaviour
 				GameObject ob = this.transform.Find("ZOMBIE_DIGGER_HEAD").gameObject;
 				Vector3 touVector3 = ob.transform.position;
 				Destroy(ob);
-				var gxs = this.transform.Find("ZOMBIE_DIGGER_HEAD2").gameObject;
-				gxs.SetActive(false);
-				var gxs1 = this.transform.Find("ZOMBIE_DIGGER_HEAD_EYE(Zombie_digger_head_eye_part1)").gameObject;
-				gxs1.SetActive(false);
-				var gxs2 = this.transform.Find("ZOMBIE_DIGGER_HEAD_EYE(Zombie_digger_head_eye_part2)").gameObject;
-				gxs2.SetActive(false);
+				this.transform.Find("ZOMBIE_DIGGER_HEAD2").gameObject.SetActive(false);
+				this.transform.Find("ZOMBIE_DIGGER_HEAD_EYE(Zombie_digger_head_eye_part1)").gameObject.SetActive(false);
+				this.transform.Find("ZOMBIE_DIGGER_HEAD_EYE(Zombie_digger_head_eye_part2)").gameObject.SetActive(false);
 				touVector3.x += 0.3221111f * 1;
 				touVector3.y -= 0.34111f;
 				ParticleSystem sin = Instantiate(this.headEffect, touVector3, UnityEngine.Quaternion.identity);
@@ -2749,38 +2725,25 @@ public class Zombie:MonoBehaviour
 					{
 						this.iceMaxTime = 0.01f;
 					}
-					GameObject aa = this.transform.Find("ZOMBIE_IMP_ARM1(Zombie_imp_innerarm_upper)").gameObject;
-					aa.SetActive(false);
-					GameObject aa1 = this.transform.Find("ZOMBIE_IMP_INNERLEG_LOWER").gameObject;
-					aa1.SetActive(false);
-					GameObject aa2 = this.transform.Find("ZOMBIE_IMP_INNERLEG_FOOT").gameObject;
-					aa2.SetActive(false);
-					GameObject aa3 = this.transform.Find("ZOMBIE_IMP_INNERLEG_UPPER").gameObject;
-					aa3.SetActive(false);
-					GameObject aa4 = this.transform.Find("ZOMBIE_IMP_OUTERLEG_FOOT").gameObject;
-					aa4.SetActive(false);
-					GameObject aa5 = this.transform.Find("ZOMBIE_IMP_OUTERLEG_LOWER").gameObject;
-					aa5.SetActive(false);
-					GameObject aa6 = this.transform.Find("ZOMBIE_IMP_OUTERLEG_UPPER").gameObject;
-					aa6.SetActive(false);
-					GameObject aa7 = this.transform.Find("ZOMBIE_IMP_BODY2").gameObject;
-					aa7.SetActive(false);
-					GameObject aa8 = this.transform.Find("ZOMBIE_IMP_BODY1").gameObject;
-					aa8.SetActive(false);
-					GameObject aa9 = this.transform.Find("ZOMBIE_IMP_HEAD").gameObject;
-					aa9.SetActive(false);
-					GameObject aaa = this.transform.Find("ZOMBIE_IMP_JAW").gameObject;
-					aaa.SetActive(false);
-					GameObject aab = this.transform.Find("ZOMBIE_IMP_ARM2(Zombie_imp_innerarm_lower)").gameObject;
-					aab.SetActive(false);
+					this.transform.Find("ZOMBIE_IMP_ARM1(Zombie_imp_innerarm_upper)").gameObject.SetActive(false);
+					this.transform.Find("ZOMBIE_IMP_INNERLEG_LOWER").gameObject.SetActive(false);
+					this.transform.Find("ZOMBIE_IMP_INNERLEG_FOOT").gameObject.SetActive(false);
+					this.transform.Find("ZOMBIE_IMP_INNERLEG_UPPER").gameObject.SetActive(false);
+					this.transform.Find("ZOMBIE_IMP_OUTERLEG_FOOT").gameObject.SetActive(false);
+					this.transform.Find("ZOMBIE_IMP_OUTERLEG_LOWER").gameObject.SetActive(false);
+					this.transform.Find("ZOMBIE_IMP_OUTERLEG_UPPER").gameObject.SetActive(false);
+					this.transform.Find("ZOMBIE_IMP_BODY2").gameObject.SetActive(false);
+					this.transform.Find("ZOMBIE_IMP_BODY1").gameObject.SetActive(false);
+					this.transform.Find("ZOMBIE_IMP_HEAD").gameObject.SetActive(false);
+					this.transform.Find("ZOMBIE_IMP_JAW").gameObject.SetActive(false);
+					this.transform.Find("ZOMBIE_IMP_ARM2(Zombie_imp_innerarm_lower)").gameObject.SetActive(false);
 					GameObject aac = this.transform.Find("ZOMBIE_IMP_ARM1(Zombie_imp_outerarm_upper)").gameObject;
 					aac.SetActive(false);
 					GameObject aad = this.transform.Find("ZOMBIE_IMP_ARM2(Zombie_imp_outerarm_lower)").gameObject;
 					aad.SetActive(false);
 					GameObject aae = this.transform.Find("ZOMBIE_IMP_ARM2(Zombie_imp_innerarm_lower)").gameObject;
 					aae.SetActive(false);
-					GameObject aaf = this.transform.Find("ZOMBIE_GARGANTUAR_WHITEROPE").gameObject;
-					aaf.SetActive(false);
+					this.transform.Find("ZOMBIE_GARGANTUAR_WHITEROPE").gameObject.SetActive(false);
 					var obj = Resources.Load<UnityEngine.AudioClip>("音频/gargantudeath");
 					GameObject newObject = Instantiate(GameObject.Find("ausioPlayer"));
 					newObject.transform.position = transform.position;
