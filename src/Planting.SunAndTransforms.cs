@@ -146,46 +146,45 @@ public partial class Planting : MonoBehaviour
     {
         // The isShadow check comes first, so moonLevelUp only works once per plant and repeated
         // calls from nearby ID 116 plants do nothing.
-        Planting var = this;
-        if (var.isShadow == true) return;
-        var.isShadow = true;
+        if (isShadow == true) return;
+        isShadow = true;
         //月升属性
-        switch (var.ID)
+        switch (ID)
         {
             case 114://慈母星升级
-                Instantiate(var.vanishEffect2, var.transform.position, Quaternion.Euler(-90, 0, 0));
+                Instantiate(vanishEffect2, transform.position, Quaternion.Euler(-90, 0, 0));
                 break;
             case 115://月川
-                var.shootTime = 1.8f;//攻击速度变快
-                Instantiate(var.vanishEffect2, var.transform.position, Quaternion.Euler(-90, 0, 0));
-                var.ziwuti.GetComponent<SpriteRenderer>().sprite = var.benImage1;
-                var.ziwuti2.GetComponent<SpriteRenderer>().sprite = var.breakImage1;
-                var.ziwuti3.GetComponent<SpriteRenderer>().sprite = var.breakImage2;
-                var.ziwuti4.GetComponent<SpriteRenderer>().sprite = var.breakImage3;
+                shootTime = 1.8f;//攻击速度变快
+                Instantiate(vanishEffect2, transform.position, Quaternion.Euler(-90, 0, 0));
+                ziwuti.GetComponent<SpriteRenderer>().sprite = benImage1;
+                ziwuti2.GetComponent<SpriteRenderer>().sprite = breakImage1;
+                ziwuti3.GetComponent<SpriteRenderer>().sprite = breakImage2;
+                ziwuti4.GetComponent<SpriteRenderer>().sprite = breakImage3;
                 // Uses zidanji[0] and zidanji[1], so zidanji needs at least two entries.
-                var.zidan = var.zidanji[0];
-                var.zidan2 = var.zidanji[1];
+                zidan = zidanji[0];
+                zidan2 = zidanji[1];
                 break;
             case 119://晨尺星
-                var.shootTime = 2.7f;//攻击速度变快
-                Instantiate(var.vanishEffect2, var.transform.position, Quaternion.Euler(-90, 0, 0));
-                var.ziwuti.GetComponent<SpriteRenderer>().sprite = var.benImage1;
+                shootTime = 2.7f;//攻击速度变快
+                Instantiate(vanishEffect2, transform.position, Quaternion.Euler(-90, 0, 0));
+                ziwuti.GetComponent<SpriteRenderer>().sprite = benImage1;
                 break;
             case 142://卡戎
-                ziwuti.GetComponent<SpriteRenderer>().sprite = var.benImage1;
-                var.ziwuti3.GetComponent<SpriteRenderer>().sprite = var.breakImage1;
-                var.ziwuti2.GetComponent<SpriteRenderer>().sprite = var.breakImage2;
+                ziwuti.GetComponent<SpriteRenderer>().sprite = benImage1;
+                ziwuti3.GetComponent<SpriteRenderer>().sprite = breakImage1;
+                ziwuti2.GetComponent<SpriteRenderer>().sprite = breakImage2;
                 break;
             case 143://冰封卡戎
-                ziwuti.GetComponent<SpriteRenderer>().sprite = var.benImage1;
-                var.ziwuti3.GetComponent<SpriteRenderer>().sprite = var.breakImage1;
-                var.ziwuti2.GetComponent<SpriteRenderer>().sprite = var.breakImage2;
+                ziwuti.GetComponent<SpriteRenderer>().sprite = benImage1;
+                ziwuti3.GetComponent<SpriteRenderer>().sprite = breakImage1;
+                ziwuti2.GetComponent<SpriteRenderer>().sprite = breakImage2;
                 vanishEffect = vanishEffect2;
                 shootTime = 2.6f;
                 break;
             case 144://伊欧卡
-                ziwuti.GetComponent<SpriteRenderer>().sprite = var.benImage1;
-                var.ziwuti2.GetComponent<SpriteRenderer>().sprite = var.breakImage1;
+                ziwuti.GetComponent<SpriteRenderer>().sprite = benImage1;
+                ziwuti2.GetComponent<SpriteRenderer>().sprite = breakImage1;
                 zidan = zidan2;
                 shootTime = 4.5f;
                 break;
