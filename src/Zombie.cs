@@ -813,8 +813,8 @@ public class Zombie:MonoBehaviour
 		}
 		
 		Planting planting = null;
-		Zombie module = null;
-		Zombie module1 = null;
+		Zombie meihuoZombie = null;
+		Zombie enemyZombie = null;
 		//尽量在和植物碰撞阶段过滤掉比较好
 		if (collision.gameObject.CompareTag("LivePlant") && !this.CompareTag("meihuo"))
 		{
@@ -822,32 +822,32 @@ public class Zombie:MonoBehaviour
 		}
 		if (collision.gameObject.CompareTag("meihuo") && !this.CompareTag("meihuo"))
 		{
-			module = collision.gameObject.GetComponent<Zombie>();
+			meihuoZombie = collision.gameObject.GetComponent<Zombie>();
 		}
 		if (collision.gameObject.CompareTag("Zombie") && this.CompareTag("meihuo"))
 		{
-			module1 = collision.gameObject.GetComponent<Zombie>();
+			enemyZombie = collision.gameObject.GetComponent<Zombie>();
 		}
-		if (planting == null && module == null && module1 == null)//如果都没有就不管了
+		if (planting == null && meihuoZombie == null && enemyZombie == null)//如果都没有就不管了
 		{
 			return;
 		}
-		bool a = false;
-		bool b = false;
-		bool c = false;
+		bool hitPlant = false;
+		bool hitMeihuo = false;
+		bool hitZombie = false;
 		if (planting != null)
 		{
-			a = true;
+			hitPlant = true;
 		}
-		if (module != null)
+		if (meihuoZombie != null)
 		{
-			b = true;
+			hitMeihuo = true;
 		}
-		if (module1 != null)
+		if (enemyZombie != null)
 		{
-			c = true;
+			hitZombie = true;
 		}
-		if (a)
+		if (hitPlant)
 		{
 			if (planting.havePumTime > 0)
 			{
@@ -881,16 +881,16 @@ public class Zombie:MonoBehaviour
 				}
 			}
 		}
-		if (b)
+		if (hitMeihuo)
 		{
-			if (module.line != line)
+			if (meihuoZombie.line != line)
 			{
 				return;
 			}
 		}
-		if (c)
+		if (hitZombie)
 		{
-			if (module1.line != line)
+			if (enemyZombie.line != line)
 			{
 				return;
 			}
@@ -951,7 +951,7 @@ public class Zombie:MonoBehaviour
 				}
 			}
 		}
-		if (a)
+		if (hitPlant)
 		{
 			if (planting.shanHu)
 			{
@@ -1005,17 +1005,17 @@ public class Zombie:MonoBehaviour
 			hadsr.sprite = fjsh1;
 			bodsr.sprite = fjsh2;
 			this._zombieChufa = true;
-			if(a)
+			if(hitPlant)
 			{
 				planting.HP -= 500;
 			}
-			if(c)
+			if(hitZombie)
 			{
-				module1.ZombieHp -= 500;
+				enemyZombie.ZombieHp -= 500;
 			}
-			if (b)
+			if (hitMeihuo)
 			{
-				module.ZombieHp -= 500;
+				meihuoZombie.ZombieHp -= 500;
 			}
 			return;
 		}
@@ -1027,7 +1027,7 @@ public class Zombie:MonoBehaviour
 			_pengTime = 0;
 			_eatTime += Time.deltaTime;
 			_eatTime2 += Time.deltaTime;
-			if (a)
+			if (hitPlant)
 			{
 				// Plant 138 keeps at least 0.5 s of invulnerability while being eaten, so it
 				// effectively takes no bite damage.
@@ -1061,7 +1061,7 @@ public class Zombie:MonoBehaviour
 			//计算周期时间
 			if (_eatTime >= first)
 			{
-				if (a)//如果是植物类
+				if (hitPlant)//如果是植物类
 				{
 					if (planting.zhuangTai == 1) { return; }//休眠状态的植物不啃
 				}
@@ -1079,30 +1079,30 @@ public class Zombie:MonoBehaviour
 				{
 					zhuanyi = 3;
 				}
-				if (a)//如果是植物类
+				if (hitPlant)//如果是植物类
 				{
 					// Biting plant 103 keeps this enemy slowed for at least 2 s.
 					if (planting.ID == 103 && iceTime <= 2) { iceTime = 2; }
 				}
-				if (a)//如果是植物类
+				if (hitPlant)//如果是植物类
 				{
 					if (planting.wudiTime <= 0)
 					{
 						planting.HP -= zhuanyi;
 					}
 				}
-				if (b)//如果是魅惑类
+				if (hitMeihuo)//如果是魅惑类
 				{
-					if (module.WudiTime <= 0)
+					if (meihuoZombie.WudiTime <= 0)
 					{
-						module.TakeDamage(zhuanyi, 1, false);
+						meihuoZombie.TakeDamage(zhuanyi, 1, false);
 					}
 				}
-				if (c)//如果是魅惑类
+				if (hitZombie)//如果是魅惑类
 				{
-					if (module1.WudiTime <= 0)
+					if (enemyZombie.WudiTime <= 0)
 					{
-						module1.TakeDamage(zhuanyi, 1, false);
+						enemyZombie.TakeDamage(zhuanyi, 1, false);
 					}
 				}
 				// 重置计时器
@@ -1112,7 +1112,7 @@ public class Zombie:MonoBehaviour
 			{
 				_eatTime2 = 0;
 
-				if (a)//如果是植物类
+				if (hitPlant)//如果是植物类
 				{
 					GameObject targetObject = collision.gameObject;
 					PlantMaterial sina = targetObject.GetComponent<PlantMaterial>();
@@ -1137,7 +1137,7 @@ public class Zombie:MonoBehaviour
 					audioSource.Play();
 					Destroy(newObject, 1.5f);
 				}
-				if (a)//如果是植物类
+				if (hitPlant)//如果是植物类
 				{
 					//对植物反伤：
 					if (planting.ID == 2)//地刺
@@ -1175,7 +1175,7 @@ public class Zombie:MonoBehaviour
 				this.GetComponent<Rigidbody>().constraints |= RigidbodyConstraints.FreezePositionX;
 			}
 			nowEat = collision.gameObject;
-			if (a)//如果是植物类
+			if (hitPlant)//如果是植物类
 			{
 				if (planting.ID == 91)
 				{
