@@ -3213,23 +3213,23 @@ public class Zombie:MonoBehaviour
 			Instantiate(this.vanishEffect, this.transform.position, UnityEngine.Quaternion.identity);
 			for (int i = 0; i < zombies.Length; i++)
 			{
-				Zombie module = zombies[i].GetComponent<Zombie>();
-				if (module.line == this.line)
+				Zombie zombie = zombies[i].GetComponent<Zombie>();
+				if (zombie.line == this.line)
 				{
-					if (module.Id == 0 || module.Id == 1 || module.Id == 2 || module.Id == 6 || module.Id == 11 || module.Id == 12 || module.Id == 13 || module.Id == 21 || module.Id == 28 || module.Id == 31 || module.Id == 32)
+					if (zombie.Id == 0 || zombie.Id == 1 || zombie.Id == 2 || zombie.Id == 6 || zombie.Id == 11 || zombie.Id == 12 || zombie.Id == 13 || zombie.Id == 21 || zombie.Id == 28 || zombie.Id == 31 || zombie.Id == 32)
 					{
-						if (!module.isFennu && !module.isMubei && !module.falseDie && !module._die)
+						if (!zombie.isFennu && !zombie.isMubei && !zombie.falseDie && !zombie._die)
 						{
-							if (!(this.isMeihuo && !module.isMeihuo))//魅惑方只影响魅惑的僵尸
+							if (!(this.isMeihuo && !zombie.isMeihuo))//魅惑方只影响魅惑的僵尸
 							{
 								{
-									module.isFennu = true;
-									module.walkSpeed = 4.3f;
-									if (!module.isPeng)
+									zombie.isFennu = true;
+									zombie.walkSpeed = 4.3f;
+									if (!zombie.isPeng)
 									{
-										module.GetComponent<Animator>().speed = 4.3f;
-										SpriteRenderer sp7 = module.bengjifangitem.GetComponent<SpriteRenderer>();
-										sp7.sprite = module.head2;
+										zombie.GetComponent<Animator>().speed = 4.3f;
+										SpriteRenderer sp7 = zombie.bengjifangitem.GetComponent<SpriteRenderer>();
+										sp7.sprite = zombie.head2;
 									}
 								}
 							}
@@ -3255,17 +3255,17 @@ public class Zombie:MonoBehaviour
 			Instantiate(this.vanishEffect, this.transform.position, UnityEngine.Quaternion.identity);
 			for (int i = 0; i < zombies.Length; i++)
 			{
-				Zombie module = zombies[i].GetComponent<Zombie>();
-				if (module.Id == 0 || module.Id == 30)
+				Zombie zombie = zombies[i].GetComponent<Zombie>();
+				if (zombie.Id == 0 || zombie.Id == 30)
 				{
-					if (!module.isEmoTietong && !(this.isMeihuo && !module.isMeihuo))
+					if (!zombie.isEmoTietong && !(this.isMeihuo && !zombie.isMeihuo))
 					{
-						if (!module.falseDie && !module._die)
+						if (!zombie.falseDie && !zombie._die)
 						{
-							module.isEmoTietong = true;
-							module.fangju1.SetActive(true);
-							module.maxOneDefHp = 1100;
-							module.oneDefHp = 1000;
+							zombie.isEmoTietong = true;
+							zombie.fangju1.SetActive(true);
+							zombie.maxOneDefHp = 1100;
+							zombie.oneDefHp = 1000;
 						}
 					}
 				}
@@ -3338,13 +3338,13 @@ public class Zombie:MonoBehaviour
 			Vector3 hs = this.gameObject.transform.position;
 			hs.x += -0.5f;
 			hs.y -= 0.266f;
-			Zombie module = Instantiate(this.pea, hs, UnityEngine.Quaternion.identity).GetComponent<Zombie>();
-			module.line = this.line;
+			Zombie zombie = Instantiate(this.pea, hs, UnityEngine.Quaternion.identity).GetComponent<Zombie>();
+			zombie.line = this.line;
 			main.lineZombieCount[line]++;
-			module.SetSortingOrder((2 * line + 1) * 100 + main.lineZombieCount[line]);
+			zombie.SetSortingOrder((2 * line + 1) * 100 + main.lineZombieCount[line]);
 			if(this.isMeihuo)
 			{
-				module.meihuo();
+				zombie.meihuo();
 			}
 		}
 	}
@@ -3363,10 +3363,10 @@ public class Zombie:MonoBehaviour
 				Vector3 hs = this.gameObject.transform.position;
 				hs.x += 0.2f - i * 0.2f;
 				hs.y -= 0.266f;
-				Zombie module = Instantiate(this.pea, hs, UnityEngine.Quaternion.identity).GetComponent<Zombie>();
-				module.line = line;
+				Zombie zombie = Instantiate(this.pea, hs, UnityEngine.Quaternion.identity).GetComponent<Zombie>();
+				zombie.line = line;
 				main.lineZombieCount[line]++;
-				module.SetSortingOrder((2 * line + 1) * 100 + main.lineZombieCount[line]);
+				zombie.SetSortingOrder((2 * line + 1) * 100 + main.lineZombieCount[line]);
 			}
 		}
 		var plants = GameObject.FindGameObjectsWithTag("LivePlant");
